@@ -29,8 +29,8 @@ namespace X.CommLib.Logs
 
         protected void PostLoggingMessage(string message, Exception error = null)
         {
-            // An exception alone decides the type: Error when one is given, Info otherwise.
-            PostLoggingMessage((error == null ? LoggingType.Info : LoggingType.Error), message, error);
+            // An exception alone decides the type: Error when one is given, Log otherwise.
+            PostLoggingMessage((error == null ? LoggingType.Log : LoggingType.Error), message, error);
         }
 
         protected void PostLoggingMessage(LoggingType loggingType, string message, Exception error = null)
@@ -47,7 +47,7 @@ namespace X.CommLib.Logs
 
         public static void PostLoggingMessage(LoggingEventHandler eventHandler, object sender, string msg, Exception error = null)
         {
-            PostLoggingMessage(eventHandler, sender, (error == null ? LoggingType.Info : LoggingType.Error), msg, error);
+            PostLoggingMessage(eventHandler, sender, (error == null ? LoggingType.Log : LoggingType.Error), msg, error);
         }
 
         /// <summary>

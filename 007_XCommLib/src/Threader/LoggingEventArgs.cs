@@ -10,10 +10,10 @@ namespace X.CommLib.Threader
     public LoggingEventArgs()
       : this(string.Empty, null) { }
     /// <summary>
-    /// A given error makes the entry Error, otherwise Information.
+    /// A given error makes the entry Error, otherwise Log.
     /// </summary>
     public LoggingEventArgs(string message, Exception error = null)
-      : this((error == null ? LoggingType.Information : LoggingType.Error), message, error) { }
+      : this((error == null ? LoggingType.Log : LoggingType.Error), message, error) { }
 
     public LoggingEventArgs(LoggingType loggingType, string message, Exception error)
     {
