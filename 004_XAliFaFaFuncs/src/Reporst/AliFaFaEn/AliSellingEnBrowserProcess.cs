@@ -102,7 +102,7 @@ namespace X.AliFaFa.Funcs.Reporst.AliFaFaEn
                 var url = GetProductEditUrl(id);
                 var data = GetPostData(id);
 
-                exBrowser.Navigate(url, csExWB.IfacesEnumsStructsClasses.BrowserNavConstants.navNoReadFromCache, data);
+                exBrowser.Navigate(url, IfacesEnumsStructsClasses.BrowserNavConstants.navNoReadFromCache, data);
                 StartCheckMessageBoxThread();
             }
             catch
