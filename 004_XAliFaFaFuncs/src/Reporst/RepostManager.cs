@@ -15,7 +15,7 @@ using System.Globalization;
 using System.Threading;
 using X.AliFaFa.Data;
 using X.AliFaFa.Data.AliProduct;
-using X.AliFaFa.Data.AliProductDataSet;
+using static X.AliFaFa.Data.AliProductDataSet;
 using X.AliFaFa.Data.Reporst;
 using X.AliFaFa.Funcs.AliProducts;
 using X.AliFaFa.Funcs.LoginProcess;
