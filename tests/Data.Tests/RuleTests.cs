@@ -30,7 +30,7 @@ namespace X.AliFaFa.Data.Tests
         {
             var en = new AliProductInfo { Url = "http://www.alibaba.com/product/1262968592/A-PPMY50004_50_PIN.html" };
             Assert.Equal(1262968592, en.ID);
-            Assert.Equal(AliProductType.ProductEn, en.GetProductType());
+            Assert.Equal(AliProductType.Product, en.GetProductType());
             var cn = new AliProductInfo { Url = "http://detail.china.alibaba.com/buyer/offerdetail/123.html" };
             Assert.Equal("123", cn.ProductID);
             Assert.Equal(AliProductType.Offer, cn.GetProductType());

@@ -18,11 +18,6 @@ namespace X.AliFaFa.Data.AliProduct
         /// <summary>
         /// 橱窗推荐的供应信息(扩展信息 ReCommand 为 true)
         /// </summary>
-        ReCommend = 2,
-
-        /// <summary>
-        /// 国际站产品，与 Product 是同一类型
-        /// </summary>
-        ProductEn = Product
+        ReCommend = 2
     }
 }

@@ -144,7 +144,7 @@ namespace X.AliFaFa.Funcs.Reporst.AliFaFaEn
             try
             {
                 AliProductType type = aliProduct.GetProductType();
-                if (type == AliProductType.ProductEn)
+                if (type == AliProductType.Product)
                 {
                     if (AliFaFaManager.UsedMSBrowser == true)
                     {
