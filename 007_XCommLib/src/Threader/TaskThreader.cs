@@ -55,7 +55,7 @@ namespace X.CommLib.Threader
 
         private void SendLoggingEvent(string message, Exception error = null)
         {
-            SendLoggingEvent(LoggingType.Log, message, error );
+            SendLoggingEvent(error == null ? LoggingType.Log : LoggingType.Error, message, error );
         }
         #endregion
 

@@ -730,28 +730,23 @@ namespace X.CommLib.Net.WebRequestHelper
             }
             // Disposing the 3xx result closes its response before the next hop, so only the final
             // response stays open.
+            Uri url1;
+            string cookies1;
             using (result)
             {
-                try
+                //获取返回的URL
+                var location = result.WebResponse.Headers["Location"];
+                if (string.IsNullOrEmpty(location))
                 {
-                    //获取返回的URL
-                    var location = result.WebResponse.Headers["Location"];
-                    if (string.IsNullOrEmpty(location))
-                    {
-                        throw new FormatException("服务器设置了跳转，但是没有设置跳转地址");
-                    }
-                    var url1 = Url.GetRedirectUri(uri, location);
-                    var cookies1 = CookiesHelper.CombinCookies(cookies, result.Cookies);
-                    // The follow-up request keeps the same postData, sends the previous URL as
-                    // referer, forces cookie merging and turns auto-redirect off, so every later
-                    // hop is also followed by hand here.
-                    return GetResponse(url1.AbsoluteUri, postData, true, cookies1, url, false, invoke + 1);
+                    throw new FormatException("服务器设置了跳转，但是没有设置跳转地址");
                 }
-                catch (Exception)
-                {
-                    throw;
-                }
+                url1 = Url.GetRedirectUri(uri, location);
+                cookies1 = CookiesHelper.CombinCookies(cookies, result.Cookies);
             }
+            // The follow-up request keeps the same postData, sends the previous URL as
+            // referer, forces cookie merging and turns auto-redirect off, so every later
+            // hop is also followed by hand here.
+            return GetResponse(url1.AbsoluteUri, postData, true, cookies1, url, false, invoke + 1);
         }
 
         // 异步请求

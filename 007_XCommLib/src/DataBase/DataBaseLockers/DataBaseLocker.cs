@@ -9,6 +9,7 @@ namespace X.CommLib.DataBase.DataBaseLockers
     {
         private readonly ReaderWriterLockSlim _dbReaderWriterLock;
         private readonly int _threadId;
+        private readonly bool _isReadLocker;
 
         /// <summary>
         /// A millisecondsTimeout of -1 waits without limit.
@@ -16,6 +17,7 @@ namespace X.CommLib.DataBase.DataBaseLockers
         public DataBaseLocker(bool getReadLocker, ReaderWriterLockSlim readerWriterLock, int millisecondsTimeout = -1)
         {
             _dbReaderWriterLock = readerWriterLock;
+            _isReadLocker = getReadLocker;
             
             
             if (getReadLocker)
@@ -56,12 +58,12 @@ namespace X.CommLib.DataBase.DataBaseLockers
             if (disposing && (_dbReaderWriterLock != null))
             {
                 // Under recursion each acquire adds one count, and each Dispose here exits once.
-                if (_dbReaderWriterLock.IsWriteLockHeld)
+                if (!_isReadLocker && _dbReaderWriterLock.IsWriteLockHeld)
                 {
                     _dbReaderWriterLock.ExitWriteLock();
                 }
 
-                if (_dbReaderWriterLock.IsReadLockHeld)
+                if (_isReadLocker && _dbReaderWriterLock.IsReadLockHeld)
                 {
                     _dbReaderWriterLock.ExitReadLock();
                 }
