@@ -439,7 +439,7 @@ namespace X.AliFaFa.Funcs
         public void AutoUpdateAliFaFaBuyerInfo()
         {
             DateTime now = DateTime.Now;
-            if ((now - UpdateAliFaFaByerInfoDate).Hours <= 1)
+            if ((now - UpdateAliFaFaByerInfoDate).TotalHours <= 1)
             {
                 return;
             }

@@ -58,7 +58,7 @@ namespace X.AliFaFa.Funcs.BackUp
             // A missing backup folder means there are no backups yet, so an empty array is
             // returned instead of an error.
             if (!Directory.Exists(backPath)) return new string[0];
-            return Directory.GetFiles(backPath, "*.Zip");
+            return Directory.GetFiles(backPath, "*.zip");
         }
 
         /// <summary>

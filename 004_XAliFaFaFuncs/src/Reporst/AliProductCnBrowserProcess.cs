@@ -59,7 +59,7 @@ namespace X.AliFaFa.Funcs.Reporst
 				if (exBrowser != null)
 				{
 					var fileName = LogHelper.SaveWebSourceFile(exBrowser.DocumentSource);
-					if (string.IsNullOrEmpty(fileName))
+					if (!string.IsNullOrEmpty(fileName))
 					{
 						exp2 = new AliWebException(exp.Message + "，扩展代码:" + fileName, exp, fileName);
 					}

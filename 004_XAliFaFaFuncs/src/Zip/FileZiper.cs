@@ -10,7 +10,7 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Zip;
 
 namespace X.AliFaFa.Funcs.Zip
@@ -124,10 +124,10 @@ namespace X.AliFaFa.Funcs.Zip
                 return path;
             }
 
-            // Only backslashes separate segments, and empty pieces from doubled or trailing
+            // Backslashes and slashes separate segments, and empty pieces from doubled or trailing
             // separators are dropped before comparing.
-            String[] basedir = baseDir.Split('\\');
-            String[] files = path.Split('\\');
+            String[] basedir = baseDir.Split('\\', '/');
+            String[] files = path.Split('\\', '/');
             var onepath = new List<String>(basedir);
             var twopath = new List<String>(files);
 

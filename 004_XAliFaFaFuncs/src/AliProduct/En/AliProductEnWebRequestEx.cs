@@ -22,6 +22,7 @@ using System.Threading;
 
 namespace X.AliFaFa.Funcs.AliProduct.En
 {
+    using WebBrowser = System.Windows.Forms.WebBrowser;
     /// <summary>
     /// 用于VIP站产品列表,与供应商任辅类
     /// </summary>

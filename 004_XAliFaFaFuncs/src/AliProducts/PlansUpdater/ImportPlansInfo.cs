@@ -164,6 +164,7 @@ namespace X.AliFaFa.Funcs.AliProducts.PlansUpdater
 
                     AliProductInfo info = new AliProductInfo()
                     {
+                        ID = Int32.Parse(id),
                         Title = title,
                         Url = url,
                         AliPay = Boolean.Parse(aliPay),

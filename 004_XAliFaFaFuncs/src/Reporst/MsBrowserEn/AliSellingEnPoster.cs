@@ -13,6 +13,7 @@ using System.Windows.Forms;
 
 namespace X.AliFaFa.Funcs.Reporst.MsBrowserEn
 {
+    using WebBrowser = System.Windows.Forms.WebBrowser;
     public class AliSellingEnPoster
     {
         public event RepostFinishedHandle OnRepostFinished;
