@@ -10,7 +10,7 @@ namespace X.AliFaFa.Funcs.Settings
 {
     public class SettingsManager
     {
-        private static ILog log;
+        private static ILog log = LogManager.GetLogger(typeof(SettingsManager));
 
         private TimeSpan reporstTimeOut = new TimeSpan(0,5,0);
 
