@@ -449,7 +449,7 @@ namespace X.AliFaFa.UI
             var boolSort = new ProductListViewSorter
             {
                 Name = head_isAliPay.Text,
-                SortType = AliFaFaManager.InternationalEdition ? AliProductSortType.ProudctType : AliProductSortType.IsAliPay,
+                SortType = AliFaFaManager.InternationalEdition ? AliProductSortType.ProductType : AliProductSortType.IsAliPay,
                 Tag = head_isAliPay
             };
             sortComboBoxEx.Items.Add(boolSort);
