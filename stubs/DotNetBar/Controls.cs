@@ -168,6 +168,10 @@ namespace DevComponents.DotNetBar
         protected override void OnPaint(PaintEventArgs pevent)
         {
             base.OnPaint(pevent);
+            // Mono 的按钮在文字高于可用区域时整行不画(缺少设计时字体、自动缩放后按钮变矮)，此时不裁剪地补画文字
+            if (!string.IsNullOrEmpty(Text) && TextRenderer.MeasureText(Text, Font).Height > ClientSize.Height - 8)
+                TextRenderer.DrawText(pevent.Graphics, Text, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText,
+                    TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.NoClipping);
             if (SubItems.Count == 0) return;
             var x = Width - SubItemsExpandWidth;
             var g = pevent.Graphics;

@@ -25,6 +25,7 @@ namespace X.AliFaFa.UI.Miscellaneous
         {
             LogHelper.SetLogPath(AliFaFaPath.LogPath);
             ILog log = LogManager.GetLogger(typeof(FirstUI));
+            // Program.Main 在此之前写的几行日志还没有去处，这里再记一次版本
             log.Info("程序启动，版本：" + Application.ProductVersion);
             LogHelper.RecodeSystemInfo(log);
 

@@ -49,12 +49,13 @@ namespace X.AliFaFa.UI.ProductInfo
             // 
             this.messageLab.Location = new System.Drawing.Point(46, 45);
             this.messageLab.Name = "messageLab";
-            this.messageLab.Size = new System.Drawing.Size(366, 23);
+            this.messageLab.Size = new System.Drawing.Size(366, 40);
             this.messageLab.TabIndex = 2;
+            this.messageLab.WordWrap = true;
             // 
             // progressBarX
             // 
-            this.progressBarX.Location = new System.Drawing.Point(12, 78);
+            this.progressBarX.Location = new System.Drawing.Point(12, 95);
             this.progressBarX.Name = "progressBarX";
             this.progressBarX.Size = new System.Drawing.Size(400, 23);
             this.progressBarX.TabIndex = 3;
@@ -63,7 +64,7 @@ namespace X.AliFaFa.UI.ProductInfo
             // 
             this.cancelButX.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
             this.cancelButX.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.cancelButX.Location = new System.Drawing.Point(337, 113);
+            this.cancelButX.Location = new System.Drawing.Point(337, 130);
             this.cancelButX.Name = "cancelButX";
             this.cancelButX.Size = new System.Drawing.Size(75, 23);
             this.cancelButX.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
@@ -75,7 +76,7 @@ namespace X.AliFaFa.UI.ProductInfo
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 17F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.cancelButX;
-            this.ClientSize = new System.Drawing.Size(424, 148);
+            this.ClientSize = new System.Drawing.Size(424, 165);
             this.Controls.Add(this.cancelButX);
             this.Controls.Add(this.progressBarX);
             this.Controls.Add(this.messageLab);

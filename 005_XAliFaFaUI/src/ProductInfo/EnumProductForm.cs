@@ -113,6 +113,7 @@ namespace X.AliFaFa.UI.ProductInfo
             if (error || state == AliProductListState.Finished)
             {
                 loadingCircle.Active = false;
+                loadingCircle.Visible = false;
                 cancelButX.Text = "关闭";
             }
             if (!error && state == AliProductListState.Finished)

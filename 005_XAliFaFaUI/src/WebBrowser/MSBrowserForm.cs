@@ -39,8 +39,8 @@ namespace X.AliFaFa.UI.WebBrowser
         {
             var form = new MSBrowserForm();
             // 隐藏的窗口不会自己创建句柄：先创建，工作线程的 Invoke 才能回到这个线程
-            IntPtr handle = form.Handle;
-            handle = form._browser.Handle;
+            GC.KeepAlive(form.Handle);
+            GC.KeepAlive(form._browser.Handle);
             AliFaFaManager.Manager.BrowserManager = form;
             Log.Info("浏览器启动：" + form._browser.GetType().Name);
         }

@@ -1,0 +1,112 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using DevComponents.DotNetBar;
+using DevComponents.DotNetBar.Controls;
+using DevComponents.Editors;
+using Xunit;
+using X.AliFaFa.Data.Plans;
+using X.AliFaFa.Funcs;
+using X.AliFaFa.Funcs.LoginProcess;
+using X.AliFaFa.Funcs.Settings;
+using X.AliFaFa.UI.ProductInfo;
+using X.AliFaFa.UI.Settings;
+using X.AliFaFa.UI.WebBrowser;
+
+namespace X.AliFaFa.UI.Tests
+{
+    /// <summary>
+    ///     What follows the login as Program.Main runs it, begun behind the licence check with the
+    ///     logged-in user set up as LoginForm would (see LoggedIn).
+    /// </summary>
+    [Collection("UI")]
+    public class BehindLicenceTests
+    {
+        public BehindLicenceTests()
+        {
+            LoggedIn.Ensure();
+            Ui.UseFormsContext();
+        }
+
+        private static void EnsureProducts()
+        {
+            if (AliFaFaManager.Manager.ProductManager.GetAliProductCount() > 0) return;
+            Ui.CloseAfter<EnumProductForm>(60);
+            EnumProductForm.CheckAndUpdataAliProduct();
+        }
+
+        [Fact]
+        public void SignInSetsTheCookie()
+        {
+            var wrong = LoginHelpForm.Login(LoggedIn.Name, "wrong");
+            Assert.False(wrong.Success);
+            var result = LoginHelpForm.Login(LoggedIn.Name, LoggedIn.Pass);
+            Assert.True(result.Success, result.Message);
+            Assert.Contains("ali_session=", LoginCnAliBaBaProcess.CookieString);
+        }
+
+        [Fact]
+        public void ProductFetchStoresTheSellersList()
+        {
+            int lists = TestSite.CountRequests("acmetools.cn.alibaba.com/offerlist-");
+            Ui.CloseAfter<EnumProductForm>(60);
+            EnumProductForm.UpdataAliProduct();
+            Assert.True(TestSite.CountRequests("acmetools.cn.alibaba.com/offerlist-") > lists);
+            var products = AliFaFaManager.Manager.ProductManager.GetAllAliProductInfo();
+            Assert.Equal(20, products.Count);
+            Assert.Contains(products, p => p.ID == 1001001 && p.Title == "艾克玛 扳手 8寸");
+            // With a stored list the check at start fetches nothing.
+            lists = TestSite.CountRequests("offerlist-");
+            EnumProductForm.CheckAndUpdataAliProduct();
+            Assert.Equal(lists, TestSite.CountRequests("offerlist-"));
+        }
+
+        [Fact]
+        public void MonitorWindowStartsRepostThreadAndShowsAFinishedRepost()
+        {
+            EnsureProducts();
+            Assert.True(LoginHelpForm.Login(LoggedIn.Name, LoggedIn.Pass).Success);
+            var due = new Plan { ID = 1001004, TimePoint = DateTime.Now.TimeOfDay - TimeSpan.FromSeconds(5) };
+            AliFaFaManager.Manager.ProductManager.SetProductsPlans(new List<Plan> { due });
+            using (var form = new WorkMonitorForm())
+            {
+                form.Show();
+                var list = Ui.Find<ListViewEx>(form, "repostListView");
+                Assert.True(Ui.Pump(() => list.Items["1001004"] != null && list.Items["1001004"].SubItems[5].Text == "成功", 60),
+                            "no finished repost");
+                Assert.True(AliFaFaManager.Manager.RepostManager.RepostThreadIsRunning);
+                Assert.Equal("重发线程：运行中", Ui.Find<LabelX>(form, "threadStateLab").Text);
+                Assert.Contains("艾克玛 套筒", list.Items["1001004"].SubItems[1].Text);
+                Assert.StartsWith("今日已重发：1 次", Ui.Find<LabelX>(form, "todayCountLab").Text);
+
+                Ui.Find<ButtonX>(form, "openMainFormButX").PerformClick();
+                Assert.True(Ui.Pump(() => Application.OpenForms.OfType<MainForm>().Any(f => f.Text.Contains("计划编辑器"))));
+                Application.OpenForms.OfType<MainForm>().First().Close();
+                form.Close();
+            }
+            AliFaFaManager.Manager.RepostManager.StopRepostThread();
+            AliFaFaManager.Manager.ProductManager.CleanAllProductsPlans();
+        }
+
+        [Fact]
+        public void SettingsSavedFromSettingsFormAreLoadedBack()
+        {
+            using (var form = new SettingsForm())
+            {
+                form.Show();
+                Ui.Find<IntegerInput>(form, "timeOutInput").Value = 17;
+                Ui.Find<CheckBoxX>(form, "disableAutoUpdatePlansCheckX").Checked = true;
+                Ui.Find<CheckBoxX>(form, "autoStartCheckX").Checked = true;
+                Ui.Find<ButtonX>(form, "okButX").PerformClick();
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+            var loaded = SettingsManager.LoadUserSettings(LoggedIn.Name);
+            Assert.Equal(TimeSpan.FromMinutes(17), loaded.ReporstTimeOut);
+            Assert.True(loaded.DisableAutoUpdatePlans);
+            Assert.True(loaded.AutoStart);
+            Assert.False(loaded.AutoLogin);
+            Assert.True(AliFaFaManager.Manager.Settings.HasSetting);
+        }
+    }
+}
