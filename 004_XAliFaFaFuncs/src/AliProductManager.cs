@@ -189,7 +189,29 @@ namespace X.AliFaFa.Funcs
                 }
                 list.Add(info);
             }
-            lock (locker) products = list;
+            lock (locker)
+            {
+                // 界面持有原来的商品对象：同一ID的商品更新原对象而不是替换它
+                for (var i = 0; products != null && i < list.Count; i++)
+                {
+                    var old = products.Find(p => p.ID == list[i].ID);
+                    if (old == null) continue;
+                    var n = list[i];
+                    old.Title = n.Title;
+                    old.Url = n.Url;
+                    old.AliPay = n.AliPay;
+                    old.Price = n.Price;
+                    old.ExtPrice = n.ExtPrice;
+                    old.ThumbnailUrl = n.ThumbnailUrl;
+                    old.UpdateTime = n.UpdateTime;
+                    old.KeyWord = n.KeyWord;
+                    old.Memo = n.Memo;
+                    old.ProductExtInfo = n.ProductExtInfo;
+                    old.Plan = n.Plan;
+                    list[i] = old;
+                }
+                products = list;
+            }
         }
 
         private AliProductInfosTableAdapter InfosAdapter()

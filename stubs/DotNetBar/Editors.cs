@@ -60,7 +60,7 @@ namespace DevComponents.Editors.DateTimeAdv
     /// <summary>
     /// 日期时间输入框；ShowCheckBox 时的勾选状态即 LockUpdateChecked，变化时引发 LockUpdateChanged
     /// </summary>
-    public class DateTimeInput : DateTimePicker
+    public class DateTimeInput : DateTimePicker, System.ComponentModel.ISupportInitialize
     {
         private eDateTimePickerFormat _format = eDateTimePickerFormat.Short;
         private bool _lastChecked;
@@ -71,6 +71,13 @@ namespace DevComponents.Editors.DateTimeAdv
             _lastChecked = Checked;
         }
 
+        public void BeginInit() { }
+        public void EndInit() { }
+        public new DateTime Value
+        {
+            get { return base.Value; }
+            set { base.Value = value < MinDate ? MinDate.Date + value.TimeOfDay : value > MaxDate ? MaxDate : value; }
+        }
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
         public eDotNetBarStyle Style { get; set; }
         public bool AllowEmptyState { get; set; }

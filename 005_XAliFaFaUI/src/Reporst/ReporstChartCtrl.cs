@@ -108,8 +108,11 @@ namespace X.AliFaFa.UI.Reporst
                 var x = area.Left + i * step;
                 var h = (float) area.Height * points[i].Point / max;
                 if (h > 0) g.FillRectangle(Brushes.SteelBlue, x, area.Bottom - h, Math.Max(1, step - 1), h);
-                if (i % labelEvery == 0)
-                    g.DrawString(string.Format("{0:00}:{1:00}", points[i].Time.Hours, points[i].Time.Minutes), Font, Brushes.Gray, x, area.Bottom + 2);
+                if (i % labelEvery != 0) continue;
+                // Each label is centred under its tick.
+                var label = string.Format("{0:00}:{1:00}", points[i].Time.Hours, points[i].Time.Minutes);
+                g.DrawLine(SystemPens.ControlDark, x, area.Bottom, x, area.Bottom + 3);
+                g.DrawString(label, Font, Brushes.Gray, x - g.MeasureString(label, Font).Width / 2, area.Bottom + 2);
             }
         }
     }

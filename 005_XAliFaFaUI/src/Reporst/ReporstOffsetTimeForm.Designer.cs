@@ -36,7 +36,7 @@ namespace X.AliFaFa.UI.Reporst
             // 
             this.productCountLab.Location = new System.Drawing.Point(12, 12);
             this.productCountLab.Name = "productCountLab";
-            this.productCountLab.Size = new System.Drawing.Size(360, 23);
+            this.productCountLab.Size = new System.Drawing.Size(392, 23);
             this.productCountLab.TabIndex = 0;
             // 
             // labelX1
@@ -77,14 +77,14 @@ namespace X.AliFaFa.UI.Reporst
             // 
             this.labelX3.Location = new System.Drawing.Point(284, 48);
             this.labelX3.Name = "labelX3";
-            this.labelX3.Size = new System.Drawing.Size(88, 23);
+            this.labelX3.Size = new System.Drawing.Size(120, 23);
             this.labelX3.TabIndex = 5;
             this.labelX3.Text = "毫秒（负数提前）";
             // 
             // okButX
             // 
             this.okButX.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
-            this.okButX.Location = new System.Drawing.Point(196, 90);
+            this.okButX.Location = new System.Drawing.Point(228, 90);
             this.okButX.Name = "okButX";
             this.okButX.Size = new System.Drawing.Size(85, 27);
             this.okButX.TabIndex = 6;
@@ -95,7 +95,7 @@ namespace X.AliFaFa.UI.Reporst
             // 
             this.cancelButX.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
             this.cancelButX.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.cancelButX.Location = new System.Drawing.Point(287, 90);
+            this.cancelButX.Location = new System.Drawing.Point(319, 90);
             this.cancelButX.Name = "cancelButX";
             this.cancelButX.Size = new System.Drawing.Size(85, 27);
             this.cancelButX.TabIndex = 7;
@@ -107,7 +107,7 @@ namespace X.AliFaFa.UI.Reporst
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 17F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.cancelButX;
-            this.ClientSize = new System.Drawing.Size(384, 129);
+            this.ClientSize = new System.Drawing.Size(416, 129);
             this.Controls.Add(this.cancelButX);
             this.Controls.Add(this.okButX);
             this.Controls.Add(this.labelX3);

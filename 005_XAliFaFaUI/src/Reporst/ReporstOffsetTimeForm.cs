@@ -29,8 +29,17 @@ namespace X.AliFaFa.UI.Reporst
 
         private void ReporstOffsetTimeForm_Load(object sender, EventArgs e)
         {
-            var planned = Products.FindAll(p => p.Plan != null).Count;
+            var planned = Products.FindAll(p => CurrentPlan(p) != null).Count;
             productCountLab.Text = string.Format("选择了{0}条商品信息，其中{1}条有发布计划", Products.Count, planned);
+        }
+
+        /// <summary>
+        /// The product's plan as the manager holds it now.
+        /// </summary>
+        private static Plan CurrentPlan(AliProductInfo product)
+        {
+            var current = AliFaFaManager.Manager.ProductManager.GetAliProductInfo(product.ID);
+            return (current ?? product).Plan;
         }
 
         /// <summary>
@@ -42,7 +51,7 @@ namespace X.AliFaFa.UI.Reporst
             var plans = new List<Plan>(products.Count);
             foreach (var product in products)
             {
-                var old = product.Plan;
+                var old = CurrentPlan(product);
                 if (old == null) continue;
                 var time = old.TimePoint + offset;
                 while (time < TimeSpan.Zero) time += TimeSpan.FromDays(1);
