@@ -861,7 +861,11 @@ namespace X.AliFaFa.UI
         protected void SetVirtualListSize(int size)
         {
             var listview = productsListViewEx;
+            // AliProductCatch may already be shorter than the old selection: the detail panel is
+            // not reloaded while indices are removed.
+            UpdateSelectItems = true;
             listview.SelectedIndices.Clear();
+            UpdateSelectItems = false;
             // The top row is clamped to the new last index. Example: top row 50 with new size 20
             // gives 19; size 0 gives -1, which skips scrolling.
             var origTopIndex = listview.TopItem == null ? 0 : listview.TopItem.Index;
@@ -873,6 +877,12 @@ namespace X.AliFaFa.UI
             // Setting VirtualListSize makes the list view ask for rows again through
             // CacheVirtualItems and RetrieveVirtualItem.
             listview.VirtualListSize = size;
+            // Mono keeps that top row when the whole new list fits the view, leaving the rows above
+            // it out of sight with no scroll bar; such a list is shown from its first row.
+            if (size > 0 && listview.GetItemRect(0).Height * (size + 1) <= listview.ClientSize.Height)
+            {
+                listview.TopItem = listview.Items[0];
+            }
             listview.Refresh();
         }
 

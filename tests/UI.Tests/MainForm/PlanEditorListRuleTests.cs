@@ -107,6 +107,20 @@ namespace X.AliFaFa.UI.Tests
         }
 
         [Fact]
+        public void ASearchWithRowsSelectedAndScrolledBeyondTheNewListShowsItAll()
+        {
+            using (var editor = new PlanEditor())
+            {
+                editor.List.TopItem = editor.List.Items[10];
+                editor.Select(16, 17);
+                editor.Search("扳手");
+                Assert.Equal(0, editor.List.TopItem.Index);
+                Assert.Equal(PlanEditor.Products.GetAllAliProductInfo().Count(p => p.Title.Contains(" 扳手")), editor.Rows.Count);
+                Assert.Empty(editor.List.SelectedIndices);
+            }
+        }
+
+        [Fact]
         public void ColumnClickSortsAndASecondClickReverses()
         {
             using (var editor = new PlanEditor())
