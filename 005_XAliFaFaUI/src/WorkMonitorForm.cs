@@ -4,12 +4,13 @@ using log4net;
 using X.AliFaFa.Data.AliProduct;
 using X.AliFaFa.Funcs;
 using X.AliFaFa.Funcs.Reporst;
+using X.AliFaFa.Funcs.Updater;
 
 namespace X.AliFaFa.UI
 {
     /// <summary>
     ///     主窗口：启动重发线程，显示今天的重发次数、线程状态、运行与状态消息和每次重发的结果，打开计划编辑器（MainForm）。
-    ///     重发管理器的事件来自工作线程，先回到界面线程再显示。
+    ///     重发管理器的事件来自工作线程，先回到界面线程再显示。打开期间发现新版本时提示，用户同意则启动升级程序。
     /// </summary>
     public partial class WorkMonitorForm : Form
     {
@@ -38,6 +39,10 @@ namespace X.AliFaFa.UI
             RepostManager.OnRepostManagerRuningMessage += RepostManager_OnRepostManagerRuningMessage;
             RepostManager.OnRepostManagerThreadStateChang += RepostManager_OnRepostManagerThreadStateChang;
             RepostManager.TodayPostedCountInitEvent += RepostManager_TodayPostedCountInitEvent;
+            if (AliFaFaManager.Manager.AliFaFaVersionChecker != null)
+            {
+                AliFaFaManager.Manager.AliFaFaVersionChecker.OnHasNewAliFaFaVersion += VersionChecker_OnHasNewAliFaFaVersion;
+            }
             ShowThreadState(false);
             ShowTodayCount();
             RepostManager.StartRepostThread();
@@ -51,6 +56,10 @@ namespace X.AliFaFa.UI
             RepostManager.OnRepostManagerRuningMessage -= RepostManager_OnRepostManagerRuningMessage;
             RepostManager.OnRepostManagerThreadStateChang -= RepostManager_OnRepostManagerThreadStateChang;
             RepostManager.TodayPostedCountInitEvent -= RepostManager_TodayPostedCountInitEvent;
+            if (AliFaFaManager.Manager.AliFaFaVersionChecker != null)
+            {
+                AliFaFaManager.Manager.AliFaFaVersionChecker.OnHasNewAliFaFaVersion -= VersionChecker_OnHasNewAliFaFaVersion;
+            }
         }
 
         /// <summary>
@@ -116,6 +125,18 @@ namespace X.AliFaFa.UI
                 {
                     ShowRepost(e, e.Success ? "成功" : "失败");
                     ShowTodayCount();
+                });
+        }
+
+        private void VersionChecker_OnHasNewAliFaFaVersion(object sender, ShareAliFaFaVer ver)
+        {
+            RunOnUI(delegate
+                {
+                    if (MessageBox.Show(this, string.Format("发现阿里发发新版本 {0}：\r\n{1}\r\n\r\n现在启动升级程序更新吗？", ver.Ver, ver.Discrption),
+                                        "发现新版本", MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
+                    {
+                        MainForm.RunAliFaFaUpgrader();
+                    }
                 });
         }
 

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
+using System.Net;
+using System.Threading;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
@@ -87,6 +90,36 @@ namespace X.AliFaFa.UI.Tests
             }
             AliFaFaManager.Manager.RepostManager.StopRepostThread();
             AliFaFaManager.Manager.ProductManager.CleanAllProductsPlans();
+        }
+
+        [Fact]
+        public void MonitorWindowOffersANewerVersion()
+        {
+            int port = TestSite.FreePort();
+            var site = Process.Start(new ProcessStartInfo("python3", string.Format("stubs/site/site.py --quiet --port {0} --sntp-port {1} " +
+                "--package-dir stubs/site --package-version 9.9.9.9", port, TestSite.FreePort()))
+                { WorkingDirectory = TestSite.RepoRoot, UseShellExecute = false, RedirectStandardOutput = true });
+            site.StandardOutput.ReadLine(); // "stand-in site ready ..."
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
+            try
+            {
+                using (var form = new WorkMonitorForm())
+                {
+                    form.Show();
+                    var box = PlanEditor.OnMessageBox(DialogResult.No);
+                    // As the maintenance timer does: from a pool thread.
+                    ThreadPool.QueueUserWorkItem(delegate { AliFaFaManager.Manager.AliFaFaVersionChecker.CheckAliFaFaNewVersion(); });
+                    Assert.True(Ui.Pump(() => box() != null), "no offer shown");
+                    Assert.StartsWith("发现新版本:", box());
+                    form.Close();
+                }
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = new WebProxy(TestSite.Proxy);
+                AliFaFaManager.Manager.RepostManager.StopRepostThread();
+                site.Kill();
+            }
         }
 
         [Fact]

@@ -75,7 +75,7 @@ namespace X.AliFaFa.UI.Tests
             lock (Requests) return Requests.FindAll(r => r.Contains(part)).Count;
         }
 
-        private static int FreePort()
+        public static int FreePort()
         {
             var l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
