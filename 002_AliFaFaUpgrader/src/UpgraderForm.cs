@@ -32,6 +32,8 @@ namespace AliFaFaUpgrader
         public UpgraderForm()
         {
             InitializeComponent();
+            // Mono 的月历每行高为字体高度；9 磅(缺微软雅黑时的替代字体)的文字比行高，整行日期不画，9.5 磅正好放下
+            monthCalendar.Font = new System.Drawing.Font(Font.FontFamily, 9.5F);
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 // 代用品：DevComponents.DotNetBar 控件库（商业库，无处可取）中的 Wizard 与 WizardPage。
 // 向导上方显示当前页的标题与说明，下方是上一步/下一步/完成/取消按钮；
 // 按钮先引发当前页的同名事件，事件未取消才翻页，翻到的页引发 AfterPageDisplayed。
+// 按钮用 ButtonX：Mono 在按钮变矮时不画文字，ButtonX 补画。
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -164,11 +165,11 @@ namespace DevComponents.DotNetBar
         private readonly Label _description = new Label { Location = new Point(28, 30), AutoSize = false };
         private readonly PictureBox _headerPicture = new PictureBox { Dock = DockStyle.Right, Width = 64, SizeMode = PictureBoxSizeMode.CenterImage };
         private readonly Panel _footer = new Panel { Dock = DockStyle.Bottom, Height = 40 };
-        private readonly Button _back = new Button();
-        private readonly Button _next = new Button();
-        private readonly Button _finish = new Button();
-        private readonly Button _cancel = new Button();
-        private readonly Button _help = new Button();
+        private readonly Button _back = new ButtonX();
+        private readonly Button _next = new ButtonX();
+        private readonly Button _finish = new ButtonX();
+        private readonly Button _cancel = new ButtonX();
+        private readonly Button _help = new ButtonX();
         private WizardPage _selected;
         private bool _helpVisible = true;
 
