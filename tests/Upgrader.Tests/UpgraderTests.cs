@@ -73,6 +73,22 @@ namespace Upgrader.Tests
         }
 
         [Fact]
+        public void RestorePagePreSelectsTheNewerRestorePointOfADay()
+        {
+            var install = Install("install", "1.0.0.0");
+            Directory.CreateDirectory(Path.Combine(install, "AliFaFaBackUp"));
+            foreach (var hour in new[] { "09", "18" }) // an ext4 directory here lists 18 before 09
+                using (var zip = ZipFile.Create(Path.Combine(install, "AliFaFaBackUp", "2024年01月02日 " + hour + "时00分00秒.zip")))
+                {
+                    zip.BeginUpdate();
+                    zip.SetComment(hour);
+                    zip.CommitUpdate();
+                }
+
+            Assert.Equal("18", Driver(install).Restore()[1]);
+        }
+
+        [Fact]
         public void CopierCopiesItsFolderOverTheTargetAndStartsAliFaFa()
         {
             var staged = Install("staged", "9.9.9.9");

@@ -8,6 +8,7 @@
  */
 using System;
 using System.IO;
+using System.Linq;
 using X.AliFaFa.Funcs.Zip;
 
 namespace X.AliFaFa.Funcs.BackUp
@@ -58,7 +59,8 @@ namespace X.AliFaFa.Funcs.BackUp
             // A missing backup folder means there are no backups yet, so an empty array is
             // returned instead of an error.
             if (!Directory.Exists(backPath)) return new string[0];
-            return Directory.GetFiles(backPath, "*.zip");
+            // In name order, which is time order (a directory lists in its own order on Linux).
+            return Directory.GetFiles(backPath, "*.zip").OrderBy(f => f, StringComparer.Ordinal).ToArray();
         }
 
         /// <summary>
