@@ -18,7 +18,8 @@ State:  sellers, their products, notices and the package memo come from the data
 Page formats (the marketplace's real markup is not known here; these are the plainest forms, and
 where a first-commit parser exists the markup is the one it reads):
   sign-in   login.china.alibaba.com/member/signin.htm?loginId=NAME  GET: the form
-              <form id="signin" method="post" action=...> loginId, password
+              <form id="signin" method="post" action=...> inputs loginId, password (id and name alike),
+              submit button id signinBtn
               [+ <img id="checkCodeImg" src=".../member/checkcode.gif?loginId=NAME"> and checkCode,
                asked after 3 failed sign-ins of that account]
             POST loginId, password[, checkCode] -> <div class="signin-result success">登录成功</div>
@@ -223,7 +224,8 @@ def signin_form(name, note=''):
         code = ('<img id="checkCodeImg" src="http://login.china.alibaba.com/member/checkcode.gif?loginId=%s">'
                 '<input type="text" name="checkCode" value="">\n' % quote(name))
     return page('登录', '%s<form id="signin" method="post" action="http://login.china.alibaba.com/member/signin.htm">\n'
-                '<input type="text" name="loginId" value="%s">\n<input type="password" name="password" value="">\n'
+                '<input type="text" id="loginId" name="loginId" value="%s">\n'
+                '<input type="password" id="password" name="password" value="">\n'
                 '%s<input type="submit" id="signinBtn" value="登录">\n</form>' % (note, esc(name), code))
 
 

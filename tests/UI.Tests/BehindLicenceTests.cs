@@ -12,7 +12,9 @@ using Xunit;
 using X.AliFaFa.Data.Plans;
 using X.AliFaFa.Funcs;
 using X.AliFaFa.Funcs.LoginProcess;
+using X.AliFaFa.Funcs.Reporst;
 using X.AliFaFa.Funcs.Settings;
+using X.AliFaFa.Funcs.WebBrowser;
 using X.AliFaFa.UI.ProductInfo;
 using X.AliFaFa.UI.Settings;
 using X.AliFaFa.UI.WebBrowser;
@@ -47,6 +49,32 @@ namespace X.AliFaFa.UI.Tests
             var result = LoginHelpForm.Login(LoggedIn.Name, LoggedIn.Pass);
             Assert.True(result.Success, result.Message);
             Assert.Contains("ali_session=", LoginCnAliBaBaProcess.CookieString);
+        }
+
+        /// <summary>Safe mode reposts through the browser, which the sign-in (on LoginForm's worker thread) signs in too.</summary>
+        [Fact]
+        public void SafeModeSignInLetsTheBrowserRepost()
+        {
+            EnsureProducts();
+            AliFaFaManager.SafeMode = true;
+            try
+            {
+                MSBrowserForm.StartBrowser();
+                LoginAliBaBaEventArgs result = null;
+                var login = new Thread(() => result = LoginHelpForm.Login(LoggedIn.Name, LoggedIn.Pass));
+                login.Start();
+                Assert.True(Ui.Pump(() => !login.IsAlive, 60) && result.Success);
+                string message = null;
+                var process = new AliProductCnReportProcess();
+                process.OnRepostFinished += (s, e) => message = e.Message;
+                process.BeginReposte(1001003);
+                Assert.True(Ui.Pump(() => message != null));
+                Assert.Equal("成功", message);
+            }
+            finally
+            {
+                AliFaFaManager.SafeMode = false;
+            }
         }
 
         [Fact]

@@ -13,7 +13,7 @@ namespace X.CommLib.AliBaBa.AliBaBaCn.AliBaBaBaManagent
     /// </summary>
     public static class LoginAliBaBaLite
     {
-        private const string SignInUrl = "http://login.china.alibaba.com/member/signin.htm";
+        public const string SignInUrl = "http://login.china.alibaba.com/member/signin.htm";
 
         /// <summary>
         /// 登录页要求输入验证码时的验证码图片
@@ -24,7 +24,7 @@ namespace X.CommLib.AliBaBa.AliBaBaCn.AliBaBaBaManagent
         /// <summary>
         /// 登录结果：class 为 success 表示成功，其余为失败，内容为提示信息
         /// </summary>
-        private static readonly Regex ResultRegex = new Regex("<div class=\"signin-result (?<Type>\\w+)\">(?<Msg>.*?)</div>",
+        public static readonly Regex ResultRegex = new Regex("<div class=\"signin-result (?<Type>\\w+)\">(?<Msg>.*?)</div>",
             RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
         /// <summary>
