@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
@@ -201,6 +202,37 @@ namespace Funcs.Tests
             {
                 AliFaFaPath.BasePath = baseDir;
                 File.Delete(Path.Combine(baseDir, info.DbName));
+            }
+        }
+
+        [Fact]
+        public void PlanUpdaterRunFromAnExportImportsItsPlans()
+        {
+            Env.Session("plan-exporter");
+            M.ProductManager.UpdateAliProducts(Env.Products(1, 2));
+            M.ProductManager.SetProductsPlans(new List<Plan> { new Plan { ID = 2, TimePoint = new TimeSpan(8, 0, 0) } });
+            // the install's Updater folder as the build makes it
+            string updater = Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Updater")).FullName;
+            foreach (string file in Directory.GetFiles(Path.Combine(Env.Root, "install", "Updater")))
+                File.Copy(file, Path.Combine(updater, Path.GetFileName(file)), true);
+            string outDir = Env.TempDir(), install = Env.TempDir();
+            ExportSetting.ExportSettingFile(new ImportInfo { AliName = "plan-importer", DbName = "UserDB.dll", UpReporst = true }, Path.Combine(outDir, "plans.zip"));
+
+            File.Copy(AliFaFaPath.OrgDataBaseFilePath, Path.Combine(install, "UserData.mdb"));
+            AliFaFaPath.BasePath = install;
+            PathManager.SaveRunPathToReg("plan-importer");
+            string db = AliFaFaPath.GetUserDataBaseFilePath("plan-importer");
+            AliFaFaPath.BasePath = AppDomain.CurrentDomain.BaseDirectory;
+            var plans = new ReporstPlanTableAdapter { Connection = new System.Data.OleDb.OleDbConnection(AliFaFaPath.GetConnectString(db)) };
+            // the updater tells its result in a message box, which stays open until it is killed
+            var process = Process.Start(new ProcessStartInfo("mono", "AliFaFaPlanUpdater.exe") { WorkingDirectory = Path.Combine(outDir, "plans"), UseShellExecute = false });
+            try
+            {
+                Env.Wait(() => File.Exists(db) && plans.GetAllPlans().Rows.Count == 1, 60);
+            }
+            finally
+            {
+                process.Kill();
             }
         }
 
