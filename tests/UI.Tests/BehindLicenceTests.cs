@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
 using System.Net;
 using System.Threading;
@@ -123,11 +122,8 @@ namespace X.AliFaFa.UI.Tests
         [Fact]
         public void MonitorWindowOffersANewerVersion()
         {
-            int port = TestSite.FreePort();
-            var site = Process.Start(new ProcessStartInfo("python3", string.Format("stubs/site/site.py --quiet --port {0} --sntp-port {1} " +
-                "--package-dir stubs/site --package-version 9.9.9.9", port, TestSite.FreePort()))
-                { WorkingDirectory = TestSite.RepoRoot, UseShellExecute = false, RedirectStandardOutput = true });
-            site.StandardOutput.ReadLine(); // "stand-in site ready ..."
+            int port;
+            var site = TestSite.Launch("--quiet --package-dir stubs/site --package-version 9.9.9.9", out port);
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
             try
             {

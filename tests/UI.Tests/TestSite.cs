@@ -45,17 +45,10 @@ namespace X.AliFaFa.UI.Tests
             lock (Requests)
             {
                 if (_site != null) return;
-                int port = FreePort();
-                var info = new ProcessStartInfo("python3",
-                    string.Format("stubs/site/site.py --port {0} --sntp-port {1}", port, FreePort()))
-                {
-                    WorkingDirectory = RepoRoot, UseShellExecute = false,
-                    RedirectStandardOutput = true, RedirectStandardError = true
-                };
-                _site = Process.Start(info);
+                int port;
+                _site = Launch("", out port);
                 _site.ErrorDataReceived += (s, e) => { lock (Requests) if (e.Data != null) Requests.Add(e.Data); };
                 _site.BeginErrorReadLine();
-                _site.StandardOutput.ReadLine(); // "stand-in site ready: ..."
                 // The test AppDomain is unloaded at the end of the run (ProcessExit does not come there).
                 AppDomain.CurrentDomain.DomainUnload += delegate { Stop(); };
                 AppDomain.CurrentDomain.ProcessExit += delegate { Stop(); };
@@ -63,6 +56,21 @@ namespace X.AliFaFa.UI.Tests
                 Environment.SetEnvironmentVariable("http_proxy", Proxy);
                 WebRequest.DefaultWebProxy = new WebProxy(Proxy);
             }
+        }
+
+        /// <summary>Starts a stand-in site with these further arguments on a free port and waits until it listens.</summary>
+        public static Process Launch(string args, out int port)
+        {
+            port = FreePort();
+            var info = new ProcessStartInfo("python3",
+                string.Format("stubs/site/site.py --port {0} --sntp-port {1} {2}", port, FreePort(), args))
+            {
+                WorkingDirectory = RepoRoot, UseShellExecute = false,
+                RedirectStandardOutput = true, RedirectStandardError = true
+            };
+            var site = Process.Start(info);
+            site.StandardOutput.ReadLine(); // "stand-in site ready: ..."
+            return site;
         }
 
         private static void Stop()
@@ -75,7 +83,7 @@ namespace X.AliFaFa.UI.Tests
             lock (Requests) return Requests.FindAll(r => r.Contains(part)).Count;
         }
 
-        public static int FreePort()
+        private static int FreePort()
         {
             var l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
