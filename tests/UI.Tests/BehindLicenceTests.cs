@@ -15,6 +15,7 @@ using X.AliFaFa.Funcs.Reporst;
 using X.AliFaFa.Funcs.Settings;
 using X.AliFaFa.Funcs.WebBrowser;
 using X.AliFaFa.UI.ProductInfo;
+using X.AliFaFa.UI.Reporst;
 using X.AliFaFa.UI.Settings;
 using X.AliFaFa.UI.WebBrowser;
 
@@ -50,12 +51,18 @@ namespace X.AliFaFa.UI.Tests
             Assert.Contains("ali_session=", LoginCnAliBaBaProcess.CookieString);
         }
 
-        /// <summary>Safe mode reposts through the browser, which the sign-in (on LoginForm's worker thread) signs in too.</summary>
+        /// <summary>
+        ///     Safe mode reposts through the browser, which the sign-in (on LoginForm's worker thread) signs in too;
+        ///     立即重发 with two products lists both while the UI thread, which raises the browser's events, keeps pumping.
+        /// </summary>
         [Fact]
-        public void SafeModeSignInLetsTheBrowserRepost()
+        public void SafeModeSignInLetsTheBrowserRepostEachProductNow()
         {
             EnsureProducts();
             AliFaFaManager.SafeMode = true;
+            bool frozen = false;
+            // Frees a UI thread stuck waiting for the previous repost, so a freeze fails the test instead of hanging it.
+            var watchdog = new System.Threading.Timer(delegate { frozen = true; ReposteLock.Release(); }, null, 30000, Timeout.Infinite);
             try
             {
                 MSBrowserForm.StartBrowser();
@@ -63,16 +70,29 @@ namespace X.AliFaFa.UI.Tests
                 var login = new Thread(() => result = LoginHelpForm.Login(LoggedIn.Name, LoggedIn.Pass));
                 login.Start();
                 Assert.True(Ui.Pump(() => !login.IsAlive, 60) && result.Success);
-                string message = null;
-                var process = new AliProductCnReportProcess();
-                process.OnRepostFinished += (s, e) => message = e.Message;
-                process.BeginReposte(1001003);
-                Assert.True(Ui.Pump(() => message != null));
-                Assert.Equal("成功", message);
+                var products = AliFaFaManager.Manager.ProductManager.GetAllAliProductInfo().Where(p => p.ID == 1001004 || p.ID == 1001005).ToList();
+                int before = TestSite.CountRequests("singleOperOfferId=1001005");
+                using (var form = new ReporstForm { Products = products })
+                {
+                    form.Show();
+                    var rows = Ui.Find<ListView>(form, "productsListView").Items;
+                    Assert.True(Ui.Pump(() => rows.Cast<ListViewItem>().All(r => r.SubItems[1].Text == "成功"), 60));
+                    Assert.False(frozen, "the UI thread waited for the browser");
+                    Assert.True(TestSite.CountRequests("singleOperOfferId=1001005") > before);
+                }
             }
             finally
             {
+                watchdog.Dispose();
                 AliFaFaManager.SafeMode = false;
+            }
+        }
+
+        private class ReposteLock : AliProductCnReportProcess
+        {
+            public static void Release()
+            {
+                UnLock();
             }
         }
 

@@ -1,11 +1,13 @@
 /*
  * "立即重发": reposts the given products at once through RepostManager.BeginRepostProducts and
  * lists each one with its state, which the manager's begin and finish events fill in as they
- * arrive (from any thread). Products must be set before the form is shown; MainForm shows it
- * modeless.
+ * arrive (from any thread). The products are submitted from a pool thread, since a safe-mode repost
+ * waits for the browser, which reports on the UI thread. Products must be set before the form is
+ * shown; MainForm shows it modeless.
  */
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using System.Windows.Forms;
 using X.AliFaFa.Data.AliProduct;
 using X.AliFaFa.Funcs;
@@ -55,7 +57,7 @@ namespace X.AliFaFa.UI.Reporst
             Reposter.OnRepostFinished += Reposter_OnRepostFinished;
             var ids = new List<int>(Products.Count);
             foreach (var product in Products) ids.Add(product.ID);
-            Reposter.BeginRepostProducts(ids);
+            ThreadPool.QueueUserWorkItem(delegate { Reposter.BeginRepostProducts(ids); });
         }
 
         private void ReporstForm_FormClosed(object sender, FormClosedEventArgs e)
