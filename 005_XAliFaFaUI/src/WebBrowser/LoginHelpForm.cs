@@ -1,5 +1,4 @@
 using System;
-using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using Ali.Common.Net.MsBrowser;
@@ -54,8 +53,7 @@ namespace X.AliFaFa.UI.WebBrowser
             string page = browser is cEXWB
                               ? SignIn((cEXWB) browser, name, pass)
                               : SignIn((System.Windows.Forms.WebBrowser) browser, name, pass);
-            Match match = LoginAliBaBaLite.ResultRegex.Match(page);
-            bool success = match.Success && string.Compare(match.Groups["Type"].Value, "success", true) == 0;
+            bool success = LoginAliBaBaLite.IsSuccess(LoginAliBaBaLite.ResultRegex.Match(page));
             return new LoginAliBaBaEventArgs {Success = success, Message = success ? "浏览器登录成功" : "浏览器登录失败"};
         }
 

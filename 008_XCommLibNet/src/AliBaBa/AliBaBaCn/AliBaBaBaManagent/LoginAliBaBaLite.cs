@@ -28,6 +28,14 @@ namespace X.CommLib.AliBaBa.AliBaBaCn.AliBaBaBaManagent
             RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
         /// <summary>
+        /// ResultRegex 在结果页上的匹配是否表示登录成功
+        /// </summary>
+        public static bool IsSuccess(Match match)
+        {
+            return match.Success && string.Compare(match.Groups["Type"].Value, "success", true) == 0;
+        }
+
+        /// <summary>
         /// 用账号及密码登录，成功时返回会话的 cookie 字符串，失败时抛出异常
         /// </summary>
         /// <param name="name">账号</param>
@@ -55,7 +63,7 @@ namespace X.CommLib.AliBaBa.AliBaBaCn.AliBaBaBaManagent
             byte[] data = WebRequestCtrl.BuildPostDatas(WebRequestCtrl.JoinQueryString(post, Encoding.UTF8), Encoding.UTF8);
             string result = WebRequestCtrl.GetWebContent(SignInUrl, data, ref cookies, 1);
             Match match = ResultRegex.Match(result);
-            if (match.Success && string.Compare(match.Groups["Type"].Value, "success", true) == 0)
+            if (IsSuccess(match))
             {
                 return cookies;
             }
