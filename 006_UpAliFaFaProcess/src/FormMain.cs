@@ -36,7 +36,7 @@ namespace UpAliFaFaProcess {
         }
 
         private static void CloseUpgrader(string dir) {
-            CloseProcess("AliFaFa", dir);
+            CloseProcess("AliFaFaUpgrader", dir);
         }
 
         private static void CloseProcess(string name, string dir) {
