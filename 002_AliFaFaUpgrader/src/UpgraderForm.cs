@@ -411,14 +411,18 @@ namespace AliFaFaUpgrader
                     var msg = string.Format("正在下载{0}/{1}", alreadySize, totalSize);
                     SetUpAliFaFaMessage(msg);
 
-                    int currProgress = Convert.ToInt32(100.0D * args.BytesReceived / args.TotalBytesToReceive);
-                    downAliFaFaWorker.ReportProgress(currProgress);                  
+                    //服务器没有给出长度时(-1)不报告进度
+                    if (args.TotalBytesToReceive > 0)
+                    {
+                        int currProgress = Convert.ToInt32(100.0D * args.BytesReceived / args.TotalBytesToReceive);
+                        downAliFaFaWorker.ReportProgress(currProgress);
+                    }
                 };
                 downloadFileBut.SetControlEnable(false, true);
                 client.Download(fileUrl, downLoadFile);
-                //检查文件大小
+                //检查文件大小(服务器给出长度时)
                 var file = new FileInfo(downLoadFile);
-                if (file.Length != checkSize)
+                if (checkSize >= 0 && file.Length != checkSize)
                 {
                     throw  new ApplicationException("下载文件大小不正确");
                 }
@@ -677,7 +681,7 @@ namespace AliFaFaUpgrader
         {
             if (!zipAliFaFaWorker.IsBusy)
             {
-                zipAliFaFaWorker.RunWorkerAsync();
+                zipAliFaFaWorker.RunWorkerAsync(zipAliFaFaMemoTxt.Text);
             }
         }
 
@@ -730,7 +734,7 @@ namespace AliFaFaUpgrader
             string mome = string.Format("备份向导创建于{0}\r\n还原点阿里发发版本：{1}\r\n备注：\r\n{2}",
                                     System.DateTime.Now,
                                     GetCurrentAliFaFaVersion(),
-                                    zipAliFaFaMemoTxt.Text
+                                    e.Argument
                                     );
             //备份阿里发发
             BackUpProcess.ZipAliFaFa(AppDomain.CurrentDomain.BaseDirectory, mome);
@@ -748,6 +752,8 @@ namespace AliFaFaUpgrader
             {
                 SetControlText(zipAliFaFaMessageLab, "创建还原点中止");
                 ZipAliFaFaErrorMessage(e.Error.Message);
+                //可以重试
+                SetControlEnable(zipAliFaFaBut, true);
                 return;
             }
             SetControlText(zipAliFaFaMessageLab, "创建还原点成功，请点击下一步完成操作");
