@@ -29,6 +29,11 @@ namespace AliFaFaUpgrader
         /// </summary>
         private readonly List<ZipAliFaFaFileInfo> _currZipAliFaFaFileInfos = new List<ZipAliFaFaFileInfo>(13);
 
+        /// <summary>
+        /// 用户已确认退出，等后台线程结束后关闭窗体
+        /// </summary>
+        private bool closeAfterWorker;
+
         public UpgraderForm()
         {
             InitializeComponent();
@@ -505,6 +510,10 @@ namespace AliFaFaUpgrader
 
                 SetControlText(downloadFileBut, "更新");
                 ShowControl(downloadFileBut, true);
+                if (closeAfterWorker)
+                {
+                    Close();
+                }
                 return;
             }
             upAliFaFaPage.NextButtonEnabled = eWizardButtonState.Default;
@@ -628,7 +637,10 @@ namespace AliFaFaUpgrader
                     }
                     if (downAliFaFaWorker.IsBusy)
                     {
+                        //更新线程结束后再关闭，以免还原点或更新文件只写了一半
                         downAliFaFaWorker.CancelAsync();
+                        closeAfterWorker = true;
+                        return false;
                     }
                     return true;
                 }
@@ -638,11 +650,13 @@ namespace AliFaFaUpgrader
             }
             if (zipAliFaFaWorker.IsBusy)
             {
-                return MessageBox.Show("程序当前正在创建还原点，您是否想退出程序？\r\n退出请按是，继续升级请按否",
+                //还原点创建完成后再关闭，以免留下不完整的还原点
+                closeAfterWorker = MessageBox.Show("程序当前正在创建还原点，您是否想退出程序？\r\n退出请按是，继续升级请按否",
                                      "警告",
                                      MessageBoxButtons.YesNo,
                                      MessageBoxIcon.Question,
                                      MessageBoxDefaultButton.Button2) == System.Windows.Forms.DialogResult.Yes;
+                return false;
             }
 
             if (unZipAliFaFaWorker.IsBusy)
@@ -748,6 +762,11 @@ namespace AliFaFaUpgrader
         private void zipAliFaFaWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             EndZipAliFaFaUI();
+            if (closeAfterWorker)
+            {
+                Close();
+                return;
+            }
             if (e.Error != null)
             {
                 SetControlText(zipAliFaFaMessageLab, "创建还原点中止");

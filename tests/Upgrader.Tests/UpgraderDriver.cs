@@ -11,17 +11,19 @@ namespace Upgrader.Tests
     /// <summary>
     /// Runs UpgraderForm in an AppDomain whose base folder is a temporary install (the form works on
     /// AppDomain.CurrentDomain.BaseDirectory), clicks through the wizard as a user would, answers every
-    /// message box with OK and returns what the pages showed.
+    /// message box with OK (or Yes, once asked to) and returns what the pages showed.
     /// </summary>
     public class UpgraderDriver : MarshalByRefObject
     {
         private UpgraderForm form;
+        private bool yes;
 
         /// <summary>
         /// "Download newest": the versions, memo and message once the version file is read, then 更新; ends
-        /// when the form closes after starting the copier, or with the error it shows.
+        /// when the form closes after starting the copier, or with the error it shows; or, to leave, closes the
+        /// window while the restore point is made, answers Yes and returns once the form is gone.
         /// </summary>
-        public string[] Update(string proxy)
+        public string[] Update(string proxy, bool leave = false)
         {
             WebRequest.DefaultWebProxy = new WebProxy(proxy);
             return Run(() =>
@@ -30,15 +32,17 @@ namespace Upgrader.Tests
                 Wait(() => Control("downloadFileBut").Visible && Text("downloadFileBut") == "更新");
                 var seen = new[] { Text("curVerLab"), Text("newVerLab"), Text("newVerMemoTxtBox"), Text("upAliFaFaMsgLab") };
                 Click("downloadFileBut");
+                if (leave) return Leave(() => Text("upAliFaFaMsgLab") == "正在创建还原点");
                 Wait(() => form.IsDisposed || Control("upAliFaFaWarningBox").Visible);
                 return form.IsDisposed ? seen : seen.Concat(new[] { Text("upAliFaFaWarningBox") }).ToArray();
             });
         }
 
         /// <summary>
-        /// "Create restore point" with the given memo: returns the page's message when it is done.
+        /// "Create restore point" with the given memo: returns the page's message when it is done, or, to leave,
+        /// closes the window while it is made, answers Yes and returns once the form is gone.
         /// </summary>
-        public string[] CreateRestorePoint(string memo)
+        public string[] CreateRestorePoint(string memo, bool leave = false)
         {
             return Run(() =>
             {
@@ -46,6 +50,7 @@ namespace Upgrader.Tests
                 Next();
                 Control("zipAliFaFaMemoTxt").Text = memo;
                 Click("zipAliFaFaBut");
+                if (leave) return Leave(() => Text("zipAliFaFaMessageLab") == "开始创建还原点");
                 Wait(() => Text("zipAliFaFaMessageLab").Contains("成功") || Control("zipAliFaFaWarningBox").Visible);
                 return new[] { Text("zipAliFaFaMessageLab") };
             });
@@ -79,7 +84,11 @@ namespace Upgrader.Tests
                 var answer = new System.Windows.Forms.Timer { Interval = 200 };
                 answer.Tick += (s, e) =>
                 {
-                    foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList()) box.Close();
+                    foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
+                    {
+                        var answerYes = yes ? box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes") : null;
+                        if (answerYes != null) answerYes.PerformClick(); else box.Close();
+                    }
                 };
                 try
                 {
@@ -100,6 +109,18 @@ namespace Upgrader.Tests
             thread.Join();
             if (error != null) throw new ApplicationException(error.ToString());
             return result;
+        }
+
+        /// <summary>
+        /// Once the restore point is being made, closes the window and answers Yes to leave.
+        /// </summary>
+        private string[] Leave(Func<bool> makingRestorePoint)
+        {
+            Wait(makingRestorePoint);
+            yes = true;
+            form.Close();
+            Wait(() => form.IsDisposed);
+            return null;
         }
 
         private void Wait(Func<bool> done)

@@ -52,6 +52,24 @@ namespace Upgrader.Tests
         }
 
         [Fact]
+        public void LeavingWhileARestorePointIsMadeWaitsForItAndStopsTheUpdate()
+        {
+            var install = Install("install", "1.0.0.0");
+            var big = new byte[32 << 20];
+            new Random(1).NextBytes(big);
+            File.WriteAllBytes(Path.Combine(install, "big.bin"), big); // so that a restore point takes a while
+            var backups = Path.Combine(install, "AliFaFaBackUp");
+
+            Driver(install).CreateRestorePoint("升级前的备份", true);
+            Assert.Contains("升级前的备份", Comment(Directory.GetFiles(backups).Single())); // whole once the window is gone
+
+            Driver(install).Update(StartSite(Install("package", "9.9.9.9"), "9.9.9.9"), true);
+            Assert.Contains("准备升级阿里发发至版本9.9.9.9", Comment(Directory.GetFiles(backups).Max()));
+            Assert.False(Directory.Exists(Path.Combine(install, "AliFaFaUpFiles")));
+            Assert.False(File.Exists(Path.Combine(install, "started.txt")));
+        }
+
+        [Fact]
         public void CreatesARestorePointAndRestoresIt()
         {
             var install = Install("install", "1.0.0.0");
