@@ -14,7 +14,8 @@ namespace Funcs.Tests
 {
     /// <summary>
     /// Reposting through RepostManager (domestic edition, MissionReposter) against the stand-in site,
-    /// the scheduled thread with its timeout window, daily cap and licence expiry, and the work report.
+    /// the scheduled thread with its timeout window, daily cap and licence expiry, the work report,
+    /// the international refresh queue and the reading of repost answer pages.
     /// </summary>
     public class RepostTests
     {
@@ -121,6 +122,38 @@ namespace Funcs.Tests
             Assert.Equal("True", (string)items[0].Element("State"));
             Assert.Equal("不存在", (string)items[1].Element("Title"));
             Assert.Equal("失败原因", (string)items[1].Element("Message"));
+        }
+
+        [Fact]
+        public void AnInternationalRefreshOfAnUnknownProductIsReportedAndTheQueueGoesOn()
+        {
+            Env.Session("intl");
+            var finished = new List<RepostProcessEventArgs>();
+            foreach (int id in new[] { 991, 992 })
+            {
+                var process = new X.AliFaFa.Funcs.Reporst.AliFaFaEn.AliProductEnRepostProcess();
+                process.OnRepostFinished += (s, e) => { lock (finished) finished.Add(e); };
+                process.BeginReposte(id);
+            }
+            Env.Wait(() => finished.Count == 2);
+            Assert.Equal(new[] { 991, 992 }, finished.Select(e => e.ID));
+            Assert.All(finished, e => Assert.Contains("未知的产品id", e.Error.Message));
+        }
+
+        [Fact]
+        public void ARepostAnswerWithANoticeAndNoNoteFailsWithTheNotice()
+        {
+            string page = "<table><tr><td class=\"tx_title\">重要通知</td><td class=\"tx_content\">该信息正在审核中，暂不能重发</td></tr></table>";
+            var error = Assert.Throws<ApplicationException>(() => new RepostProcess().ParseReporstWebRequestString(page));
+            Assert.Equal("该信息正在审核中，暂不能重发", error.Message);
+        }
+
+        [Fact]
+        public void ARepostConfirmationWithoutRepostDataFailsWithItsTextBetweenScripts()
+        {
+            string page = "<table><tr><td><script>var a=1;</script>请先补充产品属性，再继续重发<script>check();</script></td></tr></table>";
+            var error = Assert.Throws<ApplicationException>(() => new RepostProcess().ParseReporstWebRequestString(page));
+            Assert.Equal("请先补充产品属性，再继续重发", error.Message);
         }
 
         [Fact]

@@ -200,7 +200,6 @@ namespace X.AliFaFa.Funcs.Reporst
                     throw new ApplicationException(errorMeg);
                 }
             }
-            ProcessUnknowPage(context);
             return false;
         }
 
