@@ -424,13 +424,12 @@ namespace X.AliFaFa.Funcs.WebRequestBase
         public delegate void WebRequestProcessFinishedHandle(Object sender, WebrequestProcessEventArgs e);
 
         /// <summary>
-        /// The pattern is greedy and single-line, so it removes everything from the first
-        /// &lt;script to the last &lt;/script&gt;, including ordinary markup between two script
-        /// blocks; e.g.
+        /// The pattern is lazy and single-line, so it removes each script block on its own and
+        /// keeps the markup between two of them; e.g.
         /// "&lt;script&gt;a&lt;/script&gt;&lt;p&gt;x&lt;/p&gt;&lt;script&gt;b&lt;/script&gt;"
-        /// becomes empty.
+        /// becomes "&lt;p&gt;x&lt;/p&gt;".
         /// </summary>
-        private static readonly Regex scriptRegex = new Regex("<script[\\s\\S]+</script *>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+        private static readonly Regex scriptRegex = new Regex("<script[\\s\\S]+?</script *>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
         public static String TrimJavaScript(String strHtml)
         {
@@ -438,7 +437,7 @@ namespace X.AliFaFa.Funcs.WebRequestBase
         }
 
         /// <summary>
-        /// Removes scripts with the greedy pattern first, then strips the rest through StripHTML.
+        /// Removes scripts with the lazy pattern first, then strips the rest through StripHTML.
         /// </summary>
         public static String FormatHtmlCode(String strHtml)
         {
