@@ -3,8 +3,8 @@
  * queue. A single background thread, started by the static constructor, takes the head item
  * whenever it can acquire the static IsLock flag. Reposte looks up the product, picks a poster by
  * product type and by whether the standard WinForms browser is in use, and starts it. The flag
- * stays set until the poster raises OnRepostFinished, whose handler releases it, or until starting
- * the poster throws.
+ * stays set until the poster raises OnRepostFinished, whose handler releases it; an unknown id or a
+ * poster that fails to start is reported through that handler too.
  */
 using System;
 using System.Collections.Generic;
@@ -22,7 +22,8 @@ namespace X.AliFaFa.Funcs.Reporst.AliFaFaEn
         #region Fields
 
         /// <summary>
-        /// Started once in the static constructor; its loop has no exit condition.
+        /// Started once in the static constructor as a background thread; its loop has no exit
+        /// condition, so it ends with the process.
         /// </summary>
         private static readonly Thread ReposteThread;
         private static readonly List<AliProductEnRepostProcess> ThreadQueue;
@@ -38,7 +39,7 @@ namespace X.AliFaFa.Funcs.Reporst.AliFaFaEn
 
         static AliProductEnRepostProcess()
         {
-            ReposteThread = new Thread(ReposteThreadPool);
+            ReposteThread = new Thread(ReposteThreadPool) { IsBackground = true };
             ThreadQueue = new List<AliProductEnRepostProcess>(30);
             ProcessLock = new object();
             ReposteThread.Start();
@@ -84,8 +85,8 @@ namespace X.AliFaFa.Funcs.Reporst.AliFaFaEn
         }
 
         /// <summary>
-        /// Clears the flag; it is called from process_OnRepostFinished and from Reposte's failure
-        /// path.
+        /// Clears the flag; it is called from process_OnRepostFinished, which Reposte's failure
+        /// path also goes through.
         /// </summary>
         protected static void UnLock()
         {
@@ -132,17 +133,18 @@ namespace X.AliFaFa.Funcs.Reporst.AliFaFaEn
         /// ProductEn products go to the product posters and every other type goes to the selling
         /// posters; UsedMSBrowser picks the WinForms-browser poster over the csExWB one. This
         /// method only starts the work; UnLock normally runs later from process_OnRepostFinished.
+        /// A failure here, an unknown id included, is reported through the same handler.
         /// </summary>
         protected void Reposte()
         {
             int prodId = ProductId;
-            AliProductInfo aliProduct = AliFaFaManager.Manager.ProductManager.GetAliProductInfo(prodId);
-            if (aliProduct == null)
-            {
-                throw new ApplicationException("未知的产品id：" + prodId);
-            }
             try
             {
+                AliProductInfo aliProduct = AliFaFaManager.Manager.ProductManager.GetAliProductInfo(prodId);
+                if (aliProduct == null)
+                {
+                    throw new ApplicationException("未知的产品id：" + prodId);
+                }
                 AliProductType type = aliProduct.GetProductType();
                 if (type == AliProductType.Product)
                 {
@@ -185,11 +187,11 @@ namespace X.AliFaFa.Funcs.Reporst.AliFaFaEn
                     }
                 }
             }
-            catch
+            catch (Exception err)
             {
-                // Releases the flag when starting a poster throws, then rethrows.
-                UnLock();
-                throw;
+                // An unknown id or a poster that fails to start is reported as a failed refresh,
+                // which also releases the flag; nothing is thrown on the worker thread.
+                process_OnRepostFinished(this, new RepostProcessEventArgs { Error = err, Message = "重发商品信息" + prodId + "时发生了错误，" + err.Message });
             }
         }
 
