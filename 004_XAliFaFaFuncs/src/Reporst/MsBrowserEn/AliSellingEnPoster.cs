@@ -18,8 +18,8 @@ namespace X.AliFaFa.Funcs.Reporst.MsBrowserEn
     {
         public event RepostFinishedHandle OnRepostFinished;
         /// <summary>
-        /// One instance per poster: each call overwrites its ID, times and message, so subscribers
-        /// always see the latest attempt.
+        /// One instance per poster: each call clears its error and overwrites its ID, times and
+        /// message, so subscribers always see the latest attempt.
         /// </summary>
         readonly RepostProcessEventArgs Args = new RepostProcessEventArgs();
 
@@ -52,6 +52,7 @@ namespace X.AliFaFa.Funcs.Reporst.MsBrowserEn
                 string Url = GetProductEditUrl(id);
                 string postData = GetPostData(id);
                 Args.ID = id;
+                Args.Error = null;
                 Args.BeginTime = DateTime.Now;
 
                 postProcess.Attach(AliFaFaManager.Manager.BrowserManager.MainBrowser() as WebBrowser);
@@ -97,13 +98,13 @@ namespace X.AliFaFa.Funcs.Reporst.MsBrowserEn
             Args.EndTime = DateTime.Now;
             try
             {
+                MSBrowserProcess postProcess = sender as MSBrowserProcess;
+                WebBrowser browser = postProcess.DeteachBrowser();
                 // Rethrowing sends a transport error into the same catch as a failed result, so
-                // both are reported the same way.
+                // both are reported the same way; the browser is already detached.
                 if (e.Error != null)
                     throw e.Error;
 
-                MSBrowserProcess postProcess = sender as MSBrowserProcess;
-                WebBrowser browser = postProcess.DeteachBrowser();
                 string Result;
                 if (GetReportResult(MSBrowserProcess.GetDocumentText(browser), out Result) == false)
                     throw new ApplicationException(Result);
