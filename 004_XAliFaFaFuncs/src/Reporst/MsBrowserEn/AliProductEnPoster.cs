@@ -38,8 +38,8 @@ namespace X.AliFaFa.Funcs.Reporst.MsBrowserEn
             RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
         /// <summary>
-        /// Filled in step by step across the callbacks and sent with every report; nothing here
-        /// resets it between calls.
+        /// Filled in step by step across the callbacks and sent with every report; each
+        /// BeginReporstProduct clears the error of the call before.
         /// </summary>
         private readonly RepostProcessEventArgs Args = new RepostProcessEventArgs();
 
@@ -75,6 +75,7 @@ namespace X.AliFaFa.Funcs.Reporst.MsBrowserEn
                 browserProcess.OnWebProcessFinished += editProcess_OnWebProcessFinished;
                 Args.BeginTime = DateTime.Now;
                 Args.ID = id;
+                Args.Error = null;
                 browserProcess.BeginProcess(url, null, null);
             }
             catch (Exception err)
@@ -345,12 +346,12 @@ namespace X.AliFaFa.Funcs.Reporst.MsBrowserEn
             Args.EndTime = DateTime.Now;
             try
             {
+                var browserProc = sender as MSBrowserProcess;
+                var brower = browserProc.DeteachBrowser();
                 if (e.Error != null)
                 {
                     throw e.Error;
                 }
-                var browserProc = sender as MSBrowserProcess;
-                var brower = browserProc.DeteachBrowser();
                 string message;
                 if (ParseReporstResourceMessage(MSBrowserProcess.GetDocumentText(brower), out message) == false)
                 {
@@ -376,11 +377,11 @@ namespace X.AliFaFa.Funcs.Reporst.MsBrowserEn
             var browserProc = sender as MSBrowserProcess;
             try
             {
+                var brower = browserProc.DeteachBrowser();
                 if (e.Error != null)
                 {
                     throw e.Error;
                 }
-                var brower = browserProc.DeteachBrowser();
                 ProductEditPageIsOpened(brower);
                 ThreadPool.QueueUserWorkItem(new WaitCallback(CheckAnsPostProduct), brower);
             }
