@@ -134,9 +134,10 @@ namespace X.AliFaFa.Funcs.Reporst.AliFaFaEn
         }
 
         /// <summary>
-        /// Runs on a thread-pool thread. Injects the probe script, then calls ReportForm every 50
-        /// ms until it returns true or 30 seconds have passed since begin. On a timeout or any
-        /// exception it reports the error, sets AutoClose and detaches the browser.
+        /// Runs on a thread-pool thread. Injects the probe script on the browser's thread, then
+        /// calls ReportForm every 50 ms until it returns true or 30 seconds have passed since
+        /// begin. On a timeout or any exception it reports the error, sets AutoClose and detaches
+        /// the browser.
         /// </summary>
         private void CheckAndResportForm(object param)
         {
@@ -144,11 +145,23 @@ namespace X.AliFaFa.Funcs.Reporst.AliFaFaEn
             try
             {
                 log.Debug("准备嵌入核对脚本");
-                IHTMLElement submitBtn = exBrowser.GetElementByID(false, "submitFormBtnA");
                 string code = @"return picUploader;";
                 // The probe returns the page's picUploader value, so ReportForm treats a non-null
-                // result as proof that this object exists.
-                CreateJavascriptCode(submitBtn, CheckPicUploadFuncName, code);
+                // result as proof that this object exists. As in ReportForm, the DOM is touched
+                // only on the browser's thread.
+                ThreadStart inject = delegate
+                {
+                    IHTMLElement submitBtn = exBrowser.GetElementByID(false, "submitFormBtnA");
+                    CreateJavascriptCode(submitBtn, CheckPicUploadFuncName, code);
+                };
+                if (this.exBrowser.InvokeRequired == true)
+                {
+                    this.exBrowser.Invoke(inject);
+                }
+                else
+                {
+                    inject();
+                }
                 log.Debug("嵌入核对脚本完成");
                 while (true)
                 {
