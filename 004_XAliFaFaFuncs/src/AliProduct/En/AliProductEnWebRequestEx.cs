@@ -176,11 +176,20 @@ namespace X.AliFaFa.Funcs.AliProduct.En
             if (AliFaFaManager.UsedMSBrowser)
             {
                 // The browser is detached in the finished handler, which reads the document from
-                // the browser that DeteachBrowser returns.
+                // the browser that DeteachBrowser returns. The handler is subscribed before the
+                // load starts, and a failure to start detaches the browser as below.
                 MSBrowserProcess process = new MSBrowserProcess();
-                process.Attach(brower as WebBrowser);
-                process.BeginProcess(targetUrl, postData, helper);
-                process.OnWebProcessFinished += process_OnWebProcessFinished;
+                try
+                {
+                    process.Attach(brower as WebBrowser);
+                    process.OnWebProcessFinished += process_OnWebProcessFinished;
+                    process.BeginProcess(targetUrl, postData, helper);
+                }
+                catch
+                {
+                    process.DeteachBrowser();
+                    throw;
+                }
                 return;
             }
             WebBrowserProcess process2 = new WebBrowserProcess();
