@@ -1,9 +1,9 @@
 /*
  * Refreshes a selling offer by posting a form to the offer list page with a WebRequestProcess and
  * reporting the outcome through OnRepostFinishedMethod. The class is marked Obsolete with error
- * set, so any code that names it fails to compile. The finish handler reads the response as text
- * in two encodings and as raw bytes, and writes the raw bytes and their gzip-decompressed form to
- * files. It reports success unless something threw.
+ * set, so any code that names it fails to compile. The finish handler reads the result banner as
+ * AliSellingEnPoster does, then tries to write the raw answer and its gzip-decompressed form to
+ * files; a failure there is only logged.
  */
 using System;
 using System.Collections.Generic;
@@ -100,8 +100,8 @@ namespace X.AliFaFa.Funcs.Reporst.AliFaFaEn
 
         /// <summary>
         /// The result starts with no Error, which means success. A failed request throws its own
-        /// error, or a generic one when none is given, and the catch below turns that into the
-        /// failure message and Error.
+        /// error, or a generic one when none is given, and so does a result banner other than
+        /// successB; the catch below turns that into the failure message and Error.
         /// </summary>
         private void process_OnWebRequestProcessFinished(object sender, Msg e)
         {
@@ -128,12 +128,25 @@ namespace X.AliFaFa.Funcs.Reporst.AliFaFaEn
                     }
                 }
                 string content = WebRequestProcess.GetResponseString(e.Response);
-                string content2 = WebRequestProcess.GetResponseString(e.Response, Encoding.UTF8);
-                byte[] aa = WebRequestProcess.GetResponseData(e.Response);
-                File.WriteAllBytes(@"C:\Users\devuser\Desktop\aa.txt", aa);
-                // Treats the body as gzip; any other body throws, and the catch reports a failure.
-                byte[] aa2 = DecompressFile(aa);
-                File.WriteAllBytes(@"C:\Users\devuser\Desktop\aa2.txt", aa2);
+                string message;
+                if (MsBrowserEn.AliSellingEnPoster.GetReportResult(content, out message) == false)
+                    throw new ApplicationException(message);
+                result.Message = message;
+                try
+                {
+                    string content2 = WebRequestProcess.GetResponseString(e.Response, Encoding.UTF8);
+                    byte[] aa = WebRequestProcess.GetResponseData(e.Response);
+                    File.WriteAllBytes(@"C:\Users\devuser\Desktop\aa.txt", aa);
+                    // Treats the body as gzip; any other body throws.
+                    byte[] aa2 = DecompressFile(aa);
+                    File.WriteAllBytes(@"C:\Users\devuser\Desktop\aa2.txt", aa2);
+                }
+                catch (Exception err)
+                {
+                    // These copies of the answer only help to read it; failing to make them does
+                    // not fail a repost the server accepted.
+                    this.Log.Debug("保存重发返回内容失败，" + err.Message, err);
+                }
             }
             catch (Exception err)
             {
