@@ -179,6 +179,11 @@ namespace X.AliFaFa.Funcs.WebRequestBase
             }
 
             httpRequest.AllowAutoRedirect = AllowAutoRedirect;
+            // Timeout 0, the default, keeps the request's own timeout.
+            if (Timeout > 0)
+            {
+                httpRequest.Timeout = Timeout;
+            }
             // Keep-alive is off, so every request opens its own connection.
             httpRequest.KeepAlive = false;
             httpRequest.UserAgent = GetWebUserAgent();
@@ -397,8 +402,8 @@ namespace X.AliFaFa.Funcs.WebRequestBase
                         // still runs.
                         log.Error("分析服务器信息时发生了错误；" + e.Message, e);
                     }
-                    // Runs after the handlers. An exception here reaches the outer catch, which
-                    // raises the event a second time for the same request, now with Error set.
+                    // Runs after the handlers. An exception here reaches the outer catch, which only
+                    // logs it, since the event was already raised for this request.
                     ProcessResponse(respones);
                     respones.Close();
                 }
@@ -406,10 +411,11 @@ namespace X.AliFaFa.Funcs.WebRequestBase
             catch (Exception e)
             {
                 // Transport failures, error statuses and a state object of the wrong type all end
-                // here. Uri and Tag are filled only if the state cast succeeded.
+                // here. Uri and Tag are filled only if the state cast succeeded. A set Response
+                // means the handlers already ran, so the event is not raised twice.
                 log.Debug("与服务器通讯时发生了错误；" + e.Message, e);
                 args.Error = e;
-                if (OnWebRequestProcessFinished != null)
+                if (OnWebRequestProcessFinished != null && args.Response == null)
                 {
                     OnWebRequestProcessFinished(this, args);
                 }
