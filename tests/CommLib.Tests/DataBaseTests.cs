@@ -29,6 +29,31 @@ namespace CommLib.Tests
             }
         }
 
+        /// <summary>An open connection whose Tables schema lists its tables as a server database does.</summary>
+        private class BaseTableConnection : DbConnection
+        {
+            public override string ConnectionString { get; set; }
+            public override string Database => "main";
+            public override string DataSource => "server";
+            public override string ServerVersion => "1";
+            public override ConnectionState State => ConnectionState.Open;
+            public override void ChangeDatabase(string databaseName) { }
+            public override void Open() { }
+            public override void Close() { }
+            protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel) => throw new NotSupportedException();
+            protected override DbCommand CreateDbCommand() => throw new NotSupportedException();
+
+            public override DataTable GetSchema(string collectionName)
+            {
+                var tables = new DataTable(collectionName);
+                tables.Columns.Add("TABLE_NAME");
+                tables.Columns.Add("TABLE_TYPE");
+                tables.Rows.Add("Product", "BASE TABLE");
+                tables.Rows.Add("ProductView", "VIEW");
+                return tables;
+            }
+        }
+
         private static object Run(SQLiteConnection conn, string sql)
         {
             return DataBaseTools.RunSqlCommand<object, SQLiteConnection, SQLiteCommand>(conn, cmd => { cmd.CommandText = sql; return cmd.ExecuteScalar(); });
@@ -70,6 +95,14 @@ namespace CommLib.Tests
                     Assert.Equal(9.5, SqliteHelper.ReadDataValue(reader, "Price", 9.5)); // NULL gives the default
                 }
             }
+        }
+
+        [Fact]
+        public void ListsTheTablesThatAServerDatabaseReportsAsBaseTables()
+        {
+            var conn = new BaseTableConnection();
+            Assert.True(DataBaseTools.UserTableIsExist(conn, "Product"));
+            Assert.Equal(new[] { "Product" }, DataBaseTools.GetUserTableNames(conn));
         }
 
         [Fact]

@@ -147,7 +147,7 @@ namespace X.CommLib.DataBase
             try
             {
                 var tables = conn.GetSchema("Tables");
-                var tableDatas = tables.Select("TABLE_TYPE = 'TABLE'");
+                var tableDatas = tables.Select("TABLE_TYPE = 'TABLE' OR TABLE_TYPE = 'BASE TABLE'");
 
                 var tableNames = new List<string>();
                 foreach (var row in tableDatas)
@@ -359,17 +359,19 @@ namespace X.CommLib.DataBase
             where TCommand : DbCommand
         {
             // Binds a fresh command to the transaction, if there is one, before handing it to
-            // func.
+            // func, and disposes it when func returns.
             RunSqlFunc<T, TConnection, TTransaction> importFunc = (conn, transaction) =>
             {
-                DbCommand dbCommand = conn.CreateCommand();
-                if (transaction != null)
+                using (DbCommand dbCommand = conn.CreateCommand())
                 {
-                    dbCommand.Transaction = transaction;
+                    if (transaction != null)
+                    {
+                        dbCommand.Transaction = transaction;
+                    }
+                    // TCommand must be the provider's own command type, or this cast throws
+                    // InvalidCastException.
+                    return func((TCommand)dbCommand);
                 }
-                // TCommand must be the provider's own command type, or this cast throws
-                // InvalidCastException.
-                return func((TCommand)dbCommand);
             };
 
             return RunSql(connection, importFunc, readOnly, needTranscation);
