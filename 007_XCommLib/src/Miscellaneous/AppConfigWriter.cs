@@ -94,7 +94,10 @@ namespace X.CommLib.Miscellaneous
         /// </summary>
         public void DeleteValue(String keyName)
         {
-            AppSettings.Remove(keyName);
+            lock (SyncRoot)
+            {
+                AppSettings.Remove(keyName);
+            }
         }
         
 
