@@ -76,7 +76,7 @@ namespace CommLib.Tests
         {
             var ras = new RasAppParams();
             ras.LoadFromAppSettingFile(Config("ras.exe",
-                "<add key=\"AutoDailEnable\" value=\"true\" /><add key=\"AutoDialEntryName\" value=\"adsl\" />" +
+                "<add key=\"AutoDialEnable\" value=\"true\" /><add key=\"AutoDialEntryName\" value=\"adsl\" />" +
                 "<add key=\"AutoDialAccount\" value=\"user\" /><add key=\"AutoDialPass\" value=\"pw\" />" +
                 "<add key=\"AutoDialPhoneBookAddress\" value=\" AllUser \" /><add key=\"AutoDialCreateEntry\" value=\"true\" />" +
                 "<add key=\"AutoDialOnlineKeepTime\" value=\"0.5\" /><add key=\"AutoDialOfflineKeepTime\" value=\"45\" />" +
