@@ -96,12 +96,12 @@ namespace X.CommLib.Net.RasManagement
         /// Fixed in-line buffers, each one character longer than its maximum to hold the
         /// terminator; the lengths must match the native layout.
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 0x81)]
-        public string szDeviceName;
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 0x11)]
-        public string szDeviceType;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 257)]
         public string szEntryName;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 0x11)]
+        public string szDeviceType;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 0x81)]
+        public string szDeviceName;
     }
     #endregion
     #region DEL_CACHE_TYPE
@@ -147,8 +147,8 @@ namespace X.CommLib.Net.RasManagement
     #region LPRASENTRYNAME
 
     /// <summary>
-    /// The string is marshalled as a pointer, not as a fixed in-line buffer, so this layout differs
-    /// from a native entry-name struct that holds the name in place.
+    /// The name is a fixed in-line buffer, one character longer than its maximum, as in the
+    /// native entry-name struct.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
     public struct RasEntryName
@@ -160,6 +160,7 @@ namespace X.CommLib.Net.RasManagement
         /// <summary>
         /// 入口名称
         /// </summary>
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 257)]
         public string szEntryName;
     }
     #endregion
