@@ -39,6 +39,13 @@ namespace X.CommLib.Net.Miscellaneous
             StreamingContext context) :
                 base(info, context)
         {
+            HtmlContent = info.GetString("HtmlContent");
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("HtmlContent", HtmlContent);
         }
 
         /// <summary>
