@@ -33,7 +33,8 @@ namespace CommLib.Tests
 
         /// <summary>
         /// /login sets a cookie and redirects to /page, which declares gb2312 and echoes the Cookie
-        /// header; /loop redirects to itself; /fail is 500; others redirect without a Location.
+        /// header; /quoted declares it in quotes; /post redirects to /method, which echoes the
+        /// method; /loop redirects to itself; /fail is 500; others redirect without a Location.
         /// </summary>
         private void Serve()
         {
@@ -56,6 +57,17 @@ namespace CommLib.Tests
                         response.AddHeader("Set-Cookie", "lang=zh; path=/");
                         body = Encoding.GetEncoding("gb2312").GetBytes("  <html>欢迎光临 [" + ctx.Request.Headers["Cookie"] + "]</html>\r\n");
                         break;
+                    case "/quoted":
+                        response.AddHeader("Content-Type", "text/html; charset=\"gb2312\"");
+                        body = Encoding.GetEncoding("gb2312").GetBytes("<html>欢迎光临</html>");
+                        break;
+                    case "/post":
+                        response.StatusCode = 302;
+                        response.AddHeader("Location", "method");
+                        break;
+                    case "/method":
+                        body = Encoding.ASCII.GetBytes(ctx.Request.HttpMethod);
+                        break;
                     case "/loop":
                         Interlocked.Increment(ref _loopHits);
                         response.StatusCode = 302;
@@ -74,17 +86,40 @@ namespace CommLib.Tests
             }
         }
 
-        [Theory]
-        [InlineData(true)]  // HttpWebRequest follows the redirect
-        [InlineData(false)] // WebRequestCtrl follows it by hand
-        public void FetchesAPageThroughARedirectWithCookiesAndTheDeclaredCharset(bool autoRedirect)
+        private static string[] Sorted(string cookies)
         {
-            var cookies = "";
+            return cookies.Split(new[] { "; " }, StringSplitOptions.None).OrderBy(c => c).ToArray();
+        }
+
+        [Theory]
+        [InlineData(true, "")]  // HttpWebRequest follows the redirect
+        [InlineData(false, "")] // WebRequestCtrl follows it by hand
+        [InlineData(true, "uid=7")] // the caller's cookies and the redirect's go on together
+        public void FetchesAPageThroughARedirectWithCookiesAndTheDeclaredCharset(bool autoRedirect, string cookies)
+        {
+            var sent = cookies == "" ? new[] { "sid=abc" } : new[] { "sid=abc", cookies };
             var html = WebRequestCtrl.GetWebContent(_base + "login", null, ref cookies,
                 param: new WebRequestCtrl.GetWebContentParam { AutoRedirect = autoRedirect });
 
-            Assert.Equal("<html>欢迎光临 [sid=abc]</html>", html);
-            Assert.Equal(new[] { "lang=zh", "sid=abc" }, cookies.Split(new[] { "; " }, StringSplitOptions.None).OrderBy(c => c));
+            Assert.StartsWith("<html>欢迎光临 [", html);
+            Assert.EndsWith("]</html>", html);
+            Assert.Equal(sent, Sorted(html.Substring(12, html.Length - 20)));
+            Assert.Equal(sent.Concat(new[] { "lang=zh" }).OrderBy(c => c), Sorted(cookies));
+        }
+
+        [Fact]
+        public void ReadsAPageWhoseCharsetIsDeclaredInQuotes()
+        {
+            var cookies = "";
+            Assert.Equal("<html>欢迎光临</html>", WebRequestCtrl.GetWebContent(_base + "quoted", null, ref cookies));
+        }
+
+        [Fact]
+        public void AFormPostedIntoARedirectByHandFetchesTheTargetWithGet()
+        {
+            var cookies = "";
+            Assert.Equal("GET", WebRequestCtrl.GetWebContent(_base + "post", WebRequestCtrl.BuildPostDatas("a=1"), ref cookies,
+                param: new WebRequestCtrl.GetWebContentParam { AutoRedirect = false }));
         }
 
         [Fact]

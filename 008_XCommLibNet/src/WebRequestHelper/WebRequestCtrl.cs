@@ -378,14 +378,18 @@ namespace X.CommLib.Net.WebRequestHelper
                 myRequest.Referer = setting.Refere;
             }
 
-            // 支持cookies
+            // 支持cookies：调用方的cookie也放进容器(本站点、路径"/")，自动跳转途中设置的cookie才会保留并带到下一跳
+            myRequest.CookieContainer = new CookieContainer();
             if (!string.IsNullOrEmpty(setting.Cookies))
             {
-                myRequest.Headers.Add("Cookie", setting.Cookies);
-            }
-            else
-            {
-                myRequest.CookieContainer = new CookieContainer();
+                foreach (var part in setting.Cookies.Split(';'))
+                {
+                    var idx = part.IndexOf('=');
+                    if (idx > 0)
+                    {
+                        myRequest.CookieContainer.Add(setting.Uri, new Cookie(part.Substring(0, idx).Trim(), part.Substring(idx + 1).Trim(), "/"));
+                    }
+                }
             }
 
             // 是否使用GZip压缩提高速度
@@ -457,7 +461,8 @@ namespace X.CommLib.Net.WebRequestHelper
                     var pos1 = s.IndexOf("charset", StringComparison.InvariantCultureIgnoreCase);
                     if (pos != -1 && pos1 != -1)
                     {
-                        string charset = s.Substring(pos + 1).Trim();
+                        // The value may be quoted, as in charset="utf-8".
+                        string charset = s.Substring(pos + 1).Trim().Trim('"');
                         var result = Encoding.GetEncoding(charset);
                         return result;
                     }
@@ -626,6 +631,9 @@ namespace X.CommLib.Net.WebRequestHelper
             catch (Exception err0)
             {
                 err = err0;
+                // A 4xx or 5xx answer comes with its response, which is closed here to release the
+                // connection; its status and headers stay readable.
+                (err0 as WebException)?.Response?.Close();
             }
             return new WebRequestCtrlEventArgs(err == null, description, myRequest, webResponse, statusCode, cookes, err);
         }
@@ -743,10 +751,10 @@ namespace X.CommLib.Net.WebRequestHelper
                 url1 = Url.GetRedirectUri(uri, location);
                 cookies1 = CookiesHelper.CombinCookies(cookies, result.Cookies);
             }
-            // The follow-up request keeps the same postData, sends the previous URL as
-            // referer, forces cookie merging and turns auto-redirect off, so every later
+            // The follow-up request is a GET, as a 301 or 302 after a POST asks, sends the previous
+            // URL as referer, forces cookie merging and turns auto-redirect off, so every later
             // hop is also followed by hand here.
-            return GetResponse(url1.AbsoluteUri, postData, true, cookies1, url, false, invoke + 1);
+            return GetResponse(url1.AbsoluteUri, null, true, cookies1, url, false, invoke + 1);
         }
 
         // 异步请求
@@ -766,6 +774,9 @@ namespace X.CommLib.Net.WebRequestHelper
         private void RespCallback(IAsyncResult asynchronousResult)
         {
             var state = (AsyncStateParam)asynchronousResult.AsyncState;
+            // Set before the success event, so that a subscriber's exception is not reported to it
+            // again as a failed request.
+            var succeeded = false;
             try
             {
                 // The response is closed when the handler returns, so subscribers must read it
@@ -780,11 +791,12 @@ namespace X.CommLib.Net.WebRequestHelper
                     {
                         cookes = CookiesHelper.CombinCookies(response, state.RequestCtrlSetting.Cookies);
                     }
+                    succeeded = true;
                     OnWebRequestCtrlFinished(new WebRequestCtrlEventArgs(true, descr, state.WebRequest, response, code, cookes));
                     response.Close();
                 }
             }
-            catch (Exception exception)
+            catch (Exception exception) when (!succeeded)
             {
                 OnWebRequestCtrlFinished(new WebRequestCtrlEventArgs(false,
                         "处理从服务器返回信息发生错误", state.WebRequest, null, HttpStatusCode.Unused,
