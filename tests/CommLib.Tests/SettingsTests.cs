@@ -97,7 +97,7 @@ namespace CommLib.Tests
             Assert.Throws<NotSupportedException>(() => ras.LoadFromAppSettingFile(
                 Config("book.exe", "<add key=\"AutoDialPhoneBookAddress\" value=\"modem\" />")));
             Assert.Throws<NotSupportedException>(() => ras.LoadFromAppSettingFile(
-                Config("noname.exe", "<add key=\"AutoDailEnable\" value=\"true\" />")));
+                Config("noname.exe", "<add key=\"AutoDialEnable\" value=\"true\" />")));
         }
     }
 }

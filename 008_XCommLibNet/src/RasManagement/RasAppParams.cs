@@ -33,8 +33,7 @@ namespace X.CommLib.Net.RasManagement
             // Every property is overwritten here. A missing key takes these fallbacks rather than
             // the constructor defaults: 5 hours online, 30 seconds offline and 30 seconds after an
             // error.
-            // AutoDialEnable, like the other keys; the earlier spelling AutoDailEnable is still read.
-            Enable = reader.GetAppBool("AutoDialEnable", reader.GetAppBool("AutoDailEnable", false));
+            Enable = reader.GetAppBool("AutoDialEnable", false);
             ConnName = reader.GetAppString("AutoDialEntryName", string.Empty);
             Account = reader.GetAppString("AutoDialAccount", string.Empty);
             Pass = reader.GetAppString("AutoDialPass", string.Empty);

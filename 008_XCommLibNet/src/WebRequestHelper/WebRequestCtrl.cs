@@ -775,7 +775,7 @@ namespace X.CommLib.Net.WebRequestHelper
         {
             var state = (AsyncStateParam)asynchronousResult.AsyncState;
             // Set before the success event, so that a subscriber's exception is not reported to it
-            // again as a failed request.
+            // again as a failed request, nor left to end the process on the pool thread.
             var succeeded = false;
             try
             {
@@ -796,8 +796,12 @@ namespace X.CommLib.Net.WebRequestHelper
                     response.Close();
                 }
             }
-            catch (Exception exception) when (!succeeded)
+            catch (Exception exception)
             {
+                if (succeeded)
+                {
+                    return;
+                }
                 OnWebRequestCtrlFinished(new WebRequestCtrlEventArgs(false,
                         "处理从服务器返回信息发生错误", state.WebRequest, null, HttpStatusCode.Unused,
                         string.Empty, exception));
