@@ -20,9 +20,9 @@ namespace Funcs.Tests
     {
         private static AliProductManager Pm { get { return AliFaFaManager.Manager.ProductManager; } }
 
-        private static List<AliProductInfo> Fetch(string name, bool international)
+        private static List<AliProductInfo> Fetch(string name, bool international, AliProductsWebRequest request = null)
         {
-            var request = new AliProductsWebRequest();
+            request = request ?? new AliProductsWebRequest();
             AliProductListEventArgs end = null;
             request.OnAliProductsList += (s, e) => { if (e.State != AliProductListState.ProductListPage) end = e; };
             request.BeginEnumProducts(name, international);
@@ -62,6 +62,46 @@ namespace Funcs.Tests
             Assert.Equal(12 + 5, Pm.GetAliProductCount());
             Assert.Equal("Chrome Vanadium Adjustable Wrench 8 inch", Pm.GetAliProductInfo(2001001).Title);
             Assert.Equal("Selling Adjustable Wrenches Wholesale", Pm.GetAliProductInfo(3001001).Title);
+
+            var request = new AliProductsWebRequest();
+            Fetch("acmeglobal", true, request);
+            Assert.Equal(12 + 5, Fetch("acmeglobal", true, request).Count); // a second run takes both lists again
+        }
+
+        /// <summary>
+        /// The international list parser fed a page as the site writes its rows.
+        /// </summary>
+        private class EnListPage : AliProductEnWebRequest
+        {
+            public List<AliProductInfo> Parse(string url, string page)
+            {
+                return ParseProductInfo(new WebRequestState { Url = url }, GetProductListContext(page));
+            }
+        }
+
+        [Fact]
+        public void InternationalListRowsGiveEachProductItsOwnLinkImageAndTitle()
+        {
+            const string row = @"<tr bgcolor=""#FFFFFF"">
+<!--
+<input type=""checkbox"" name=""chkProductIds"" value=""{0}"" checked></td></tr>
+-->
+<td height=20 width=25 align=center class=f7h1>
+<input type=""hidden"" name=""productNumberList"" value=""{0}"">
+<input type=""checkbox"" name=""chkProductIds"" value=""{0}"" >
+</td>
+<td height=20 width=60 align=center> <a href=""{1}"" target=""_blank""><img border=""0"" src=""http://img.example/{0}.jpg_50x50.jpg"" width=""50"" height=""50""></a></td>
+<td height=20 width=223> <a href=""{1}"" target=""_blank"">Product {0}</a></td>
+<td height=20 width=61 > <a href=""#"" onClick=""editProduct('{0}', 'True','False',false)"">Fast update</a></td>
+</tr>
+";
+            string page = "<form name=\"form\" method=\"post\">\n" + string.Format(row, 11, "/product/11/Product_11.html")
+                + string.Format(row, 12, "https://shop.example/product/12.html") + "</form>";
+            List<AliProductInfo> infos = new EnListPage().Parse("http://acme.en.alibaba.com/productlist-1.html", page);
+            Assert.Equal(new[] { "http://acme.en.alibaba.com/product/11/Product_11.html", "https://shop.example/product/12.html" },
+                infos.Select(p => p.Url));
+            Assert.Equal(new[] { "http://img.example/11.jpg_50x50.jpg", "http://img.example/12.jpg_50x50.jpg" }, infos.Select(p => p.ThumbnailUrl));
+            Assert.Equal(new[] { "Product 11", "Product 12" }, infos.Select(p => p.Title));
         }
 
         [Fact]
@@ -142,8 +182,9 @@ namespace Funcs.Tests
         public void ThumbnailsAreDownloadedAndStoredByTheMaintenanceTimer()
         {
             Env.Session("thumbs");
-            var products = Env.Products(510001, 510002);
-            products[1].ThumbnailUrl = "http://img.china.alibaba.com/img/nopic.gif";
+            var products = Env.Products(510000, 510001, 510002);
+            products[0].ThumbnailUrl = "http://img.china.alibaba.com/missing/510000.gif"; // answered 404
+            products[2].ThumbnailUrl = "http://img.china.alibaba.com/img/nopic.gif";
             Pm.UpdateAliProducts(products);
             bool done = false;
             Pm.OnStateMessage += (s, m) => done |= m == "商品信息缩略图下载过程结束";

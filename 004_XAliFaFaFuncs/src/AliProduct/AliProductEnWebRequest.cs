@@ -80,10 +80,12 @@ target="_blank">Upgrade</a> | <a href="javascript:copyIt('1262968592','0','1680'
 </tr>
              */
 
-            Regex regex = new Regex("chkProductIds\" value=\"(?<Id>\\d+)\".*?href=\"(?<Url>.*?)\".*?<img src=\"(?<Img>.*?)\".*?alt=\"(?<Title>.*?)\"", RegexOptions.Singleline); 
-            // Each match starts at a chkProductIds checkbox with a numeric value and takes the
-            // first href, the first literal <img src= and the first alt that follow it. Matching
-            // is case-sensitive and may span lines.
+            Regex regex = new Regex("chkProductIds\" value=\"(?<Id>\\d+)\"(?:(?!chkProductIds).)*?href=\"(?<Url>[^\"]*)\"[^>]*>\\s*<img[^>]*?\\ssrc=\"(?<Img>[^\"]*)\"(?:[^>]*?\\salt=\"(?<Title>[^\"]*)\")?[^>]*>(?(Title)|(?:(?!chkProductIds).)*?<a [^>]*>\\s*(?<Title>[^<]*?)\\s*</a>)", RegexOptions.Singleline); 
+            // Each match starts at a chkProductIds checkbox with a numeric value and stays within
+            // its row (up to the next checkbox): the first link around an <img> gives the link and
+            // the image's src, whatever attributes come around it; the title is the image's alt,
+            // or without one the text of the next link. Matching is case-sensitive and may span
+            // lines.
             for (Match m = regex.Match(completWebContext); m.Success ; m = m.NextMatch())
             {
                 string pId = m.Groups["Id"].Value;

@@ -84,7 +84,7 @@ namespace X.AliFaFa.Funcs.AliProduct
             // /product/1/x.html; after normalising and collapsing slashes this becomes
             // h/product/1/x.html, and then the base scheme is prefixed.
             System.Uri baseUri = new Uri(baseUrl);
-            if (relativelyUrl.StartsWith("http://", true, null))
+            if (relativelyUrl.StartsWith("http://", true, null) || relativelyUrl.StartsWith("https://", true, null))
                 return relativelyUrl;
             string localPath = baseUri.Host + "/" + Path.GetDirectoryName(baseUri.LocalPath) + "/" + relativelyUrl;
             localPath = localPath.Replace('\\', '/');
@@ -159,14 +159,15 @@ namespace X.AliFaFa.Funcs.AliProduct
         {
             // Errors are dropped when nobody is subscribed. The state's Tag is copied onto the
             // failure args so a caller can match the failure to its request.
-            if (this.m_OnParseProductListPage == null)
+            var handler = this.m_OnParseProductListPage;
+            if (handler == null)
                 return;
             ParseProductListPageEventArgs e = new ParseProductListPageEventArgs();
             e.Success = false;
             e.Error = error;
             e.Message = "发生了错误:" + error.Message;
             e.Tag = state == null ? null : state.Tag;
-            this.m_OnParseProductListPage(this, e);
+            handler(this, e);
         }
         /// <summary>
         /// 请求完成，当前负责解析页内容

@@ -174,6 +174,7 @@ namespace X.AliFaFa.Funcs.AliProduct
             // Resets the per-run state. currentPage starts at 0 because BeginEnumProductList
             // increments it before building the URL, so the first request is for page 1.
             IsInternationEdtion = internationEdtion;
+            IsSellingleads = false;
             bStop = false;
             AliName = aliName;
             currentPage = 0;
@@ -295,8 +296,9 @@ namespace X.AliFaFa.Funcs.AliProduct
                 eProudctList.State = AliProductListState.Finished;
                 EnumAliProductsListFinished(eProudctList);
 
-                // The comparison uses the total reported by the last parsed page only.
-                if (ProductInfos.Count != e.ProductCount)
+                // The comparison uses the total reported by the last parsed page only; the
+                // international lists report none (-1), so there is nothing to compare.
+                if (e.ProductCount >= 0 && ProductInfos.Count != e.ProductCount)
                 {
                     log.Error("商品标识总数" + e.ProductCount + "与实际获取的商品总数" + ProductInfos.Count + "不一致");
                 }

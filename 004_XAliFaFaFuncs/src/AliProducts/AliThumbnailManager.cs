@@ -61,7 +61,7 @@ namespace X.AliFaFa.Funcs.AliProducts
             }
 
             if (downloadThread != null &&
-                downloadThread.ThreadState == ThreadState.Running)
+                downloadThread.IsAlive)
             {
                 return;
             }
@@ -131,7 +131,16 @@ namespace X.AliFaFa.Funcs.AliProducts
                                 {
                                     if (String.Compare("nopic.gif", Path.GetFileName(url), true) != 0)
                                     {
-                                        byte[] data = DownloadImage(url);
+                                        byte[] data;
+                                        try
+                                        {
+                                            data = DownloadImage(url);
+                                        }
+                                        catch (WebException e)
+                                        {
+                                            log.Error("下载商品缩略图失败" + url, e);
+                                            continue;
+                                        }
                                         if (data != null && data.Length != 0)
                                         {
                                             if (row == null)
@@ -161,7 +170,7 @@ namespace X.AliFaFa.Funcs.AliProducts
 
                 }
                 msg = "商品信息缩略图下载过程结束";
-                log.Info(count);
+                log.Info(msg);
                 SetStateMessage(msg);
             }
             catch (ThreadAbortException taex)
@@ -195,7 +204,7 @@ namespace X.AliFaFa.Funcs.AliProducts
         public void StopDownloadImages()
         {
             if (downloadThread != null && //启动过
-                downloadThread.ThreadState == ThreadState.Running) //未停止
+                downloadThread.IsAlive) //未停止
             {
                 downloadThread.Abort();
                 downloadThread.Join(new TimeSpan(0, 0, 0, 3));
