@@ -85,6 +85,10 @@ namespace Funcs.Tests
             LocalAccountManager.CleanAccount("accounts2");
             Assert.Null(LocalAccountManager.GetAccount("accounts2"));
             Assert.DoesNotContain(LocalAccountManager.GetAccounts(), a => a.AliName == "accounts2");
+
+            File.WriteAllText(Path.Combine(Directory.CreateDirectory(AliFaFaPath.GetUserProfilePath("accounts2")).FullName, AliFaFaPath.accountName), "damaged");
+            Assert.Null(LocalAccountManager.GetAccount("accounts2"));
+            Assert.Contains(LocalAccountManager.GetAccounts(), a => a.AliName == "accounts"); // the damaged one is passed over
         }
 
         [Fact]
@@ -174,6 +178,7 @@ namespace Funcs.Tests
             string outDir = Env.TempDir();
             var info = new ImportInfo { AliName = "importer", DbName = "export-test.mdb", UpProduct = true, UpReporst = true, UpKeyWord = true, Version = 1 };
             ExportSetting.ExportSettingFile(info, Path.Combine(outDir, "setting.zip"));
+            ExportSetting.ExportSettingFile(info, Path.Combine(outDir, "setting.zip")); // again to the same file
             Assert.True(File.Exists(Path.Combine(outDir, "setting", "Updater.txt")));
 
             // the exported folder is run as the importer's program folder; the account's install is another folder
@@ -256,6 +261,39 @@ namespace Funcs.Tests
             Assert.ThrowsAny<Exception>(() => BackUpProcess.UnZipAliFaFa(target, Path.Combine(target, "other.zip")));
         }
 
+        /// <summary>
+        /// A stream that can't seek, as a streamed writer writes to: entries then record their sizes after their data.
+        /// </summary>
+        private class OneWayStream : MemoryStream
+        {
+            public override bool CanSeek { get { return false; } }
+        }
+
+        [Fact]
+        public void ArchiveWithSizesAfterTheDataIsUnzipped()
+        {
+            var buffer = new OneWayStream();
+            using (var zip = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(buffer))
+            {
+                zip.PutNextEntry(new ICSharpCode.SharpZipLib.Zip.ZipEntry("AliFaFa/AliFaFa.txt"));
+                byte[] data = System.Text.Encoding.ASCII.GetBytes(new string('x', 5000));
+                zip.Write(data, 0, data.Length);
+            }
+            string dir = Env.TempDir(), zipFile = Path.Combine(dir, "streamed.zip");
+            File.WriteAllBytes(zipFile, buffer.ToArray());
+            FileUnZiper.UnZip(zipFile, Path.Combine(dir, "out"));
+            Assert.Equal(5000, new FileInfo(Path.Combine(dir, "out", "AliFaFa", "AliFaFa.txt")).Length);
+        }
+
+        [Fact]
+        public void EmptyFolderIsZipped()
+        {
+            string empty = Env.TempDir(), zip = Path.Combine(Env.TempDir(), "empty.zip");
+            BackUpProcess.ZipAliFaFa(empty, zip, "空");
+            Assert.Equal("空", FileUnZiper.GetZipFileComment(zip));
+            File.Delete(zip); // the archive is closed
+        }
+
         [Fact]
         public void RankingIsSearchedAndStored()
         {
@@ -268,6 +306,33 @@ namespace Funcs.Tests
             Assert.Contains("扳手", found.Title);
             Assert.Equal(found.Top, searcher.GetRankingInfos(found.ID).Single().Top);
             Assert.True(searcher.GetRankingInfos("没有的商品", DateTime.Now).Single().Top <= 0);
+        }
+
+        [Fact]
+        public void RankingsSearchedAtOnceAreAllStored()
+        {
+            Env.Session("hztools", "hz2024");
+            var searcher = new RankingSearcher(AliFaFaPath.GetUserDataConnectString());
+            var errors = new List<Exception>();
+            var workers = Enumerable.Range(0, 6).Select(i => new System.Threading.Thread(() =>
+            {
+                try
+                {
+                    for (int n = 0; n < 4; n++)
+                    {
+                        searcher.GetRanking("扳手", "hztools");
+                        searcher.GetRankingInfos("扳手", DateTime.Now);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    lock (errors) errors.Add(ex);
+                }
+            })).ToList();
+            workers.ForEach(w => w.Start());
+            workers.ForEach(w => w.Join());
+            Assert.Empty(errors);
+            Assert.Equal(24, searcher.GetRankingInfos("扳手", DateTime.Now).Count);
         }
 
         [Fact]

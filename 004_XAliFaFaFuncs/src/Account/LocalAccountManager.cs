@@ -126,7 +126,15 @@ namespace X.AliFaFa.Funcs.Account
             foreach (string path in userPaths)
             {
                 string filePath = Path.Combine(path, AliFaFaPath.accountName);
-                LoginUserInfo userInfo = LoadInfo(filePath);
+                LoginUserInfo userInfo;
+                try
+                {
+                    userInfo = LoadInfo(filePath);
+                }
+                catch (Exception)
+                {
+                    continue;
+                }
                 if (userInfo != null)
                 {
                     userInfos.Add(userInfo);

@@ -26,9 +26,8 @@ namespace X.AliFaFa.Funcs.Export
             if (!Directory.Exists(updateDirPath)) Directory.CreateDirectory(updateDirPath);
 
             string dbPath = Path.Combine(updateDirPath, info.DbName);
-            // Copies without overwrite, so a database of the same name left there by an earlier
-            // export makes this call throw.
-            File.Copy(AliFaFaPath.UserDataBaseFilePath,dbPath);
+            // Overwrites a database of the same name left there by an earlier export.
+            File.Copy(AliFaFaPath.UserDataBaseFilePath,dbPath,true);
 
             string upFile = Path.Combine(updateDirPath, "Updata.xml");
             ImportInfo.SaveToFile(info, upFile);

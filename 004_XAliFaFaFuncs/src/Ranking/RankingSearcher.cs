@@ -46,7 +46,8 @@ namespace X.AliFaFa.Funcs.Ranking
             // own name.
             log = LogManager.GetLogger(GetType());
             // One adapter, bound to the given OleDb connection string, serves every read and also
-            // the inserts made by the ranking handler, which can run on thread-pool workers.
+            // the inserts made by the ranking handler, which can run on thread-pool workers; each
+            // use holds the adapter's lock, so overlapping workers and UI reads take turns.
             rankingAd = new RankingTableAdapter()
                             {
                                 Connection = new OleDbConnection(connstr)
@@ -78,7 +79,8 @@ namespace X.AliFaFa.Funcs.Ranking
 
             // The day is passed as the range from its midnight to the next midnight, so a time of
             // 15:30 and a time of 08:00 on the same day select the same rows.
-            AliProductDataSet.RankingDataTable dt = rankingAd.GetDataByKeyWord(keyWord, date.Date, date.Date.AddDays(1));
+            AliProductDataSet.RankingDataTable dt;
+            lock (rankingAd) dt = rankingAd.GetDataByKeyWord(keyWord, date.Date, date.Date.AddDays(1));
             // When nothing matches, an empty list is returned, never null.
             if (dt == null || dt.Rows.Count == 0)
             {
@@ -254,7 +256,8 @@ namespace X.AliFaFa.Funcs.Ranking
                 return infos;
             }
 
-            AliProductDataSet.RankingDataTable dt = rankingAd.GetDataByID(id);
+            AliProductDataSet.RankingDataTable dt;
+            lock (rankingAd) dt = rankingAd.GetDataByID(id);
             foreach (AliProductDataSet.RankingRow row in dt.Rows)
             {
                 RankingInfo info = ConvertRowToInfo(row);
@@ -271,7 +274,7 @@ namespace X.AliFaFa.Funcs.Ranking
 
         public List<string> GetKeywords()
         {
-            return rankingAd.GetKeyWordsEx();
+            lock (rankingAd) return rankingAd.GetKeyWordsEx();
         }
 
         #endregion
@@ -319,7 +322,7 @@ namespace X.AliFaFa.Funcs.Ranking
             row.ID = e.Info.ID;
             dataTable.Rows.Add(row);
 
-            rankingAd.Update(dataTable);
+            lock (rankingAd) rankingAd.Update(dataTable);
         }
         /// <summary>
         /// 排名获取通知
@@ -448,8 +451,15 @@ namespace X.AliFaFa.Funcs.Ranking
                 WebRequestProcess pro = new WebRequestProcess();
                 WebResponse pWebResponse = pro.GetResponse(url, null);
 
-                string page = WebRequestProcess.GetResponseString(pWebResponse);
-                pWebResponse.Close();
+                string page;
+                try
+                {
+                    page = WebRequestProcess.GetResponseString(pWebResponse);
+                }
+                finally
+                {
+                    pWebResponse.Close();
+                }
                 // curPage now counts the pages read, so the first call to ParseRankingPage
                 // receives 1.
                 curPage++;

@@ -135,10 +135,11 @@ namespace X.AliFaFa.Funcs.Zip
                                     //如果，不强制更新的话，那么如果改送文件已经存在，那么就不需要拷贝。
                                 }
                             }
-                            var unzipFileSize = zipStream.Length;
+                            // An entry whose sizes follow its data (a streamed writer's) has no length yet.
+                            var unzipFileSize = entry.Size >= 0 ? entry.Size : 2048;
                             using (FileStream streamWriter = File.Create(targetFile))
                             {
-                                // The buffer is at most 2048 bytes, and smaller when the reported
+                                // The buffer is at most 2048 bytes, and smaller when the known
                                 // length is smaller. Reading continues until the stream for the
                                 // current entry returns zero.
                                 Byte[] data = unzipFileSize > 2048 ?
