@@ -229,7 +229,7 @@ namespace X.AliFaFa.Funcs
         {
             try
             {
-                Mutex.OpenExisting(GetAloneName(name));
+                Mutex.OpenExisting(GetAloneName(name)).Close();
                 return true;
             }
             catch (Exception ex)

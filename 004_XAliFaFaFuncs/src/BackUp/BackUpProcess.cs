@@ -29,10 +29,10 @@ namespace X.AliFaFa.Funcs.BackUp
         /// </summary>
         public static void UnZipAliFaFa(string aliFaFaPath, string zipFileName){
             // A random folder under the temp path keeps each extraction apart from earlier ones.
-            string unZipPath = Path.Combine(Path.GetTempPath(),Path.GetRandomFileName());
+            string tempPath = Path.Combine(Path.GetTempPath(),Path.GetRandomFileName());
             try{
-                FileUnZiper.UnZip(zipFileName, unZipPath);
-                unZipPath = Path.Combine(unZipPath, AliFaFaZipRootName);
+                FileUnZiper.UnZip(zipFileName, tempPath);
+                string unZipPath = Path.Combine(tempPath, AliFaFaZipRootName);
                 // An archive without the AliFaFa root folder, such as one not made by ZipAliFaFa,
                 // is rejected before the staging folder is touched.
                 if (!Directory.Exists(unZipPath)) throw new ApplicationException("没有找到阿里发发升级文件");
@@ -46,8 +46,8 @@ namespace X.AliFaFa.Funcs.BackUp
                 CopyDir(unZipPath, upFolderPath,true);
             }
             finally{
-                if (Directory.Exists(unZipPath))
-                    Directory.Delete(unZipPath, true);
+                if (Directory.Exists(tempPath))
+                    Directory.Delete(tempPath, true);
             }
         }
 

@@ -190,7 +190,10 @@ namespace X.AliFaFa.Funcs.AliProducts.PlansUpdater
 
                         if (!String.IsNullOrEmpty(startDate))
                         {
-                            DateTime.TryParseExact(startDate, "yyyyMMddHHmmss.fff", null, System.Globalization.DateTimeStyles.RoundtripKind, out tempTime);
+                            if (!DateTime.TryParseExact(startDate, "yyyyMMddHHmmss.fff", null, System.Globalization.DateTimeStyles.RoundtripKind, out tempTime))
+                            {
+                                throw new ArgumentException("产品:" + id + "计划开始日期格式错误");
+                            }
                             plan.SetStartInfo(tempTime, String.IsNullOrEmpty(spanDays) ? 1 : int.Parse(spanDays));
                         }
                         else
