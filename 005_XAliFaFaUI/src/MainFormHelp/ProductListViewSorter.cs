@@ -8,6 +8,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using X.AliFaFa.Data.AliProduct;
 
 namespace X.AliFaFa.UI.MainFormHelp
@@ -144,7 +145,7 @@ namespace X.AliFaFa.UI.MainFormHelp
                     }
                     break;
                 case AliProductSortType.Price:
-                    ret = string.Compare(x.Price, y.Price);
+                    ret = ComparePrice(x.Price, y.Price);
                     break;
                 case AliProductSortType.ClassName:
                     ret = string.Compare(x.Memo, y.Memo);
@@ -220,17 +221,33 @@ namespace X.AliFaFa.UI.MainFormHelp
                     }
                     return 0;
                 case AliProductSortType.ExPrice:
-                    return string.Compare(x.Price, y.Price);
+                    return ComparePrice(x.Price, y.Price);
                 case AliProductSortType.OverTime:
-                    // Whole days, truncated toward zero: two times under one day apart give 0 and
-                    // tie.
-                    return (int)(x.OverTime - y.OverTime).TotalDays;
+                    return x.OverTime.CompareTo(y.OverTime);
                 default:
                     return 0;
             }
         }
 
-        
+        /// <summary>
+        /// Compares prices by value, so 8.00 sorts before 45.00. A price that is not a number sorts
+        /// after the numbers, and such prices compare as text.
+        /// </summary>
+        static int ComparePrice(string x, string y)
+        {
+            double xPrice, yPrice;
+            bool isX = double.TryParse(x, NumberStyles.Float, CultureInfo.InvariantCulture, out xPrice);
+            bool isY = double.TryParse(y, NumberStyles.Float, CultureInfo.InvariantCulture, out yPrice);
+            if (isX && isY)
+            {
+                return xPrice.CompareTo(yPrice);
+            }
+            if (isX != isY)
+            {
+                return isX ? -1 : 1;
+            }
+            return string.Compare(x, y);
+        }
        
         /// <summary>
         /// 把排序类添加到表头

@@ -134,12 +134,13 @@ namespace X.AliFaFa.UI.Tests
                     var rows = editor.Rows;
                     for (var i = 1; i < rows.Count; i++)
                     {
-                        var c = column == 4 ? string.Compare(rows[i - 1].Price, rows[i].Price)
+                        var c = column == 4 ? double.Parse(rows[i - 1].Price).CompareTo(double.Parse(rows[i].Price))
                             : (rows[i - 1].Plan == null ? 0 : rows[i - 1].Plan.TimePoint.Ticks).CompareTo(rows[i].Plan == null ? 0 : rows[i].Plan.TimePoint.Ticks);
                         Assert.True(sign * c >= 0, column + ": " + rows[i - 1].Title + " / " + rows[i].Title);
                     }
                 };
-                // The first click sorts descending (a new sorter starts with Sort false).
+                // The first click sorts descending (a new sorter starts with Sort false); prices
+                // sort by value, so 45.00 comes before 8.00.
                 check(4, 1);
                 Assert.Equal("递减", editor.Get<ButtonX>("sortButX").Text);
                 check(4, -1);
