@@ -28,8 +28,8 @@ namespace X.AliFaFa.UI.AliProduct
         }
 
         /// <summary>
-        /// Prefills the account and stored password from the logged-in user; DoWork later reads
-        /// both controls, so this must run before the worker starts.
+        /// Prefills the account and stored password from the logged-in user; the start button hands
+        /// both texts to the worker, so this must run before the worker starts.
         /// </summary>
         private void UpDateAliProductsExtInfoForm_Load(object sender, EventArgs e)
         {
@@ -53,7 +53,7 @@ namespace X.AliFaFa.UI.AliProduct
             else
             {
                 SetStateMessage("准备启动");
-                this.upDateBackgroundWorker.RunWorkerAsync();
+                this.upDateBackgroundWorker.RunWorkerAsync(new string[] { accountLabelX.Text.Trim(), passTextBoxX.Text.Trim() });
             }
         }
 
@@ -68,8 +68,9 @@ namespace X.AliFaFa.UI.AliProduct
             });
 
             SetStateMessage("开始更新");
-            string account = accountLabelX.Text.Trim();
-            string pass = passTextBoxX.Text.Trim();
+            // The account and password were read on the UI thread by startButton_Click.
+            string account = ((string[])e.Argument)[0];
+            string pass = ((string[])e.Argument)[1];
 
             string cookies = null;
             //用账号及密码登录到阿里巴巴
@@ -87,8 +88,7 @@ namespace X.AliFaFa.UI.AliProduct
             List<ProductsManagerLite.ProductInfo> ProductInfoes = new List<ProductsManagerLite.ProductInfo>();
             #region//获取所有产品信息
             // A failed page is retried because pageindex only advances after a success. Leaving
-            // the loop through cancellation still runs the recommendation fetch and the storing
-            // below.
+            // the loop through cancellation stores nothing and reports the cancel.
             while (!upDateBackgroundWorker.CancellationPending)
             {
                 try
@@ -114,6 +114,11 @@ namespace X.AliFaFa.UI.AliProduct
                     // reaches RunWorkerCompleted as e.Error.
                     if (Math.Max((UInt32)5, totalpageindex) < trycount) { throw; }
                 }
+            }
+            if (upDateBackgroundWorker.CancellationPending)
+            {
+                e.Cancel = true;
+                return;
             }
             RecommendManagerLite recommendManager = new RecommendManagerLite(productsManager.Cookies);
             var recommendProducts = recommendManager.GetRecommandProductOffices();

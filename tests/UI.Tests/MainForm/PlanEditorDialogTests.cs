@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using X.AliFaFa.Data.Plans;
@@ -228,6 +229,37 @@ namespace X.AliFaFa.UI.Tests
                 }
                 Assert.Equal("五金工具-扳手", PlanEditor.Products.GetAliProductInfo(chosen[0].ID).Memo);
                 Assert.Equal("五金工具-钳子", PlanEditor.Products.GetAliProductInfo(chosen[1].ID).Memo);
+            }
+        }
+
+        [Fact]
+        public void ExtInfoFormStoresTheBackOfficeInfoAndASecondClickCancelsIt()
+        {
+            using (var editor = new PlanEditor())
+            {
+                string done = null, cancelled = null;
+                int recommends = 0;
+                PlanEditor.OnDialog<AliProduct.UpDateAliProductsExtInfoForm>(f =>
+                {
+                    var state = PlanEditor.Get<Label>(f, "stateMsgLabelX");
+                    Action click = () => f.GetType().GetMethod("startButton_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, EventArgs.Empty });
+                    click();
+                    Ui.Pump(() => state.Text == "更新完成" || state.Text.StartsWith("发生错误"), 60);
+                    done = state.Text;
+                    recommends = TestSite.CountRequests("recommend_offers");
+                    // Started again and clicked once more while the worker signs in.
+                    click();
+                    click();
+                    Ui.Pump(() => state.Text == "用户取消" || state.Text == "更新完成", 60);
+                    cancelled = state.Text;
+                    recommends = TestSite.CountRequests("recommend_offers") - recommends;
+                    f.Close();
+                });
+                editor.Click("upExtInfoButtonItem_Click");
+                Assert.Equal("更新完成", done);
+                Assert.Equal("五金工具-扳手", PlanEditor.Products.GetAliProductInfo(1001001).ProductExtInfo.SubClass);
+                Assert.Equal("用户取消", cancelled);
+                Assert.Equal(0, recommends);
             }
         }
 
