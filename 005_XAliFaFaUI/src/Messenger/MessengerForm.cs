@@ -23,8 +23,10 @@ namespace X.AliFaFa.UI.Messenger
         public MessengerForm()
         {
             InitializeComponent();
-            // This handler runs InitUI on every update.
+            // This handler runs InitUI on every update while the window is open; a closed window is
+            // not reused, so it lets go of the updates.
             AliFaFaManager.Manager.NotificationManager.OnNotificationUpdate += new global::X.AliFaFa.Funcs.Messenger.NotificationManager.NotificationUpdateHandle(NotificationManager_OnNotificationUpdate);
+            FormClosed += delegate { AliFaFaManager.Manager.NotificationManager.OnNotificationUpdate -= NotificationManager_OnNotificationUpdate; };
         }
 
         private void NotificationManager_OnNotificationUpdate(object send, Notice notice)

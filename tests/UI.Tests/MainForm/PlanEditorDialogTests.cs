@@ -264,6 +264,24 @@ namespace X.AliFaFa.UI.Tests
         }
 
         [Fact]
+        public void NoticeWindowClosedAndReopenedLeavesOnlyTheOpenOneTakingUpdates()
+        {
+            using (var editor = new PlanEditor())
+            {
+                editor.Click("ShoNoticeForm_Click");
+                var closed = Application.OpenForms.OfType<Messenger.MessengerForm>().Single();
+                closed.Close();
+                editor.Click("ShoNoticeForm_Click");
+                var open = Application.OpenForms.OfType<Messenger.MessengerForm>().Single();
+                Assert.NotSame(closed, open);
+                var handlers = PlanEditor.Get<Delegate>(AliFaFaManager.Manager.NotificationManager, "OnNotificationUpdate").GetInvocationList();
+                Assert.DoesNotContain(handlers, d => d.Target == closed);
+                Assert.Contains(handlers, d => d.Target == open);
+                open.Close();
+            }
+        }
+
+        [Fact]
         public void GuideDetailPanelAndAboutBox()
         {
             using (var editor = new PlanEditor())
