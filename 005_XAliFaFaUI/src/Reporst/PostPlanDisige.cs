@@ -196,7 +196,8 @@ namespace X.AliFaFa.UI.Reporst
                 throw new ApplicationException("错误的时间值:" + time);
             }
             int h = 0, mi, s, ms;
-            if (match.Groups["hour"].Success)
+            // The hour group also matches an empty hour, which counts as hour 0.
+            if (match.Groups["hour"].Value.Length > 0)
             {
                 h = int.Parse(match.Groups["hour"].Value);
             }
