@@ -108,7 +108,7 @@ namespace X.AliFaFa.UI.Reporst
                 endTime = endTime.Add(new TimeSpan(1, 0, 0, 0));
             }
 
-            string timeCountString = "0秒";
+            string timeCountString = "0";
             TimeSpan timeCountTimeSpan = endTime - beginTime;
             if (Products.Count > 1)
             {
@@ -117,7 +117,7 @@ namespace X.AliFaFa.UI.Reporst
                 // With zero or one product the label keeps "0秒".
                 TimeSpan eachTimeCount = new TimeSpan(timeCountTimeSpan.Ticks
                         / (this.Products.Count - 1));
-                timeCountString = eachTimeCount.ToString();
+                timeCountString = eachTimeCount.TotalSeconds.ToString("0.###");
             }
             this.timeCountLab.Text = "重发商品信息，平均每条商品信息间隔"
                     + timeCountString + "秒。";
