@@ -8,7 +8,7 @@ using Xunit;
 namespace X.AliFaFa.Data.Tests
 {
     /// <summary>
-    /// The adapter queries, called the way 004's callers call them.
+    /// The adapter queries, called the way X.AliFaFa.Funcs's callers call them.
     /// </summary>
     public class AdapterTests
     {
