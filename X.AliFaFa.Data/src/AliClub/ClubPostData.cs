@@ -48,12 +48,12 @@ namespace X.AliFaFa.Data.AliClub
                 connection.Open();
             
                 ClubPostNotesTableAdapter tbAdapter = new ClubPostNotesTableAdapter() { Connection = connection };
-                foreach (ClubPost s in clubPosts)
+                foreach (ClubPost post in clubPosts)
                 {
-                    string id = tbAdapter.ThreadIdExists(s.Id);
+                    string id = tbAdapter.ThreadIdExists(post.Id);
                     if (string.IsNullOrEmpty(id))
                     {
-                        return new ClubPost[] { s };
+                        return new ClubPost[] { post };
                     }
                 }
 
