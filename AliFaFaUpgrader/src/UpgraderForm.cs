@@ -520,8 +520,8 @@ namespace AliFaFaUpgrader
             upAliFaFaPage.CancelButtonEnabled = eWizardButtonState.False;
             SetUpAliFaFaMessage("更新完成，请点击下一步结束。");
 
-            var msgg = "程序更新完成，您可以使用设置向导还原阿里发发至更新前版本";
-            SetFinishedMessage(msgg, msgg);
+            var msg = "程序更新完成，您可以使用设置向导还原阿里发发至更新前版本";
+            SetFinishedMessage(msg, msg);
 
             MessageBox.Show("阿里发发维护向导将被关闭以完成最后的更新");
             if (RunUpAliFaFaProcess())
@@ -745,13 +745,13 @@ namespace AliFaFaUpgrader
         {
             BeginZipAliFaFaUI();
             SetControlText(zipAliFaFaMessageLab, "开始创建还原点");
-            string mome = string.Format("备份向导创建于{0}\r\n还原点阿里发发版本：{1}\r\n备注：\r\n{2}",
+            string memo = string.Format("备份向导创建于{0}\r\n还原点阿里发发版本：{1}\r\n备注：\r\n{2}",
                                     System.DateTime.Now,
                                     GetCurrentAliFaFaVersion(),
                                     e.Argument
                                     );
             //备份阿里发发
-            BackUpProcess.ZipAliFaFa(AppDomain.CurrentDomain.BaseDirectory, mome);
+            BackUpProcess.ZipAliFaFa(AppDomain.CurrentDomain.BaseDirectory, memo);
         }
 
         /// <summary>
@@ -1091,8 +1091,8 @@ namespace AliFaFaUpgrader
                 return;
             }
             unZipAliFaFaPage.NextButtonEnabled = eWizardButtonState.Default;
-            var msgg = "阿里发发还原成功";
-            SetFinishedMessage(msgg, msgg);
+            var msg = "阿里发发还原成功";
+            SetFinishedMessage(msg, msg);
 
             MessageBox.Show("阿里发发维护向导将被关闭以完成最后的更新");
             if (RunUpAliFaFaProcess())
