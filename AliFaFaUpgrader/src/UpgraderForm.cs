@@ -138,7 +138,7 @@ namespace AliFaFaUpgrader
         /// <param name="e"></param>
         private void getVerInfoWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            BeginGetAliFaFaInfoFinished();
+            BeginGetAliFaFaInfoUI();
             var info = new AliFaFaUpInfo();
 
             SetUpAliFaFaMessage("开始获取当前阿里发发版本");
@@ -269,11 +269,11 @@ namespace AliFaFaUpgrader
         /// <summary>
         /// 获取阿里发发信息前更改UI
         /// </summary>
-        private void BeginGetAliFaFaInfoFinished()
+        private void BeginGetAliFaFaInfoUI()
         {
             if (InvokeRequired)
             {
-                BeginInvoke(new MethodInvoker(BeginGetAliFaFaInfoFinished));
+                BeginInvoke(new MethodInvoker(BeginGetAliFaFaInfoUI));
                 return;
             }
 
@@ -334,11 +334,11 @@ namespace AliFaFaUpgrader
         /// <summary>
         /// 更新阿里发发完成UI
         /// </summary>
-        private void UpAliFaFaSinished()
+        private void UpAliFaFaFinished()
         {
             if (InvokeRequired)
             {
-                BeginInvoke(new MethodInvoker(UpAliFaFaSinished));
+                BeginInvoke(new MethodInvoker(UpAliFaFaFinished));
                 return;
             }
             upAliFaFaPage.BackButtonEnabled = eWizardButtonState.False;
@@ -499,7 +499,7 @@ namespace AliFaFaUpgrader
         /// <param name="e"></param>
         private void downAliFaFaWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            UpAliFaFaSinished();
+            UpAliFaFaFinished();
 
             if (e.Error != null)
             {
