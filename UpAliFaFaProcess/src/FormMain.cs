@@ -43,9 +43,9 @@ namespace UpAliFaFaProcess {
             var ps = Process.GetProcessesByName(name);
             foreach (var p in ps) {
                 if (p.MainModule != null) {
-                    var tmpDir = Path.GetDirectoryName(p.MainModule.FileName);
-                    var t = GetRelativePathEx(dir, tmpDir);//如果返回空，则表示同一个进程
-                    if (String.IsNullOrEmpty(t)) {
+                    var processDir = Path.GetDirectoryName(p.MainModule.FileName);
+                    var relativePath = GetRelativePathEx(dir, processDir);//如果返回空，则表示同一个进程
+                    if (String.IsNullOrEmpty(relativePath)) {
                         p.Kill();
                         // Throwing here ends the worker before any file is copied and shows the
                         // text in the error dialog.
