@@ -76,18 +76,18 @@ namespace UpAliFaFaProcess {
 
             {
                 string s = sRoot;
-                string t = tRoot.Trim(' ', '"');
-                if (String.IsNullOrEmpty(s) || String.IsNullOrEmpty(t)) {
+                string targetDir = tRoot.Trim(' ', '"');
+                if (String.IsNullOrEmpty(s) || String.IsNullOrEmpty(targetDir)) {
                     throw new ApplicationException("没有指定升级文件路径");
                 }
 
                 //关闭正在运行的AliFaFa等进程
-                CloseAliFaFa(t);
-                CloseUpgrader(t);
+                CloseAliFaFa(targetDir);
+                CloseUpgrader(targetDir);
 
 
                 SetMessage("开始统计升级文件");
-                var upFileInfos = GetUpFileInfos(sRoot, t);
+                var upFileInfos = GetUpFileInfos(sRoot, targetDir);
                 var progress = 0;
                 SetMessage("共有" + upFileInfos.Count + "个文件需要升级");
                 foreach (var upFileInfo in upFileInfos) {
@@ -110,9 +110,9 @@ namespace UpAliFaFaProcess {
                     }
                 }
                 SetMessage("恭喜阿里发发升级完成，正在准备重启阿里发发");
-                var exePath = Path.Combine(t, "AliFaFa.exe");
+                var exePath = Path.Combine(targetDir, "AliFaFa.exe");
                 ProcessStartInfo pInfo = new ProcessStartInfo(exePath);
-                pInfo.WorkingDirectory = t;
+                pInfo.WorkingDirectory = targetDir;
                 var pStart = Process.Start(pInfo);
             }
         }
