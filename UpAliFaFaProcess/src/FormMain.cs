@@ -75,9 +75,8 @@ namespace UpAliFaFaProcess {
             string tRoot = args[1];
 
             {
-                string s = sRoot;
                 string targetDir = tRoot.Trim(' ', '"');
-                if (String.IsNullOrEmpty(s) || String.IsNullOrEmpty(targetDir)) {
+                if (String.IsNullOrEmpty(sRoot) || String.IsNullOrEmpty(targetDir)) {
                     throw new ApplicationException("没有指定升级文件路径");
                 }
 
@@ -113,7 +112,7 @@ namespace UpAliFaFaProcess {
                 var exePath = Path.Combine(targetDir, "AliFaFa.exe");
                 ProcessStartInfo pInfo = new ProcessStartInfo(exePath);
                 pInfo.WorkingDirectory = targetDir;
-                var pStart = Process.Start(pInfo);
+                Process.Start(pInfo);
             }
         }
 
