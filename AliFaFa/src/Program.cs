@@ -41,10 +41,10 @@ namespace AliFaFa
             logger.Info("线程池最大可用线程数：" + maximumThreads + "; 最大异步IO线程数：" + maxIo);
 
             //调整线程池值
-            int minValue = maximumThreads < 500 ? 500 : maximumThreads;
+            int newMaxThreads = maximumThreads < 500 ? 500 : maximumThreads;
             // The thread limit is raised to at least 500 and I/O threads are doubled, e.g.
             // 400/1000 becomes 500/2000. A false result leaves the old limits in place.
-            if (ThreadPool.SetMaxThreads(minValue, maxIo * 2))
+            if (ThreadPool.SetMaxThreads(newMaxThreads, maxIo * 2))
             {
                 logger.Info("更新线程池最大可用线程数成功");
             }
