@@ -5,7 +5,7 @@ using X.CommLib.Threader;
 namespace X.CommLib.Threader
 {
     [TestFixture]
-    public class TestMarketingBase
+    public class TestTaskThreader
     {
         [Test]
         public void TestThreader()
