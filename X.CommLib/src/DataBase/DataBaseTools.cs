@@ -446,8 +446,7 @@ namespace X.CommLib.DataBase
                         command.Transaction = transaction;
                     }
 
-                    var r = func(command);
-                    return r;
+                    return func(command);
                 }
             }
             finally

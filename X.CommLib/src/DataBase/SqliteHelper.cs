@@ -30,8 +30,7 @@ namespace X.CommLib.DataBase
         public static string GetSqliteDataType(Type type)
         {
             // Forwards to SqliteDbCreater. No type mapping is done in this class.
-            var typeString = SqliteDbCreater.GetSqliteDataType(type);
-            return typeString;
+            return SqliteDbCreater.GetSqliteDataType(type);
         }
 
         /// <summary>
@@ -44,8 +43,7 @@ namespace X.CommLib.DataBase
         [Obsolete("请使用 SqliteDbCreater")]
         public static SQLiteConnection CreateConnection(string filePath, string pass = null, bool autoCreate = true)
         {
-            var conn = SqliteDbCreater.CreateConnection(filePath, pass, autoCreate);
-            return conn;
+            return SqliteDbCreater.CreateConnection(filePath, pass, autoCreate);
         }
 
         /// <summary>

@@ -91,8 +91,7 @@ namespace X.CommLib.IO
         /// </summary>
         public string CountFormatSize()
         {
-            string formatSize = GetFormatSize(CountSize());
-            return formatSize;
+            return GetFormatSize(CountSize());
         }
 
 

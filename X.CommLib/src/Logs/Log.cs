@@ -83,8 +83,7 @@ namespace X.CommLib.Logs
         {
             // Case-insensitive, so "ERROR" and "error" both give Error. An unknown name throws
             // ArgumentException.
-            var type = (LogType)Enum.Parse(typeof(LogType), value, true);
-            return type;
+            return (LogType)Enum.Parse(typeof(LogType), value, true);
         }
     }
 }

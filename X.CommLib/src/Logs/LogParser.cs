@@ -145,7 +145,7 @@ namespace X.CommLib.Logs
             var type = Log.ParseLogType(m.Groups["type"].Value);
             var msg = m.Groups["msg"].Value;
 
-            var log = new Log
+            return new Log
             {
                 Date = date,
                 Thread = thread,
@@ -153,7 +153,6 @@ namespace X.CommLib.Logs
                 Type = type,
                 Message = msg
             };
-            return log;
         }
 
         /// <summary>

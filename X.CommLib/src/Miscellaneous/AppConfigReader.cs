@@ -204,16 +204,14 @@ namespace X.CommLib.Miscellaneous
             }
 
             //打开配置文件
-            var configuration = ConfigurationManager.OpenExeConfiguration(orgAppFile);
-            return configuration;
+            return ConfigurationManager.OpenExeConfiguration(orgAppFile);
         }
 
         private static Configuration LoadCurrentConfiguration()
         {
             // ConfigurationUserLevel.None selects the application-wide config, not a per-user
             // file.
-            var configuration = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-            return configuration;
+            return ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
         }
     }
 }

@@ -184,10 +184,8 @@ namespace X.CommLib.Threader
 
         private string GetThreadName(int threadId)
         {
-            string name = ThreadName;
             // For example, with ThreadName null and thread id 12 this gives "工作线程(12)".
-            string threadName = string.Format("{0}({1})", name ?? "工作线程", threadId);
-            return threadName;
+            return string.Format("{0}({1})", ThreadName ?? "工作线程", threadId);
         }
 
         /// <summary>
