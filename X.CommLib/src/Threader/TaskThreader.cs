@@ -260,7 +260,7 @@ namespace X.CommLib.Threader
 
             string msg1 = string.Format("{0}被强制中止。", threadName);
             string abortMsg = innerMsg.Length == 0 ? msg1 : string.Format("{0}{1}", msg1, innerMsg);
-            this.SendLoggingEvent(abortMsg, (Exception) err);
+            this.SendLoggingEvent(abortMsg, err);
             return abortMsg;
         }
         #endregion
