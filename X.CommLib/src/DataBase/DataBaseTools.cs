@@ -75,8 +75,8 @@ namespace X.CommLib.DataBase
 
             try
             {
-                var tables = conn.GetSchema("Columns");
-                var tableColumnDatas = tables.Select(string.Format("TABLE_NAME = '{0}' ", tableName));
+                var columnsSchema = conn.GetSchema("Columns");
+                var tableColumnDatas = columnsSchema.Select(string.Format("TABLE_NAME = '{0}' ", tableName));
 
                 // No matching table gives an empty array.
                 var columns = new List<TableColumnInfo>(tableColumnDatas.Length);
@@ -117,8 +117,8 @@ namespace X.CommLib.DataBase
             }
             try
             {
-                var tables = conn.GetSchema("Columns");
-                var tableColumnDatas = tables.Select($"TABLE_NAME = '{tableName}' and COLUMN_NAME = '{columnName}'");
+                var columnsSchema = conn.GetSchema("Columns");
+                var tableColumnDatas = columnsSchema.Select($"TABLE_NAME = '{tableName}' and COLUMN_NAME = '{columnName}'");
 
                 return tableColumnDatas.Length > 0;
             }
@@ -295,11 +295,11 @@ namespace X.CommLib.DataBase
             where TConnection : DbConnection
             where TTransaction : DbTransaction
         {
-            ConnectionState cState = connection.State;
+            ConnectionState initialState = connection.State;
 
             try
             {
-                if (cState != ConnectionState.Open)
+                if (initialState != ConnectionState.Open)
                 {
                     connection.Open();
                 }
@@ -328,7 +328,7 @@ namespace X.CommLib.DataBase
             }
             finally
             {
-                if (cState != ConnectionState.Open)
+                if (initialState != ConnectionState.Open)
                 {
                     connection.Close();
                 }
@@ -360,7 +360,7 @@ namespace X.CommLib.DataBase
         {
             // Binds a fresh command to the transaction, if there is one, before handing it to
             // func, and disposes it when func returns.
-            RunSqlFunc<T, TConnection, TTransaction> importFunc = (conn, transaction) =>
+            RunSqlFunc<T, TConnection, TTransaction> runWithCommand = (conn, transaction) =>
             {
                 using (DbCommand dbCommand = conn.CreateCommand())
                 {
@@ -374,7 +374,7 @@ namespace X.CommLib.DataBase
                 }
             };
 
-            return RunSql(connection, importFunc, readOnly, needTranscation);
+            return RunSql(connection, runWithCommand, readOnly, needTranscation);
         }
 
         /// <summary>
@@ -392,23 +392,23 @@ namespace X.CommLib.DataBase
                 needClose = true;
             }
 
-            DbTransaction tranAction = null;
+            DbTransaction transaction = null;
             if (needTransaction)
             {
-                tranAction = connection.BeginTransaction();
+                transaction = connection.BeginTransaction();
             }
 
             try
             {
                 // The connection is already open here, so the inner overload will not close it
                 // before the commit.
-                var r = RunSqlCommand<T,TConnection,DbTransaction,TCommand>(connection, func, tranAction);
-                tranAction?.Commit();
+                var r = RunSqlCommand<T,TConnection,DbTransaction,TCommand>(connection, func, transaction);
+                transaction?.Commit();
                 return r;
             }
             catch (Exception)
             {
-                tranAction?.Rollback();
+                transaction?.Rollback();
                 throw;
             }
             finally

@@ -119,20 +119,20 @@ namespace X.CommLib.DataBase
         /// Column names are quoted by FormatDbName, but keys go into parameter names unquoted. Keys
         /// must therefore be valid in a parameter name.
         /// </summary>
-        private string[] BuilderUpdateColumnNames(IDictionary<string, object> values,string attachFlag = "")
+        private string[] BuilderUpdateColumnNames(IDictionary<string, object> values,string parameterSuffix = "")
         {
             var names = new string[values.Count];
             values.Keys.CopyTo(names, 0);
-            var valueColumnNames = Array.ConvertAll(names, name => $"{FormatDbName(name)} = @{name}{attachFlag}");
+            var valueColumnNames = Array.ConvertAll(names, name => $"{FormatDbName(name)} = @{name}{parameterSuffix}");
             return valueColumnNames;
         }
 
-        private void SetDbCommandParameters(DbCommand command, IEnumerable<KeyValuePair<string,object>> values,string attachFlag = "")
+        private void SetDbCommandParameters(DbCommand command, IEnumerable<KeyValuePair<string,object>> values,string parameterSuffix = "")
         {
             foreach (var kv in values)
             {
                 var parameter = command.CreateParameter();
-                parameter.ParameterName = $"@{kv.Key}{attachFlag}";
+                parameter.ParameterName = $"@{kv.Key}{parameterSuffix}";
                 parameter.Value = kv.Value;
                 command.Parameters.Add(parameter);
             }
@@ -149,8 +149,8 @@ namespace X.CommLib.DataBase
             return DataBaseTools.RunSqlCommand<int, DbConnection, DbTransaction, DbCommand>(conn, command =>
             {
                 var data = values.ToArray();
-                var columnNames = Array.ConvertAll(data, a => FormatDbName(a.Key));
-                var dataPlaceHolder = Array.ConvertAll(data, a => $"@{a.Key}");
+                var columnNames = Array.ConvertAll(data, pair => FormatDbName(pair.Key));
+                var dataPlaceHolder = Array.ConvertAll(data, pair => $"@{pair.Key}");
                 command.CommandText =
                     $"Insert Into {FormatDbName(tableName)}( {string.Join(", ", columnNames)} ) Values( {string.Join(", ", dataPlaceHolder)} );";
 

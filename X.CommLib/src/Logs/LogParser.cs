@@ -164,13 +164,13 @@ namespace X.CommLib.Logs
             var sb = new StringBuilder();
             while (true)
             {
-                var linePosion = _linePostion;
+                var positionBefore = _linePostion;
                 var line = ReadLine();
                 if (line == null || IsLogLine(line))
                 {
                     // Steps back so the next ReadLine returns the header line that ended this
                     // message.
-                    _linePostion = linePosion;
+                    _linePostion = positionBefore;
                     return sb.ToString();
                 }
                 // Blank lines inside a message are kept, and AppendLine leaves a trailing newline

@@ -15,11 +15,11 @@ namespace X.CommLib.Logs
         {
             // Copy the event to a local first, so a handler removed by another thread between the
             // null check and the call cannot leave a null to invoke.
-            var __eventHandler = OnLogginEvent;
+            var handler = OnLogginEvent;
 
-            if (__eventHandler == null)
+            if (handler == null)
                 return;
-            __eventHandler(sender, e);
+            handler(sender, e);
         }
 
         protected void PostLoggingMessage(LoggingEventArgs e)

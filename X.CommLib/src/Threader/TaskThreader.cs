@@ -258,8 +258,8 @@ namespace X.CommLib.Threader
             // text is used). A null state gives an empty text, so only the abort notice is logged.
             string innerMsg = innerError != null ? innerError.Message : string.Format("{0}", err.ExceptionState);
 
-            string msg1 = string.Format("{0}被强制中止。", threadName);
-            string abortMsg = innerMsg.Length == 0 ? msg1 : string.Format("{0}{1}", msg1, innerMsg);
+            string abortNotice = string.Format("{0}被强制中止。", threadName);
+            string abortMsg = innerMsg.Length == 0 ? abortNotice : string.Format("{0}{1}", abortNotice, innerMsg);
             this.SendLoggingEvent(abortMsg, err);
             return abortMsg;
         }

@@ -50,11 +50,11 @@ namespace X.CommLib.VisualStudioTools
                 return null;
             }
 
-            var vsPaths = Directory.GetDirectories(frameworkDirectory, "v*");
+            var versionDirs = Directory.GetDirectories(frameworkDirectory, "v*");
             // Newest first, compared as versions rather than text. For example, v4.0.30319 sorts
             // before v3.5.
-            Array.Sort(vsPaths, VerDirectoryComparison);
-            foreach (var path in vsPaths)
+            Array.Sort(versionDirs, VerDirectoryComparison);
+            foreach (var path in versionDirs)
             {
                 var msBuildPath = Path.Combine(path, "MSBuild.exe");
                 if (File.Exists(msBuildPath))
