@@ -463,8 +463,7 @@ namespace X.CommLib.Net.WebRequestHelper
                     {
                         // The value may be quoted, as in charset="utf-8".
                         string charset = s.Substring(pos + 1).Trim().Trim('"');
-                        var result = Encoding.GetEncoding(charset);
-                        return result;
+                        return Encoding.GetEncoding(charset);
                     }
                 }
             }
