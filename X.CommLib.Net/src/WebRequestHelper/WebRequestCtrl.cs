@@ -63,9 +63,9 @@ namespace X.CommLib.Net.WebRequestHelper
             {
                 get
                 {
-                    var s = new[] { "text/html", "application/xhtml+xml", "*/*" };
+                    var mediaTypes = new[] { "text/html", "application/xhtml+xml", "*/*" };
                     // Yields the list with a leading space, the same as the default agent string.
-                    return string.Format(" {0}", string.Join(", ", s));
+                    return string.Format(" {0}", string.Join(", ", mediaTypes));
                 }
             }
 
@@ -276,7 +276,7 @@ namespace X.CommLib.Net.WebRequestHelper
 
         #region 公共静态变量
 
-        private delegate T GetWebContentHandler<out T>(string url, byte[] opstData, ref string cookies, GetWebContentParam param);
+        private delegate T GetWebContentHandler<out T>(string url, byte[] postData, ref string cookies, GetWebContentParam param);
 
         #endregion
 
@@ -318,9 +318,9 @@ namespace X.CommLib.Net.WebRequestHelper
 
         static IWebProxy GetIeWebProxy()
         {
-            var v = GetProxyDetails();
+            var proxyConfig = GetProxyDetails();
             // 如果IE设置了Proxy，则用IE的Proxy，否则就不用代理直接访问。
-            if (!string.IsNullOrEmpty(v.Proxy))
+            if (!string.IsNullOrEmpty(proxyConfig.Proxy))
             {
                 // The system proxy is used only when the current user's IE settings name an
                 // explicit proxy. Auto-detect or a PAC URL alone leads to a direct connection.
@@ -342,8 +342,8 @@ namespace X.CommLib.Net.WebRequestHelper
         public static HttpWebRequest GetWebRequest(WebRequestCtrlSetting setting)
         {
             var request = WebRequest.Create(setting.Uri);
-            var myRequest = request as HttpWebRequest;
-            if (myRequest == null)
+            var httpRequest = request as HttpWebRequest;
+            if (httpRequest == null)
             {
                 throw new ApplicationException("无法生成网页分析器类型，生成类型为" + request.GetType());
             }
@@ -351,35 +351,35 @@ namespace X.CommLib.Net.WebRequestHelper
             // 按静态方法传入的参数，进行设置
 
             // 使用IE的代理设置;
-            myRequest.Proxy = GetIeWebProxy();
+            httpRequest.Proxy = GetIeWebProxy();
             // An empty NetworkCredential is set on every request, whatever the proxy choice.
-            myRequest.Credentials = new NetworkCredential();
+            httpRequest.Credentials = new NetworkCredential();
 
             // 访问超时
-            myRequest.Timeout = setting.TimeOut;
+            httpRequest.Timeout = setting.TimeOut;
 
             // 设置是否保持会话
-            myRequest.KeepAlive = setting.KeepAlive;
+            httpRequest.KeepAlive = setting.KeepAlive;
 
             // 设置模拟IE的浏览器类型，隐藏程序特征
-            myRequest.UserAgent = setting.WebAgent;
+            httpRequest.UserAgent = setting.WebAgent;
 
             // 设置内容类型
-            myRequest.Accept = setting.Accept;
+            httpRequest.Accept = setting.Accept;
 
             // 保留Cache-Control，防止和服务器数据不能同步
-            myRequest.Headers.Add(HttpRequestHeader.CacheControl, "no-cache");
+            httpRequest.Headers.Add(HttpRequestHeader.CacheControl, "no-cache");
             // 支持中文语言(GB2312)
-            myRequest.Headers.Add(HttpRequestHeader.AcceptLanguage, "zh-cn");
+            httpRequest.Headers.Add(HttpRequestHeader.AcceptLanguage, "zh-cn");
 
             // 请求referer）
             if (!string.IsNullOrEmpty(setting.Refere))
             {
-                myRequest.Referer = setting.Refere;
+                httpRequest.Referer = setting.Refere;
             }
 
             // 支持cookies：调用方的cookie也放进容器(本站点、路径"/")，自动跳转途中设置的cookie才会保留并带到下一跳
-            myRequest.CookieContainer = new CookieContainer();
+            httpRequest.CookieContainer = new CookieContainer();
             if (!string.IsNullOrEmpty(setting.Cookies))
             {
                 foreach (var part in setting.Cookies.Split(';'))
@@ -387,7 +387,7 @@ namespace X.CommLib.Net.WebRequestHelper
                     var idx = part.IndexOf('=');
                     if (idx > 0)
                     {
-                        myRequest.CookieContainer.Add(setting.Uri, new Cookie(part.Substring(0, idx).Trim(), part.Substring(idx + 1).Trim(), "/"));
+                        httpRequest.CookieContainer.Add(setting.Uri, new Cookie(part.Substring(0, idx).Trim(), part.Substring(idx + 1).Trim(), "/"));
                     }
                 }
             }
@@ -395,38 +395,38 @@ namespace X.CommLib.Net.WebRequestHelper
             // 是否使用GZip压缩提高速度
             if (setting.AcceptGZip)
             {
-                myRequest.Headers.Add(HttpRequestHeader.AcceptEncoding, "gzip, deflate");
+                httpRequest.Headers.Add(HttpRequestHeader.AcceptEncoding, "gzip, deflate");
             }
 
             // 设置请求允许最大跳转
-            myRequest.MaximumAutomaticRedirections = 5;
+            httpRequest.MaximumAutomaticRedirections = 5;
 
             // 是否允许自动跳转
-            myRequest.AllowAutoRedirect = setting.AutoRedirect;
+            httpRequest.AllowAutoRedirect = setting.AutoRedirect;
 
             // A null PostData means GET, while an empty array still means POST with zero length.
             if (setting.PostData == null)
             {
                 // 发送GET请求
-                myRequest.Method = "GET";
+                httpRequest.Method = "GET";
             }
             else
             {
                 // 发送POST请求
-                myRequest.Method = "POST";
+                httpRequest.Method = "POST";
 
                 // 发送POST数据
-                myRequest.ContentType = "application/x-www-form-urlencoded";
-                myRequest.ContentLength = setting.PostData.Length;
+                httpRequest.ContentType = "application/x-www-form-urlencoded";
+                httpRequest.ContentLength = setting.PostData.Length;
                 // The body is written here, so building a POST request already opens the
                 // connection and can throw before GetResponse is called.
-                using (Stream newStream = myRequest.GetRequestStream())
+                using (Stream newStream = httpRequest.GetRequestStream())
                 {
                     newStream.Write(setting.PostData, 0, setting.PostData.Length);
                     newStream.Close();
                 }
             }
-            return myRequest;
+            return httpRequest;
         }
 
         /// <summary>
@@ -434,11 +434,11 @@ namespace X.CommLib.Net.WebRequestHelper
         /// </summary>
         private static bool GetHttpWebResponseStatueCode(WebResponse response, out HttpStatusCode statusCode, out string description)
         {
-            var r = response as HttpWebResponse;
-            if (r != null)
+            var httpResponse = response as HttpWebResponse;
+            if (httpResponse != null)
             {
-                statusCode = r.StatusCode;
-                description = r.StatusDescription;
+                statusCode = httpResponse.StatusCode;
+                description = httpResponse.StatusDescription;
                 return true;
             }
             statusCode = HttpStatusCode.Unused;
@@ -454,15 +454,15 @@ namespace X.CommLib.Net.WebRequestHelper
             if (respones != null)
             {
                 //Get content type
-                var a = respones.ContentType.Split(';');
-                foreach (var s in a)
+                var parts = respones.ContentType.Split(';');
+                foreach (var part in parts)
                 {
-                    var pos = s.IndexOf('=');
-                    var pos1 = s.IndexOf("charset", StringComparison.InvariantCultureIgnoreCase);
-                    if (pos != -1 && pos1 != -1)
+                    var equalsPos = part.IndexOf('=');
+                    var charsetPos = part.IndexOf("charset", StringComparison.InvariantCultureIgnoreCase);
+                    if (equalsPos != -1 && charsetPos != -1)
                     {
                         // The value may be quoted, as in charset="utf-8".
-                        string charset = s.Substring(pos + 1).Trim().Trim('"');
+                        string charset = part.Substring(equalsPos + 1).Trim().Trim('"');
                         return Encoding.GetEncoding(charset);
                     }
                 }
@@ -549,12 +549,12 @@ namespace X.CommLib.Net.WebRequestHelper
                     var buffer = new byte[1024];
                     for (;;)
                     {
-                        var readIndex = stream.Read(buffer, 0, 1024);
-                        if (readIndex <= 0)
+                        var readCount = stream.Read(buffer, 0, 1024);
+                        if (readCount <= 0)
                         {
                             break;
                         }
-                        dest.Write(buffer, 0, readIndex);
+                        dest.Write(buffer, 0, readCount);
                     }
                     stream.Close();
                 }
@@ -605,26 +605,26 @@ namespace X.CommLib.Net.WebRequestHelper
 
         public static WebRequestCtrlEventArgs GetResponse(WebRequestCtrlSetting setting)
         {
-            HttpWebRequest myRequest = null;
+            HttpWebRequest httpRequest = null;
             WebResponse webResponse = null;
             var statusCode = HttpStatusCode.Unused;
             Exception err = null;
             var description = "调用成功";
-            var cookes = "";
+            var cookies = "";
 
             // Exceptions are caught, not thrown: failure comes back with Success false and Error
             // set, and WebResponse may be null. The caller must dispose the result to close the
             // response.
             try
             {
-                myRequest = GetWebRequest(setting);
-                webResponse = myRequest.GetResponse();
+                httpRequest = GetWebRequest(setting);
+                webResponse = httpRequest.GetResponse();
                 // For a non-HTTP response the status is Unused and the description empty,
                 // replacing the default text.
                 GetHttpWebResponseStatueCode(webResponse, out statusCode, out description);
                 if (setting.AutoCombinCookie)
                 {
-                    cookes = CookiesHelper.CombinCookies(webResponse, setting.Cookies);
+                    cookies = CookiesHelper.CombinCookies(webResponse, setting.Cookies);
                 }
             }
             catch (Exception err0)
@@ -634,7 +634,7 @@ namespace X.CommLib.Net.WebRequestHelper
                 // connection; its status and headers stay readable.
                 (err0 as WebException)?.Response?.Close();
             }
-            return new WebRequestCtrlEventArgs(err == null, description, myRequest, webResponse, statusCode, cookes, err);
+            return new WebRequestCtrlEventArgs(err == null, description, httpRequest, webResponse, statusCode, cookies, err);
         }
 
         /// <summary>
@@ -666,18 +666,18 @@ namespace X.CommLib.Net.WebRequestHelper
         {
             cookies = cookies ?? string.Empty;
             param = param ?? GetWebContentParam.Default;
-            // GetResponse here does not throw for HTTP errors; failures come back in w, and they
+            // GetResponse here does not throw for HTTP errors; failures come back in result, and they
             // are rethrown so the retry loop sees them.
-            using (var w = GetResponse(url, postData, true, cookies, param.Refere, param.AutoRedirect))
+            using (var result = GetResponse(url, postData, true, cookies, param.Refere, param.AutoRedirect))
             {
-                if (!w.Success)
+                if (!result.Success)
                 {
-                    throw w.Error;
+                    throw result.Error;
                 }
                 // cookies is updated only on success, so a failed attempt leaves the caller's
                 // value unchanged.
-                cookies = w.Cookies;
-                return GetResponseData(w.WebResponse);
+                cookies = result.Cookies;
+                return GetResponseData(result.WebResponse);
             }
         }
 
@@ -685,14 +685,14 @@ namespace X.CommLib.Net.WebRequestHelper
         {
             cookies = cookies ?? string.Empty;
             param = param ?? GetWebContentParam.Default;
-            using (var w = GetResponse(url, postData, true, cookies, param.Refere, param.AutoRedirect))
+            using (var result = GetResponse(url, postData, true, cookies, param.Refere, param.AutoRedirect))
             {
-                if (!w.Success)
+                if (!result.Success)
                 {
-                    throw w.Error;
+                    throw result.Error;
                 }
-                cookies = w.Cookies;
-                return GetResponseString(w.WebResponse);
+                cookies = result.Cookies;
+                return GetResponseString(result.WebResponse);
             }
         }
 
@@ -713,11 +713,11 @@ namespace X.CommLib.Net.WebRequestHelper
         }
 
         private static WebRequestCtrlEventArgs GetResponse(string url, byte[] postData,
-            bool autoCombinCookie,  string cookies, string refere, bool autoRedirect, int invoke)
+            bool autoCombinCookie,  string cookies, string refere, bool autoRedirect, int hop)
         {
             // Hop counter for manual redirects: call 0 is the first request, so at most six
             // requests run in total (five redirects) before this throws.
-            if (invoke >= 6)
+            if (hop >= 6)
             {
                 throw new ApplicationException("尝试自动重定向的次数太多");
             }
@@ -731,14 +731,14 @@ namespace X.CommLib.Net.WebRequestHelper
             {
                 // Merges in cookies that the request's container collected, which matters when
                 // automatic redirects ran inside HttpWebRequest.
-                var tempCookies = CookiesHelper.CombinCookies(result.WebRequest, result.Cookies);
-                result.UpdateCookies(tempCookies);
+                var mergedCookies = CookiesHelper.CombinCookies(result.WebRequest, result.Cookies);
+                result.UpdateCookies(mergedCookies);
                 return result;
             }
             // Disposing the 3xx result closes its response before the next hop, so only the final
             // response stays open.
-            Uri url1;
-            string cookies1;
+            Uri redirectUri;
+            string redirectCookies;
             using (result)
             {
                 //获取返回的URL
@@ -747,13 +747,13 @@ namespace X.CommLib.Net.WebRequestHelper
                 {
                     throw new FormatException("服务器设置了跳转，但是没有设置跳转地址");
                 }
-                url1 = Url.GetRedirectUri(uri, location);
-                cookies1 = CookiesHelper.CombinCookies(cookies, result.Cookies);
+                redirectUri = Url.GetRedirectUri(uri, location);
+                redirectCookies = CookiesHelper.CombinCookies(cookies, result.Cookies);
             }
             // The follow-up request is a GET, as a 301 or 302 after a POST asks, sends the previous
             // URL as referer, forces cookie merging and turns auto-redirect off, so every later
             // hop is also followed by hand here.
-            return GetResponse(url1.AbsoluteUri, null, true, cookies1, url, false, invoke + 1);
+            return GetResponse(redirectUri.AbsoluteUri, null, true, redirectCookies, url, false, hop + 1);
         }
 
         // 异步请求
@@ -785,13 +785,13 @@ namespace X.CommLib.Net.WebRequestHelper
                     HttpStatusCode code;
                     string descr;
                     GetHttpWebResponseStatueCode(response, out code, out descr);
-                    var cookes = string.Empty;
+                    var cookies = string.Empty;
                     if (state.RequestCtrlSetting.AutoCombinCookie)
                     {
-                        cookes = CookiesHelper.CombinCookies(response, state.RequestCtrlSetting.Cookies);
+                        cookies = CookiesHelper.CombinCookies(response, state.RequestCtrlSetting.Cookies);
                     }
                     succeeded = true;
-                    OnWebRequestCtrlFinished(new WebRequestCtrlEventArgs(true, descr, state.WebRequest, response, code, cookes));
+                    OnWebRequestCtrlFinished(new WebRequestCtrlEventArgs(true, descr, state.WebRequest, response, code, cookies));
                     response.Close();
                 }
             }
@@ -830,7 +830,7 @@ namespace X.CommLib.Net.WebRequestHelper
             {
                 maxErr = 7;
             }
-            int i = 0;
+            int failures = 0;
             while (true)
             {
                 try
@@ -841,8 +841,8 @@ namespace X.CommLib.Net.WebRequestHelper
                 }
                 catch
                 {
-                    i++;
-                    if (i >= maxErr)
+                    failures++;
+                    if (failures >= maxErr)
                     {
                         throw;
                     }
