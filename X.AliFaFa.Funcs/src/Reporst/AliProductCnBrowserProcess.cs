@@ -55,20 +55,20 @@ namespace X.AliFaFa.Funcs.Reporst
 			{
 				// On failure, the page source is passed to LogHelper.SaveWebSourceFile while a
 				// browser is still attached, and listeners receive the error and its message.
-				Exception exp2 = exp;
+				Exception reportedError = exp;
 				if (exBrowser != null)
 				{
 					var fileName = LogHelper.SaveWebSourceFile(exBrowser.DocumentSource);
 					if (!string.IsNullOrEmpty(fileName))
 					{
-						exp2 = new AliWebException(exp.Message + "，扩展代码:" + fileName, exp, fileName);
+						reportedError = new AliWebException(exp.Message + "，扩展代码:" + fileName, exp, fileName);
 					}
 				}
 
 				log.Error("处理产品重发页时发生了错误", exp);
 				if (OnRepostFinished != null)
 				{
-					RepostProcessEventArgs args = new RepostProcessEventArgs { Error = exp2, Message = exp2.Message };
+					RepostProcessEventArgs args = new RepostProcessEventArgs { Error = reportedError, Message = reportedError.Message };
 					OnRepostFinished(this, args);
 				}
 
@@ -146,10 +146,10 @@ namespace X.AliFaFa.Funcs.Reporst
 			log.Info("商品信息" + id + "进入重发阶段");
 			// Cleared so that the page loaded by this navigation is also handled.
 			AutoClose = false;
-			String srlLan = RepostProcess.GetRepostDirectlyString(id, "");
+			String repostUrl = RepostProcess.GetRepostDirectlyString(id, "");
 
 			// The flag makes the browser fetch the page again rather than reuse a cached copy.
-			exBrowser.Navigate(srlLan, IfacesEnumsStructsClasses.BrowserNavConstants.navNoReadFromCache);
+			exBrowser.Navigate(repostUrl, IfacesEnumsStructsClasses.BrowserNavConstants.navNoReadFromCache);
 
 			log.Info("商品信息" + id + "重发阶段完成");
 		}
@@ -209,12 +209,12 @@ namespace X.AliFaFa.Funcs.Reporst
 					return false;
 				}
 				//需要重发，但是没有重发数据，则报错
-				string msg2 = WebRequestProcess.FormatHtmlCode(msg);
+				string formattedMsg = WebRequestProcess.FormatHtmlCode(msg);
 				// If the formatted message is empty, the method goes on to the general error check
 				// below instead of throwing.
-				if (!string.IsNullOrEmpty(msg2))
+				if (!string.IsNullOrEmpty(formattedMsg))
 				{
-					throw new ApplicationException(msg2);
+					throw new ApplicationException(formattedMsg);
 				}
 			}
 

@@ -21,7 +21,7 @@ namespace X.AliFaFa.Funcs.Reporst
         {
             // A new Thread is a foreground thread by default, so the process does not exit while
             // the call is still running.
-            var trd = new Thread(
+            var repostThread = new Thread(
                 () =>
                 {
                     var result = new RepostProcessEventArgs()
@@ -33,18 +33,18 @@ namespace X.AliFaFa.Funcs.Reporst
                     try
                     {
                         var proc = new ProductPosterLite(LoginProcess.LoginCnAliBaBaProcess.CookieString);
-                        var reslut =
+                        var repostResult =
                             proc.Repost(
                             id.ToString(CultureInfo.InvariantCulture));
-                        result.Message = reslut.Message;
+                        result.Message = repostResult.Message;
                         result.EndTime = System.DateTime.Now;
-                        if (reslut.Success == true)
+                        if (repostResult.Success == true)
                         {
                             result.Error = null;
                         }
                         else
                         {
-                            result.Error = reslut.Error;
+                            result.Error = repostResult.Error;
                         }
                     }
                     catch (System.Exception err)
@@ -58,7 +58,7 @@ namespace X.AliFaFa.Funcs.Reporst
                     return;
                 }
                 );
-            trd.Start();
+            repostThread.Start();
         }
         #endregion
         

@@ -31,12 +31,12 @@ namespace X.AliFaFa.Funcs.Reporst
                 if (string.IsNullOrEmpty(keyWord) == false && string.Compare(keyWord, product.KeyWord, true) != 0)
                     continue;
 
-                double points1 = product.Plan.TimePoint.TotalSeconds;
-                double interval1 = interval.TotalSeconds;
-                double indexD = points1 / interval1;
+                double planSeconds = product.Plan.TimePoint.TotalSeconds;
+                double intervalSeconds = interval.TotalSeconds;
+                double slotPosition = planSeconds / intervalSeconds;
                 // A plan time of 00:12:30 gives 750 / 60 = 12.5, floored to slot 12; a time of one
                 // hour or later gives an index of 60 or more and is not counted.
-                int index = (int)Math.Floor(indexD);
+                int index = (int)Math.Floor(slotPosition);
                 if (points.Count > index)
                     points[index].Point += 1;
             }

@@ -89,15 +89,15 @@ namespace X.AliFaFa.Funcs.Reporst
             return historyAd.GetDataByDate(date.Date, date.Date.AddDays(1));
         }
 
-        public AliProductDataSet.RepostHistoryDataTable GetTable(DateTime beginDate, int i)
+        public AliProductDataSet.RepostHistoryDataTable GetTable(DateTime beginDate, int days)
         {
             // Negative counts act as positive, and 0 and 1 both mean the single day. For days = 3
-            // on day D, i becomes 2, so the range runs from midnight of D minus 2 to midnight of D
+            // on day D, days becomes 2, so the range runs from midnight of D minus 2 to midnight of D
             // plus 1: three calendar days ending on beginDate.
-            i = Math.Abs(i);
-            if (i > 0) i--;
+            days = Math.Abs(days);
+            if (days > 0) days--;
             DateTime end = beginDate.AddDays(1).Date;
-            DateTime begin = beginDate.AddDays(-1 * i).Date;
+            DateTime begin = beginDate.AddDays(-1 * days).Date;
             return historyAd.GetDataByDate(begin, end);
         }
 

@@ -159,8 +159,8 @@ namespace X.AliFaFa.Funcs.Reporst {
             }
         }
 
-        public List<ReporstHistory> GetHistorys(DateTime beginDate, int i) {
-            return historyManager.GetHistorys(beginDate, i);
+        public List<ReporstHistory> GetHistorys(DateTime beginDate, int days) {
+            return historyManager.GetHistorys(beginDate, days);
         }
 
         public List<ReporstHistory> GetLastPorstHistorys() {
@@ -266,7 +266,7 @@ namespace X.AliFaFa.Funcs.Reporst {
                 if (OnRepostManagerRuningMessage != null) OnRepostManagerRuningMessage(this, "启动");
                 // Counts idle passes so the waiting message is raised on one pass in ten, roughly
                 // every 100 ms given the 10 ms sleep.
-                int t = 0;
+                int idlePasses = 0;
                 while (true) {
                     // 更新今天重发数量
                     InitTodyPostedDatas();
@@ -309,7 +309,7 @@ namespace X.AliFaFa.Funcs.Reporst {
                     // finished event arrives.
                     ReporstData data = GetNextPostData(out remainTime);
                     if (data == null) {
-                        if (t == 0 && OnRepostManagerRuningMessage != null) {
+                        if (idlePasses == 0 && OnRepostManagerRuningMessage != null) {
                             string reString;
                             // MaxValue means no entry is still due later today, so no countdown is
                             // shown.
@@ -320,14 +320,14 @@ namespace X.AliFaFa.Funcs.Reporst {
                             }
                             OnRepostManagerRuningMessage(this, reString);
                         }
-                        t++;
-                        if (t >= 10) t = 0;
+                        idlePasses++;
+                        if (idlePasses >= 10) idlePasses = 0;
                         Thread.Sleep(10);
                         continue;
                     }
                     // A new pick resets the idle counter so the next idle message is shown at
                     // once.
-                    t = 0;
+                    idlePasses = 0;
                     // Only the ID is passed on; the entry stays locked until
                     // process_OnRepostFinished reports this ID.
                     PostProduct(data.PostID);
@@ -406,9 +406,9 @@ namespace X.AliFaFa.Funcs.Reporst {
                     // An existing entry for the product is reused, keeping its Locked flag and
                     // LastPostDate, so a rebuild during a running repost does not free it for a
                     // second pick.
-                    foreach (ReporstData data1 in reporstDatas) {
-                        if (data1.PostID != product.ID) continue;
-                        data = data1;
+                    foreach (ReporstData existing in reporstDatas) {
+                        if (existing.PostID != product.ID) continue;
+                        data = existing;
                         break;
                     }
                     if (data == null) {

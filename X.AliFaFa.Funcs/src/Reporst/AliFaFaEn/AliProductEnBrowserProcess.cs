@@ -110,8 +110,8 @@ namespace X.AliFaFa.Funcs.Reporst.AliFaFaEn
             {
                 // A null result from the probe counts as "page not initialized yet", so the caller
                 // keeps polling.
-                object reuslt = this.exBrowser.InvokeScript(CheckPicUploadFuncName, new object[] { });
-                if (reuslt == null)
+                object probeResult = this.exBrowser.InvokeScript(CheckPicUploadFuncName, new object[] { });
+                if (probeResult == null)
                 {
                     log.Debug("载入没有完成");
                     return false;
@@ -245,16 +245,16 @@ namespace X.AliFaFa.Funcs.Reporst.AliFaFaEn
                     else
                     {
                         AutoClose = true;
-                        string resouce;
-                        if (ParseReporstResourceMessage(exBrowser.DocumentSource, out resouce) == false)
+                        string message;
+                        if (ParseReporstResourceMessage(exBrowser.DocumentSource, out message) == false)
                         {
-                            throw new ApplicationException(resouce);
+                            throw new ApplicationException(message);
                         }
                         if (this.OnRepostFinished != null)
                         {
                             var args = new RepostProcessEventArgs()
                             {
-                                Message = resouce,
+                                Message = message,
                             };
                             OnRepostFinished(this, args);
                         }
@@ -263,7 +263,7 @@ namespace X.AliFaFa.Funcs.Reporst.AliFaFaEn
                 catch (Exception err)
                 {
                     log.Error("处理产品重发页时发生了错误", err);
-                    Exception reportErr = err;
+                    Exception reportedError = err;
 
                     // On failure the current page source is saved through LogHelper; when a file
                     // name comes back, the reported error becomes an AliWebException carrying that
@@ -273,7 +273,7 @@ namespace X.AliFaFa.Funcs.Reporst.AliFaFaEn
                         string filename = LogHelper.SaveWebSourceFile(exBrowser.DocumentSource);
                         if (string.IsNullOrEmpty(filename) == false)
                         {
-                            reportErr = new AliWebException(err.Message + "，扩展代码:" + filename, err, filename);
+                            reportedError = new AliWebException(err.Message + "，扩展代码:" + filename, err, filename);
                         }
                     }
 
@@ -281,8 +281,8 @@ namespace X.AliFaFa.Funcs.Reporst.AliFaFaEn
                     {
                         var args = new RepostProcessEventArgs()
                         {
-                            Error = reportErr,
-                            Message = reportErr.Message,
+                            Error = reportedError,
+                            Message = reportedError.Message,
                         };
                         OnRepostFinished(this, args);
                     }
@@ -315,16 +315,16 @@ namespace X.AliFaFa.Funcs.Reporst.AliFaFaEn
 
         /// <summary>
         /// Returns true only when the first board div's class word is successA (case ignored) and
-        /// false for any other word; resouce gets the stripped banner text. When no board div
+        /// false for any other word; message gets the stripped banner text. When no board div
         /// exists it throws.
         /// </summary>
-        private static bool ParseReporstResourceMessage(string context, out string resouce)
+        private static bool ParseReporstResourceMessage(string context, out string message)
         {
             //<div class="board successA">产品信息编辑成功！<a href="u445f.html">查看修改</a></div>
             Match match = MessageInfoRegex.Match(context);
             if (match.Success == true)
             {
-                resouce = WebRequestBase.WebRequestProcess.StripHTML(match.Groups["Message"].Value);
+                message = WebRequestBase.WebRequestProcess.StripHTML(match.Groups["Message"].Value);
                 return (string.Compare(match.Groups["MsgType"].Value, "successA", true) == 0);
             }
             throw new ApplicationException("未找到提交结果");

@@ -58,20 +58,20 @@ namespace X.AliFaFa.Funcs.Reporst.AliFaFaEn
             }
             catch (Exception ex)
             {
-                var xRptEx = ex;
+                var reportedError = ex;
                 if (exBrowser != null)
                 {
                     var webLogId = LogHelper.SaveWebSourceFile(exBrowser.DocumentSource);
 
                     if (!string.IsNullOrEmpty(webLogId))
-                        xRptEx = new AliWebException(ex.Message + "，扩展代码:" + webLogId, ex, webLogId);
+                        reportedError = new AliWebException(ex.Message + "，扩展代码:" + webLogId, ex, webLogId);
                 }
                 log.Error("处理产品重发页时发生了错误", ex);
                 if (OnRepostFinished != null)
                 {
                     var rpe = new RepostProcessEventArgs();
-                    rpe.Error = xRptEx;
-                    rpe.Message = xRptEx.Message;
+                    rpe.Error = reportedError;
+                    rpe.Message = reportedError.Message;
                     OnRepostFinished(this, rpe);
                 }
             }

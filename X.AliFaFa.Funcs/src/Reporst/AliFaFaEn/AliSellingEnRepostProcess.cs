@@ -71,9 +71,9 @@ namespace X.AliFaFa.Funcs.Reporst.AliFaFaEn
                 }
                 ms.Close();
             }
-            byte[] rs = new byte[result.Count];
-            result.CopyTo(rs);
-            return rs;
+            byte[] inflated = new byte[result.Count];
+            result.CopyTo(inflated);
+            return inflated;
         }
 
         /// <summary>
@@ -134,12 +134,12 @@ namespace X.AliFaFa.Funcs.Reporst.AliFaFaEn
                 result.Message = message;
                 try
                 {
-                    string content2 = WebRequestProcess.GetResponseString(e.Response, Encoding.UTF8);
-                    byte[] aa = WebRequestProcess.GetResponseData(e.Response);
-                    File.WriteAllBytes(@"C:\Users\devuser\Desktop\aa.txt", aa);
+                    string utf8Content = WebRequestProcess.GetResponseString(e.Response, Encoding.UTF8);
+                    byte[] responseData = WebRequestProcess.GetResponseData(e.Response);
+                    File.WriteAllBytes(@"C:\Users\devuser\Desktop\aa.txt", responseData);
                     // Treats the body as gzip; any other body throws.
-                    byte[] aa2 = DecompressFile(aa);
-                    File.WriteAllBytes(@"C:\Users\devuser\Desktop\aa2.txt", aa2);
+                    byte[] inflatedData = DecompressFile(responseData);
+                    File.WriteAllBytes(@"C:\Users\devuser\Desktop\aa2.txt", inflatedData);
                 }
                 catch (Exception err)
                 {

@@ -176,8 +176,8 @@ namespace X.AliFaFa.Funcs.Reporst.MsBrowserEn
                 return (bool)browser.Invoke(new CheckBrowserIsLoadedHandle(CheckBrowserIsLoaded), browser);
             }
             HtmlDocument doc = MSBrowserProcess.GetDocument(browser);
-            object reuslt = doc.InvokeScript(CheckPicUploadFuncName, new object[] { });
-            if (reuslt == null)
+            object probeResult = doc.InvokeScript(CheckPicUploadFuncName, new object[] { });
+            if (probeResult == null)
             {
                 return false;
             }
@@ -322,15 +322,15 @@ namespace X.AliFaFa.Funcs.Reporst.MsBrowserEn
 
         /// <summary>
         /// Returns true only for a successA banner (case ignored) and false for any other class
-        /// word, with the stripped banner text in resouce; throws when no banner exists.
+        /// word, with the stripped banner text in message; throws when no banner exists.
         /// </summary>
-        private static bool ParseReporstResourceMessage(string context, out string resouce)
+        private static bool ParseReporstResourceMessage(string context, out string message)
         {
             //<div class="board successA">产品信息编辑成功！<a href="u445f.html">查看修改</a></div>
             Match match = MessageInfoRegex.Match(context);
             if (match.Success == true)
             {
-                resouce = MSBrowserProcess.StripHTML(match.Groups["Message"].Value);
+                message = MSBrowserProcess.StripHTML(match.Groups["Message"].Value);
                 return (string.Compare(match.Groups["MsgType"].Value, "successA", true) == 0);
             }
             throw new ApplicationException("未找到提交结果");
@@ -347,13 +347,13 @@ namespace X.AliFaFa.Funcs.Reporst.MsBrowserEn
             try
             {
                 var browserProc = sender as MSBrowserProcess;
-                var brower = browserProc.DeteachBrowser();
+                var browser = browserProc.DeteachBrowser();
                 if (e.Error != null)
                 {
                     throw e.Error;
                 }
                 string message;
-                if (ParseReporstResourceMessage(MSBrowserProcess.GetDocumentText(brower), out message) == false)
+                if (ParseReporstResourceMessage(MSBrowserProcess.GetDocumentText(browser), out message) == false)
                 {
                     throw new ApplicationException(message);
                 }
@@ -377,13 +377,13 @@ namespace X.AliFaFa.Funcs.Reporst.MsBrowserEn
             var browserProc = sender as MSBrowserProcess;
             try
             {
-                var brower = browserProc.DeteachBrowser();
+                var browser = browserProc.DeteachBrowser();
                 if (e.Error != null)
                 {
                     throw e.Error;
                 }
-                ProductEditPageIsOpened(brower);
-                ThreadPool.QueueUserWorkItem(new WaitCallback(CheckAnsPostProduct), brower);
+                ProductEditPageIsOpened(browser);
+                ThreadPool.QueueUserWorkItem(new WaitCallback(CheckAnsPostProduct), browser);
             }
             catch (Exception err)
             {
