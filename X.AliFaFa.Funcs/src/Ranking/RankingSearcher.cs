@@ -133,8 +133,8 @@ namespace X.AliFaFa.Funcs.Ranking
             // started per interval, and the interval is sized so that the whole keyword list
             // cycles in about five minutes.
             DateTime now = DateTime.Now;
-            TimeSpan timeSpan = now - LastUpTime;
-            if (timeSpan < this.timeSpan) //间隔时间内不检测
+            TimeSpan elapsed = now - LastUpTime;
+            if (elapsed < this.upInterval) //间隔时间内不检测
             {
                 return;
             }
@@ -146,8 +146,8 @@ namespace X.AliFaFa.Funcs.Ranking
             {
                 List<string> keyWords = AliFaFaManager.Manager.ProductManager.GetKeyWords();
                 KeyWords.AddRange(keyWords);
-                var ts5 = new TimeSpan(0, 0, 5, 0);
-                this.timeSpan = KeyWords.Count == 0 ? ts5 : new TimeSpan(ts5.Ticks / KeyWords.Count);
+                var fiveMinutes = new TimeSpan(0, 0, 5, 0);
+                this.upInterval = KeyWords.Count == 0 ? fiveMinutes : new TimeSpan(fiveMinutes.Ticks / KeyWords.Count);
             }
 
             if (KeyWords.Count == 0)
@@ -291,7 +291,7 @@ namespace X.AliFaFa.Funcs.Ranking
         /// Minimum pause between keyword starts. It starts at five minutes and is recomputed on
         /// every refill.
         /// </summary>
-        protected TimeSpan timeSpan = new TimeSpan(0, 0, 5, 0);
+        protected TimeSpan upInterval = new TimeSpan(0, 0, 5, 0);
 
         #endregion
 
@@ -448,17 +448,17 @@ namespace X.AliFaFa.Funcs.Ranking
             int itemCount = 0;
             while (true)
             {
-                WebRequestProcess pro = new WebRequestProcess();
-                WebResponse pWebResponse = pro.GetResponse(url, null);
+                WebRequestProcess requestProcess = new WebRequestProcess();
+                WebResponse response = requestProcess.GetResponse(url, null);
 
                 string page;
                 try
                 {
-                    page = WebRequestProcess.GetResponseString(pWebResponse);
+                    page = WebRequestProcess.GetResponseString(response);
                 }
                 finally
                 {
-                    pWebResponse.Close();
+                    response.Close();
                 }
                 // curPage now counts the pages read, so the first call to ParseRankingPage
                 // receives 1.
@@ -535,19 +535,19 @@ namespace X.AliFaFa.Funcs.Ranking
 
         protected static string GetSearchRank(string context)
         {
-            int i = context.IndexOf("<form name=\"batchForm\">", StringComparison.OrdinalIgnoreCase);
-            if (i == -1)
+            int begin = context.IndexOf("<form name=\"batchForm\">", StringComparison.OrdinalIgnoreCase);
+            if (begin == -1)
             {
                 throw new ApplicationException("未找到搜索内容开始部分");
             }
 
-            int end = context.IndexOf("</form>", i, StringComparison.OrdinalIgnoreCase);
+            int end = context.IndexOf("</form>", begin, StringComparison.OrdinalIgnoreCase);
             if (end == -1)
             {
                 throw new ApplicationException("未找到搜索内容结尾部分");
             }
 
-            string result = context.Substring(i, end - i);
+            string result = context.Substring(begin, end - begin);
 
             return result;
         }
