@@ -122,8 +122,8 @@ namespace X.AliFaFa.Funcs.WebRequestBase
             // throws a WebException for error statuses. The caller owns the returned response and
             // must close it.
             var uri = new Uri(url);
-            HttpWebRequest httpRequests = GetWebRequest(uri, postData);
-            var response = httpRequests.GetResponse();
+            HttpWebRequest httpRequest = GetWebRequest(uri, postData);
+            var response = httpRequest.GetResponse();
             return response;
         }
 
@@ -144,12 +144,12 @@ namespace X.AliFaFa.Funcs.WebRequestBase
                 {
                     while (true)
                     {
-                        String s = sr.ReadLine();
-                        if (s == null)
+                        String line = sr.ReadLine();
+                        if (line == null)
                         {
                             break;
                         }
-                        sb.AppendLine(s);
+                        sb.AppendLine(line);
                     }
                     sr.Close();
                 }
@@ -169,11 +169,11 @@ namespace X.AliFaFa.Funcs.WebRequestBase
         {
             // WebRequest.Create returns a non-HTTP request for schemes such as file or ftp; those
             // are rejected here rather than configured.
-            WebRequest response = WebRequest.Create(uri);
-            var httpRequest = response as HttpWebRequest;
+            WebRequest request = WebRequest.Create(uri);
+            var httpRequest = request as HttpWebRequest;
             if (httpRequest == null)
             {
-                String msg = "无法生成网页分析器类型，生成类型为" + response.GetType();
+                String msg = "无法生成网页分析器类型，生成类型为" + request.GetType();
                 log.Error(msg);
                 throw new ApplicationException(msg);
             }
@@ -286,9 +286,9 @@ namespace X.AliFaFa.Funcs.WebRequestBase
         /// </summary>
         public static String GetResponseString(WebResponse respones, Encoding encoding)
         {
-            Byte[] bufffer = GetResponseData(respones);
-            String readhtml = encoding.GetString(bufffer);
-            return readhtml.Trim();
+            Byte[] body = GetResponseData(respones);
+            String html = encoding.GetString(body);
+            return html.Trim();
         }
 
         public static String GetResponseString(WebResponse respones)
@@ -304,19 +304,19 @@ namespace X.AliFaFa.Funcs.WebRequestBase
         {
             using (var stream = new MemoryStream())
             {
-                using (Stream requestStream = respones.GetResponseStream())
+                using (Stream responseStream = respones.GetResponseStream())
                 {
                     var buffer = new Byte[512];
                     while (true)
                     {
-                        Int32 size = requestStream.Read(buffer, 0, 512);
+                        Int32 size = responseStream.Read(buffer, 0, 512);
                         if (size <= 0)
                         {
                             break;
                         }
                         stream.Write(buffer, 0, size);
                     }
-                    requestStream.Close();
+                    responseStream.Close();
                 }
                 stream.Close();
                 return stream.ToArray();
@@ -447,8 +447,8 @@ namespace X.AliFaFa.Funcs.WebRequestBase
         /// </summary>
         public static String FormatHtmlCode(String strHtml)
         {
-            String start = TrimJavaScript(strHtml);
-            return StripHTML(start);
+            String withoutScripts = TrimJavaScript(strHtml);
+            return StripHTML(withoutScripts);
         }
 
         /// <summary>
