@@ -133,36 +133,36 @@ namespace X.AliFaFa.Funcs.Zip
 
             // Backslashes and slashes separate segments, and empty pieces from doubled or trailing
             // separators are dropped before comparing.
-            String[] basedir = baseDir.Split('\\', '/');
-            String[] files = path.Split('\\', '/');
-            var onepath = new List<String>(basedir);
-            var twopath = new List<String>(files);
+            String[] baseParts = baseDir.Split('\\', '/');
+            String[] pathParts = path.Split('\\', '/');
+            var baseSegments = new List<String>(baseParts);
+            var pathSegments = new List<String>(pathParts);
 
-            var list = new List<String>(3);
-            foreach (var item in onepath)
+            var trimmed = new List<String>(3);
+            foreach (var item in baseSegments)
             {
                 var trim = item.Trim();
                 if (string.IsNullOrEmpty(trim))
                 {
                     continue;
                 }
-                list.Add(trim);
+                trimmed.Add(trim);
             }
-            onepath = list;
+            baseSegments = trimmed;
 
-            list = new List<String>(3);
-            foreach (var item in twopath)
+            trimmed = new List<String>(3);
+            foreach (var item in pathSegments)
             {
                 var trim = item.Trim();
                 if (string.IsNullOrEmpty(trim))
                 {
                     continue;
                 }
-                list.Add(trim);
+                trimmed.Add(trim);
             }
-            twopath = list;
+            pathSegments = trimmed;
 
-            if (files.Length == 0 || basedir.Length == 0)
+            if (pathParts.Length == 0 || baseParts.Length == 0)
             {
                 return path;
             }
@@ -174,10 +174,10 @@ namespace X.AliFaFa.Funcs.Zip
             // first mismatch on, every remaining base segment adds one "..". For base C:\a\b and
             // path C:\a\c\f.txt, C: and a match and b differs, giving ".."; the leftover c and
             // f.txt then give "..\c\f.txt".
-            while (onepath.Count > 0)
+            while (baseSegments.Count > 0)
             {
-                String one = onepath[0];
-                onepath.RemoveAt(0);
+                String baseSegment = baseSegments[0];
+                baseSegments.RemoveAt(0);
                 if (isBack)
                 {
                     relativePath = Path.Combine(relativePath, "..");
@@ -185,14 +185,14 @@ namespace X.AliFaFa.Funcs.Zip
                 }
                 // Running out of target segments while base segments remain, as when the target is
                 // an ancestor of the base, also steps up one level per remaining segment.
-                if (twopath.Count == 0)
+                if (pathSegments.Count == 0)
                 {
                     relativePath = Path.Combine(relativePath, "..");
                     continue;
                 }
-                if (string.Compare(one, twopath[0], true) == 0)
+                if (string.Compare(baseSegment, pathSegments[0], true) == 0)
                 {
-                    twopath.RemoveAt(0);
+                    pathSegments.RemoveAt(0);
                     continue;
                 }
                 relativePath = Path.Combine(relativePath, "..");
@@ -202,10 +202,10 @@ namespace X.AliFaFa.Funcs.Zip
 
             // Whatever target segments remain are appended; a file directly below the base, e.g.
             // C:\a\f.txt against C:\a, returns just "f.txt".
-            while (twopath.Count > 0)
+            while (pathSegments.Count > 0)
             {
-                relativePath = Path.Combine(relativePath, twopath[0]);
-                twopath.RemoveAt(0);
+                relativePath = Path.Combine(relativePath, pathSegments[0]);
+                pathSegments.RemoveAt(0);
             }
 
             return relativePath;
