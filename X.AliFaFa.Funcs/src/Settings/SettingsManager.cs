@@ -134,10 +134,10 @@ namespace X.AliFaFa.Funcs.Settings
                 return new SettingsManager();
             try
             {
-                var bufferSerializer = new XmlSerializer(typeof(SettingsManager));
+                var serializer = new XmlSerializer(typeof(SettingsManager));
                 using (var stream = File.OpenRead(path))
                 {
-                    Object settingObj = bufferSerializer.Deserialize(stream);
+                    Object settingObj = serializer.Deserialize(stream);
                     stream.Close();
                     SettingsManager manager = (settingObj as SettingsManager);
                     return manager ?? new SettingsManager();
@@ -169,12 +169,12 @@ namespace X.AliFaFa.Funcs.Settings
                     Directory.CreateDirectory(directory);
                 tempFile = Path.Combine(directory, Path.GetRandomFileName());
 
-                var s = new XmlSerializer(typeof(SettingsManager));
+                var serializer = new XmlSerializer(typeof(SettingsManager));
 
-                using (var w = new StreamWriter(tempFile))
+                using (var writer = new StreamWriter(tempFile))
                 {
-                    s.Serialize(w, this);
-                    w.Close();
+                    serializer.Serialize(writer, this);
+                    writer.Close();
                 }
 
                 var fileInfo = new FileInfo(tempFile);
