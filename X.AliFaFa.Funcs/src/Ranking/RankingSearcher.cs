@@ -227,16 +227,15 @@ namespace X.AliFaFa.Funcs.Ranking
             {
                 return null;
             }
-            RankingInfo info = new RankingInfo
-                                   {
-                                       Date = row.UpDate,
-                                       ID = row.ID,
-                                       KeyWord = row.KeyWord,
-                                       Title = row.IsTitleNull() ? string.Empty : row.Title,
-                                       Top = row.Top,
-                                       Url = row.IsUrlNull() ? string.Empty : row.Url
-                                   };
-            return info;
+            return new RankingInfo
+            {
+                Date = row.UpDate,
+                ID = row.ID,
+                KeyWord = row.KeyWord,
+                Title = row.IsTitleNull() ? string.Empty : row.Title,
+                Top = row.Top,
+                Url = row.IsUrlNull() ? string.Empty : row.Url
+            };
         }
 
         /// <summary>
@@ -336,9 +335,7 @@ namespace X.AliFaFa.Funcs.Ranking
         protected static string GetUrl(string keyword)
         {
             keyword = HttpUtility.UrlEncode(keyword, Encoding.GetEncoding(0));
-            string url = string.Format(@"http://search.china.alibaba.com/search/offer_search.htm?keywords={0}", keyword);
-
-            return url;
+            return string.Format(@"http://search.china.alibaba.com/search/offer_search.htm?keywords={0}", keyword);
         }
         /// <summary>
         /// 最大页码数，当关键字尚未找到时最大页数
@@ -547,9 +544,7 @@ namespace X.AliFaFa.Funcs.Ranking
                 throw new ApplicationException("未找到搜索内容结尾部分");
             }
 
-            string result = context.Substring(begin, end - begin);
-
-            return result;
+            return context.Substring(begin, end - begin);
         }
 
         #endregion

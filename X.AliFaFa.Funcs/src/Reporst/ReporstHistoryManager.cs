@@ -130,7 +130,7 @@ namespace X.AliFaFa.Funcs.Reporst
         {
             if (row == null) return null;
 
-            ReporstHistory his = new ReporstHistory()
+            return new ReporstHistory()
             {
                 ID = row.ID,
                 Message = row.Message,
@@ -138,7 +138,6 @@ namespace X.AliFaFa.Funcs.Reporst
                 BeginTime = row.BeginTime,
                 EndTime = row.EndTime
             };
-            return his;
         }
 
         public List<ReporstHistory> GetReporstHistorys(int id)

@@ -50,12 +50,10 @@ namespace X.AliFaFa.Funcs.Reporst
         /// <returns></returns>
         public static string GetReposterUrl(int id)
         {
-            var url =
+            return
                 string.Format(
                     "http://china.alibaba.com/offer/manage.htm?tracelog=yui_main_offermanage&action=deal_my_offer&actionFlag=repostDirectlyFixFeature&dealType=repost&singleOperOfferId={0}",
                     id);
-            
-            return url;
         }
 
         /// <summary>
@@ -94,8 +92,7 @@ namespace X.AliFaFa.Funcs.Reporst
             var strData = string.Format("offerId={0}&type=repost&actionFlag=repostDirectlyFixFeature&edit=&tracelog=fb_repost_noaddproperty&doneUrl={1}"
                                         , id
                                         , url);
-            var buffer = WebRequestProcess.BuildeDefaultPostData(strData);
-            return buffer;
+            return WebRequestProcess.BuildeDefaultPostData(strData);
         }
 
         /// <summary>

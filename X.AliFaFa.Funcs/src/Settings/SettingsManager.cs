@@ -139,8 +139,7 @@ namespace X.AliFaFa.Funcs.Settings
                 {
                     Object settingObj = serializer.Deserialize(stream);
                     stream.Close();
-                    SettingsManager manager = (settingObj as SettingsManager);
-                    return manager ?? new SettingsManager();
+                    return (settingObj as SettingsManager) ?? new SettingsManager();
                 }
             }
             catch (Exception ex)

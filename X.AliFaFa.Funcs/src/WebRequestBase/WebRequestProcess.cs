@@ -123,8 +123,7 @@ namespace X.AliFaFa.Funcs.WebRequestBase
             // must close it.
             var uri = new Uri(url);
             HttpWebRequest httpRequest = GetWebRequest(uri, postData);
-            var response = httpRequest.GetResponse();
-            return response;
+            return httpRequest.GetResponse();
         }
 
         /// <summary>
@@ -155,8 +154,7 @@ namespace X.AliFaFa.Funcs.WebRequestBase
                 }
                 stream.Close();
             }
-            String context = sb.ToString();
-            return context;
+            return sb.ToString();
         }
 
         /// <summary>

@@ -27,8 +27,7 @@ namespace X.AliFaFa.Funcs.Zip
             {
                 using (var file = new ZipFile(zipFileName))
                 {
-                    String comment = file.ZipFileComment;
-                    return comment;
+                    return file.ZipFileComment;
                 }
             }
             catch (Exception)
