@@ -818,15 +818,15 @@ namespace X.AliFaFa.UI
                 // Passed by ref, so SortInfos may hand back a different list object; code
                 // elsewhere must read AliProductCatch again after this call.
                 ProductListViewSorter.SortInfos(sorter, ref AliProductCatch);
-                sortButX.Text = sorter.Sort ? "递增" : "递减";
-                sortButX.Image = sorter.Sort ? global::X.AliFaFa.UI.Properties.Resources.arrowup : global::X.AliFaFa.UI.Properties.Resources.arrowdown;
+                sortButX.Text = sorter.Ascending ? "递增" : "递减";
+                sortButX.Image = sorter.Ascending ? global::X.AliFaFa.UI.Properties.Resources.arrowup : global::X.AliFaFa.UI.Properties.Resources.arrowdown;
 
                 var headerTmp = sorter.Tag as ColumnHeader;
                 if (headerTmp != null)
                 {
                     // Indices 3 and 2 are the up and down arrows in ListimageList; only the sorted
                     // column shows one.
-                    headerTmp.ImageIndex = sorter.Sort ? 3 : 2;
+                    headerTmp.ImageIndex = sorter.Ascending ? 3 : 2;
                 }
                 // Every other sorter's column loses its arrow (-1 means no image). The cast
                 // assumes the box holds only ProductListViewSorter items, which InitSortHelper and
@@ -1155,7 +1155,7 @@ namespace X.AliFaFa.UI
             var sorter = sortComboBoxEx.SelectedItem as ProductListViewSorter;
             if (sorter != null)
             {
-                sorter.Sort = !sorter.Sort;
+                sorter.Ascending = !sorter.Ascending;
             }
             SortProductInfos();
         }
@@ -1175,7 +1175,7 @@ namespace X.AliFaFa.UI
                     // A second click on the active column reverses the direction.
                     if (sorter == sortComboBoxEx.SelectedItem)
                     {
-                        sorter.Sort = !sorter.Sort;
+                        sorter.Ascending = !sorter.Ascending;
                     }
                     else
                     {

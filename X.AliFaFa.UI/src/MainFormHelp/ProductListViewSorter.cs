@@ -28,9 +28,9 @@ namespace X.AliFaFa.UI.MainFormHelp
         /// </summary>
         public string Name { get; set; }
         /// <summary>
-        ///获取或设置排序类型
+        ///获取或设置是否递增排序
         /// </summary>
-        public bool Sort { get; set; }
+        public bool Ascending { get; set; }
         /// <summary>
         ///获取或设置排序类型
         /// </summary>
@@ -99,13 +99,13 @@ namespace X.AliFaFa.UI.MainFormHelp
                     // order.
                     var xTime = x.Plan == null ? 0 : x.Plan.TimePoint.Ticks;
                     var yTime = y.Plan == null ? 0 : y.Plan.TimePoint.Ticks;
-                    var time = xTime - yTime;
+                    var difference = xTime - yTime;
                     // The long difference is reduced to its sign instead of being cast to int.
-                    if (time == 0)
+                    if (difference == 0)
                     {
                         ret = 0;
                     }
-                    else if (time < 0)
+                    else if (difference < 0)
                     {
                         ret = -1;
                     }
@@ -177,7 +177,7 @@ namespace X.AliFaFa.UI.MainFormHelp
                     ret = string.Compare(x.Title, y.Title);
                     break;
             }
-            if (!Sort)
+            if (!Ascending)
             {
                 return -1 * ret;
             }
@@ -187,7 +187,7 @@ namespace X.AliFaFa.UI.MainFormHelp
         
         /// <summary>
         /// Compares the extension fields of two products. A null extension sorts after a non-null
-        /// one; this result is negated with the rest when Sort is false.
+        /// one; this result is negated with the rest when Ascending is false.
         /// </summary>
         static int SortAliExtInfo(AliProductExtInfo x, AliProductExtInfo y, AliProductSortType type)
         {

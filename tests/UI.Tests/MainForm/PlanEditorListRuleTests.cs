@@ -139,7 +139,7 @@ namespace X.AliFaFa.UI.Tests
                         Assert.True(sign * c >= 0, column + ": " + rows[i - 1].Title + " / " + rows[i].Title);
                     }
                 };
-                // The first click sorts descending (a new sorter starts with Sort false); prices
+                // The first click sorts descending (a new sorter starts with Ascending false); prices
                 // sort by value, so 45.00 comes before 8.00.
                 check(4, 1);
                 Assert.Equal("递减", editor.Get<ButtonX>("sortButX").Text);
