@@ -135,9 +135,9 @@ namespace X.AliFaFa.UI
         private void CreateListColumrn(string text,
             AliProductSortType sortType = AliProductSortType.Title, int width = 70)
         {
-            var columHead = new ColumnHeader {Text = text, Width = width};
-            var sorter = new ProductListViewSorter {Name = text, SortType = sortType, Tag = columHead};
-            productsListViewEx.Columns.Add(columHead);
+            var header = new ColumnHeader {Text = text, Width = width};
+            var sorter = new ProductListViewSorter {Name = text, SortType = sortType, Tag = header};
+            productsListViewEx.Columns.Add(header);
             sortComboBoxEx.Items.Add(sorter);
         }
 
@@ -400,9 +400,9 @@ namespace X.AliFaFa.UI
             // not laid out again for each keyword.
             selectPlanKeyWordBox.SuspendLayout();
             selectPlanKeyWordBox.Items.Clear();
-            var tmp = new ComboBoxItem[itemCache.Count];
-            itemCache.CopyTo(tmp);
-            selectPlanKeyWordBox.Items.AddRange(tmp);
+            var items = new ComboBoxItem[itemCache.Count];
+            itemCache.CopyTo(items);
+            selectPlanKeyWordBox.Items.AddRange(items);
             // The DropDown handler passes false, so rebuilding while the user opens the box does
             // not force a selection of the first entry and redraw the chart.
             if (autoSel)
@@ -420,59 +420,59 @@ namespace X.AliFaFa.UI
         protected void InitSortHelper()
         {
             sortComboBoxEx.Items.Clear();
-            var onlyStringSort = new ProductListViewSorter
+            var sorter = new ProductListViewSorter
             {
                 Name = head_keyWord.Text,
                 SortType = AliProductSortType.KeyWord,
                 Tag = head_keyWord
             };
-            sortComboBoxEx.Items.Add(onlyStringSort);
+            sortComboBoxEx.Items.Add(sorter);
 
-            onlyStringSort = new ProductListViewSorter
+            sorter = new ProductListViewSorter
             {
                 Name = head_title.Text,
                 SortType = AliProductSortType.Title,
                 Tag = head_title
             };
-            sortComboBoxEx.Items.Add(onlyStringSort);
+            sortComboBoxEx.Items.Add(sorter);
 
-            var timeSort = new ProductListViewSorter
+            sorter = new ProductListViewSorter
             {
                 Name = head_nextTime.Text,
                 SortType = AliProductSortType.NextPostTime,
                 Tag = head_nextTime
             };
-            sortComboBoxEx.Items.Add(timeSort);
+            sortComboBoxEx.Items.Add(sorter);
 
             // The fourth column shows pay status in the domestic edition and product type in the
             // international one, so its sorter's SortType is switched the same way.
-            var boolSort = new ProductListViewSorter
+            sorter = new ProductListViewSorter
             {
                 Name = head_isAliPay.Text,
                 SortType = AliFaFaManager.InternationalEdition ? AliProductSortType.ProductType : AliProductSortType.IsAliPay,
                 Tag = head_isAliPay
             };
-            sortComboBoxEx.Items.Add(boolSort);
+            sortComboBoxEx.Items.Add(sorter);
 
-            var onlyDoubleSort = new ProductListViewSorter
+            sorter = new ProductListViewSorter
             {
                 Name = head_price.Text,
                 SortType = AliProductSortType.Price,
                 Tag = head_price
             };
-            sortComboBoxEx.Items.Add(onlyDoubleSort);
+            sortComboBoxEx.Items.Add(sorter);
             // The category column and its sorter exist only with extended info on; otherwise the
             // column is removed, so the row's sixth sub-item is never added either and columns and
             // cells stay matched.
             if (_showProductExtInfo)
             {
-                onlyDoubleSort = new ProductListViewSorter
+                sorter = new ProductListViewSorter
                 {
                     Name = head_class.Text,
                     SortType = AliProductSortType.ClassName,
                     Tag = head_class
                 };
-                sortComboBoxEx.Items.Add(onlyDoubleSort);
+                sortComboBoxEx.Items.Add(sorter);
             }
             else
             {
@@ -485,16 +485,16 @@ namespace X.AliFaFa.UI
         }
 
         /// <summary>
-        /// Matches a title against a key in one of two ways chosen by intnation. An empty title or
+        /// Matches a title against a key in one of two ways chosen by international. An empty title or
         /// key still goes through the split and compare below.
         /// </summary>
-        private static bool IsContainThisKey(string title, string key, bool intnation = false)
+        private static bool IsContainThisKey(string title, string key, bool international = false)
         {
             // International rule: the key is split into words, and every word must occur somewhere
             // in the title, ignoring case. Example: key "led lamp" with title "LED Desk Lamp"
             // succeeds. Empty pieces from doubled separators always pass, because IndexOf of an
             // empty string returns 0.
-            if (intnation)
+            if (international)
             {
                 var keys = key.Split(new[] {' ', '　', ',', '.', '，', '。', '、', '(', '（', '·'});
                 foreach (var k in keys)
@@ -528,7 +528,7 @@ namespace X.AliFaFa.UI
         /// match, and an empty search word accepts every listing that was not excluded.
         /// </summary>
         protected static bool SearchAliProductex(AliProductInfo info, string keyWord,
-            string excludeKeyWord, bool internation)
+            string excludeKeyWord, bool international)
         {
             if (info == null) return false;
             // Exclusion looks only at the assigned keyword and the title, using plain substring
@@ -560,7 +560,7 @@ namespace X.AliFaFa.UI
                     return true;
                 }
                 //定标题中的关键词
-                if (IsContainThisKey(info.Title, keyWord, internation))
+                if (IsContainThisKey(info.Title, keyWord, international))
                 {
                     return true;
                 }
@@ -591,30 +591,30 @@ namespace X.AliFaFa.UI
         /// SearchAliProductex, which accepts everything not excluded.
         /// </summary>
         protected static bool SearchAliProduct(AliProductInfo info, string keyWord,
-            string excludeKeyWord, bool internation)
+            string excludeKeyWord, bool international)
         {
             if (string.IsNullOrEmpty(keyWord))
-                return SearchAliProductex(info, keyWord, excludeKeyWord, internation);
+                return SearchAliProductex(info, keyWord, excludeKeyWord, international);
 
-            var tk = false;
+            var hasPart = false;
             // Each part is trimmed, so "bag + shoe" behaves like "bag+shoe".
-            var kys = keyWord.Split(new char[] {'+'});
-            foreach (var k in kys)
+            var parts = keyWord.Split(new char[] {'+'});
+            foreach (var part in parts)
             {
-                if (k == null) continue;
-                var key = k.Trim();
+                if (part == null) continue;
+                var key = part.Trim();
                 if (!string.IsNullOrEmpty(key))
                 {
-                    tk = true;
-                    if (SearchAliProductex(info, key, excludeKeyWord, internation))
+                    hasPart = true;
+                    if (SearchAliProductex(info, key, excludeKeyWord, international))
                         return true;
                 }
             }
             // If every part was blank, as with "+" or " + ", the untrimmed original is searched as
             // one word instead of matching nothing.
-            if (!tk)
+            if (!hasPart)
             {
-                return SearchAliProductex(info, keyWord, excludeKeyWord, internation);
+                return SearchAliProductex(info, keyWord, excludeKeyWord, international);
             }
             return false;
         }
@@ -684,7 +684,7 @@ namespace X.AliFaFa.UI
         /// </summary>
         protected void FlashProductList()
         {
-            var tmp = new List<AliProductInfo>();
+            var filtered = new List<AliProductInfo>();
             var index = aliPayComboBoxEx.SelectedIndex;
             // Index 1 keeps offers and 2 keeps products in the international edition. Index 0 or
             // no selection (-1) keeps everything.
@@ -698,7 +698,7 @@ namespace X.AliFaFa.UI
                         {
                             if (info.GetProductType() == AliProductType.Offer)
                             {
-                                tmp.Add(info);
+                                filtered.Add(info);
                             }
                         }
                     }
@@ -709,13 +709,13 @@ namespace X.AliFaFa.UI
                         {
                             if (info.GetProductType() == AliProductType.Product)
                             {
-                                tmp.Add(info);
+                                filtered.Add(info);
                             }
                         }
                     }
                         break;
                     default:
-                        tmp.AddRange(AliProductSearchCatch);
+                        filtered.AddRange(AliProductSearchCatch);
                         break;
                 }
             }
@@ -731,7 +731,7 @@ namespace X.AliFaFa.UI
                         {
                             if (info.AliPay)
                             {
-                                tmp.Add(info);
+                                filtered.Add(info);
                             }
                         }
                     }
@@ -742,13 +742,13 @@ namespace X.AliFaFa.UI
                         {
                             if (!info.AliPay)
                             {
-                                tmp.Add(info);
+                                filtered.Add(info);
                             }
                         }
                     }
                         break;
                     default:
-                        tmp.AddRange(AliProductSearchCatch);
+                        filtered.AddRange(AliProductSearchCatch);
                         break;
                 }
             }
@@ -759,23 +759,23 @@ namespace X.AliFaFa.UI
             // are dropped. Example: min 10, max 50 keeps "12.5元" and drops "60元" and "面议".
             if (enablePriceCBx.Checked)
             {
-                var isMax = double.TryParse(maxPriceTextBoxX.Text, out var maxPrice);
-                var isMin = double.TryParse(minPriceTextBoxX.Text, out var minPrice);
-                var tmp1 = new List<AliProductInfo>();
-                tmp1.AddRange(tmp);
-                tmp.Clear();
-                foreach (var productInfo in tmp1)
+                var hasMax = double.TryParse(maxPriceTextBoxX.Text, out var maxPrice);
+                var hasMin = double.TryParse(minPriceTextBoxX.Text, out var minPrice);
+                var unfiltered = new List<AliProductInfo>();
+                unfiltered.AddRange(filtered);
+                filtered.Clear();
+                foreach (var productInfo in unfiltered)
                 {
                     // Only the numeric prefix of the price text is parsed, so units and ranges
                     // after the number are ignored: "30-40元" is compared as 30.
-                    var ns = GetNumberString(productInfo.Price);
-                    if (!string.IsNullOrEmpty(ns))
+                    var numberText = GetNumberString(productInfo.Price);
+                    if (!string.IsNullOrEmpty(numberText))
                     {
-                        if (double.TryParse(ns, out var dprice))
+                        if (double.TryParse(numberText, out var price))
                         {
-                            if (isMax && dprice > maxPrice) continue;
-                            if (isMin && dprice < minPrice) continue;
-                            tmp.Add(productInfo);
+                            if (hasMax && price > maxPrice) continue;
+                            if (hasMin && price < minPrice) continue;
+                            filtered.Add(productInfo);
                         }
                     }
                 }
@@ -786,21 +786,21 @@ namespace X.AliFaFa.UI
                 var item = keyWordComboBox.SelectedItem as DevComponents.Editors.ComboItem;
                 if (item != null && item.Tag != null && !string.IsNullOrEmpty(item.Tag.ToString()))
                 {
-                    var tmp1 = new List<AliProductInfo>();
-                    tmp1.AddRange(tmp);
-                    tmp.Clear();
-                    foreach (var productInfo in tmp1)
+                    var unfiltered = new List<AliProductInfo>();
+                    unfiltered.AddRange(filtered);
+                    filtered.Clear();
+                    foreach (var productInfo in unfiltered)
                     {
                         if (string.Compare(productInfo.KeyWord, item.Tag.ToString(), true) == 0)
                         {
-                            tmp.Add(productInfo);
+                            filtered.Add(productInfo);
                         }
                     }
                 }
             }
             // AliProductCatch is filled in place rather than replaced.
             AliProductCatch.Clear();
-            AliProductCatch.AddRange(tmp);
+            AliProductCatch.AddRange(filtered);
             // Always followed by a sort and a list-view reset, so the view never shows the old row
             // count.
             SortProductInfos();
@@ -821,23 +821,23 @@ namespace X.AliFaFa.UI
                 sortButX.Text = sorter.Ascending ? "递增" : "递减";
                 sortButX.Image = sorter.Ascending ? global::X.AliFaFa.UI.Properties.Resources.arrowup : global::X.AliFaFa.UI.Properties.Resources.arrowdown;
 
-                var headerTmp = sorter.Tag as ColumnHeader;
-                if (headerTmp != null)
+                var sortedHeader = sorter.Tag as ColumnHeader;
+                if (sortedHeader != null)
                 {
                     // Indices 3 and 2 are the up and down arrows in ListimageList; only the sorted
                     // column shows one.
-                    headerTmp.ImageIndex = sorter.Ascending ? 3 : 2;
+                    sortedHeader.ImageIndex = sorter.Ascending ? 3 : 2;
                 }
                 // Every other sorter's column loses its arrow (-1 means no image). The cast
                 // assumes the box holds only ProductListViewSorter items, which InitSortHelper and
                 // CreateListColumrn ensure.
-                foreach (ProductListViewSorter sort in sortComboBoxEx.Items)
+                foreach (ProductListViewSorter other in sortComboBoxEx.Items)
                 {
-                    if (sort != null)
+                    if (other != null)
                     {
-                        if (sort.Tag is ColumnHeader header)
+                        if (other.Tag is ColumnHeader header)
                         {
-                            if (header != headerTmp)
+                            if (header != sortedHeader)
                             {
                                 header.ImageIndex = -1;
                             }
@@ -1001,16 +1001,16 @@ namespace X.AliFaFa.UI
         /// </summary>
         protected void ReporstInfos()
         {
-            var seles = productsListViewEx.SelectedIndices;
-            if (seles == null || seles.Count == 0) return;
-            var infos = new List<AliProductInfo>(seles.Count);
-            AliProductInfo tmp;
-            foreach (var obj in seles)
+            var selected = productsListViewEx.SelectedIndices;
+            if (selected == null || selected.Count == 0) return;
+            var infos = new List<AliProductInfo>(selected.Count);
+            AliProductInfo info;
+            foreach (var index in selected)
             {
                 // Selected indices are positions in AliProductCatch, which holds as long as every
                 // list change goes through SortProductInfos.
-                tmp = AliProductCatch[(int) obj];
-                infos.Add(tmp);
+                info = AliProductCatch[(int) index];
+                infos.Add(info);
             }
             if (infos.Count == 0) return;
             var reporstForm = new ReporstForm {Products = infos};
@@ -1123,9 +1123,9 @@ namespace X.AliFaFa.UI
             var urls = new List<string>(3);
             AliProductInfo product;
 
-            foreach (int t in productsListViewEx.SelectedIndices)
+            foreach (int index in productsListViewEx.SelectedIndices)
             {
-                product = AliProductCatch[t];
+                product = AliProductCatch[index];
                 if (product != null)
                 {
                     urls.Add(product.Url);
@@ -1231,21 +1231,21 @@ namespace X.AliFaFa.UI
 
         protected AliProductInfo GetSelectedAliProduct()
         {
-            var seles = productsListViewEx.SelectedIndices;
-            if (seles == null || seles.Count == 0) return null;
-            return AliProductCatch[seles[0]];
+            var selected = productsListViewEx.SelectedIndices;
+            if (selected == null || selected.Count == 0) return null;
+            return AliProductCatch[selected[0]];
         }
 
         protected List<AliProductInfo> GetSelectedAliProducts()
         {
             var infos = new List<AliProductInfo>(0);
-            var seles = productsListViewEx.SelectedIndices;
-            if (seles == null || seles.Count == 0) return infos;
-            AliProductInfo tmp;
-            foreach (var obj in seles)
+            var selected = productsListViewEx.SelectedIndices;
+            if (selected == null || selected.Count == 0) return infos;
+            AliProductInfo info;
+            foreach (var index in selected)
             {
-                tmp = AliProductCatch[(int) obj];
-                infos.Add(tmp);
+                info = AliProductCatch[(int) index];
+                infos.Add(info);
             }
             return infos;
         }
@@ -1431,21 +1431,21 @@ namespace X.AliFaFa.UI
             }
             searchKeyWord = key;
             searchExcludeKeyWord = exclude;
-            List<AliProductInfo> infosCopy;
+            List<AliProductInfo> candidates;
             // The manager list and the previous result are both only read here; the result is
             // collected in a new list first.
             if (reSearch)
             {
-                infosCopy = AliFaFaManager.Manager.ProductManager.GetAllAliProductInfo();
+                candidates = AliFaFaManager.Manager.ProductManager.GetAllAliProductInfo();
             }
             else
             {
-                // When searching within results, infosCopy may be AliProductSearchCatch itself,
+                // When searching within results, candidates may be AliProductSearchCatch itself,
                 // which is why it is cleared only after the loop has finished.
-                infosCopy = AliProductSearchCatch ?? (new List<AliProductInfo>(0));
+                candidates = AliProductSearchCatch ?? (new List<AliProductInfo>(0));
             }
             var result = new List<AliProductInfo>();
-            foreach (var info in infosCopy)
+            foreach (var info in candidates)
             {
                 if (SearchAliProduct(info, key, exclude, AliFaFaManager.InternationalEdition))
                 {
@@ -1464,7 +1464,7 @@ namespace X.AliFaFa.UI
                     var hour = "\\d\\d";
                     var minute = "\\d\\d";
                     var second = "\\d\\d";
-                    var milliscond = "\\d\\d\\d";
+                    var millisecond = "\\d\\d\\d";
                     var hasHour = timeSearchMatch.Groups["hour"].Success && timeSearchMatch.Groups["hour"].Length > 0;
                     var hasMinute = timeSearchMatch.Groups["minute"].Success && timeSearchMatch.Groups["minute"].Length > 0;
                     var hasSecond = timeSearchMatch.Groups["second"].Success && timeSearchMatch.Groups["second"].Length > 0;
@@ -1483,7 +1483,7 @@ namespace X.AliFaFa.UI
                     }
                     if (hasMillisecond)
                     {
-                        milliscond = timeSearchMatch.Groups["millisecond"].Value.Trim();
+                        millisecond = timeSearchMatch.Groups["millisecond"].Value.Trim();
                     }
                     // An x or X in a part matches any digit: "[time:1x:30]" becomes hour "1\d" and
                     // minute "30".
@@ -1493,16 +1493,16 @@ namespace X.AliFaFa.UI
                     minute = minute.Replace("X", "\\d");
                     second = second.Replace("x", "\\d");
                     second = second.Replace("X", "\\d");
-                    milliscond = milliscond.Replace("x", "\\d");
-                    milliscond = milliscond.Replace("X", "\\d");
+                    millisecond = millisecond.Replace("x", "\\d");
+                    millisecond = millisecond.Replace("X", "\\d");
                     // A part that does not form a valid pattern throws while the Regex is built;
                     // the empty catch then leaves the result without the time filter.
                     try
                     {
                         // Example: "[time:08:3x]" builds "08:3\d:\d\d.\d\d\d", which IsMatch finds
                         // in "08:35:12.000".
-                        var regex = new Regex($"{hour}:{minute}:{second}.{milliscond}");
-                        var tmp = new List<AliProductInfo>();
+                        var regex = new Regex($"{hour}:{minute}:{second}.{millisecond}");
+                        var matched = new List<AliProductInfo>();
                         foreach (var info in result)
                         {
                             // Listings without a plan are always dropped once a time filter is
@@ -1512,15 +1512,15 @@ namespace X.AliFaFa.UI
                                 // The plan time is written as two-digit hour, minute and second
                                 // plus three-digit milliseconds: 8 h 5 min 3 s 7 ms gives
                                 // "08:05:03.007".
-                                var str = $"{info.Plan.TimePoint.Hours.ToString("00")}:{info.Plan.TimePoint.Minutes.ToString("00")}:{info.Plan.TimePoint.Seconds.ToString("00")}.{info.Plan.TimePoint.Milliseconds.ToString("000")}";
-                                if (regex.IsMatch(str))
+                                var planTime = $"{info.Plan.TimePoint.Hours.ToString("00")}:{info.Plan.TimePoint.Minutes.ToString("00")}:{info.Plan.TimePoint.Seconds.ToString("00")}.{info.Plan.TimePoint.Milliseconds.ToString("000")}";
+                                if (regex.IsMatch(planTime))
                                 {
-                                    tmp.Add(info);
+                                    matched.Add(info);
                                 }
                             }
                         }
                         result.Clear();
-                        result.AddRange(tmp);
+                        result.AddRange(matched);
                     }
                     catch (Exception)
                     {
@@ -1823,25 +1823,25 @@ namespace X.AliFaFa.UI
         /// </summary>
         private void selectButX_PopupOpen(object sender, EventArgs e)
         {
-            var testCache = new List<object>(selectButX.SubItems.Count);
-            var autoSettingButItemAdd = false;
+            var keyWordItems = new List<object>(selectButX.SubItems.Count);
+            var pastTextBoxItem = false;
             // Items to remove are gathered first, because removing from SubItems while enumerating
             // it would break the loop. The TextBoxItem is the boundary, so it must stay the last
             // fixed entry.
             foreach (var obj in selectButX.SubItems)
             {
-                if (autoSettingButItemAdd)
+                if (pastTextBoxItem)
                 {
-                    testCache.Add(obj);
+                    keyWordItems.Add(obj);
                     continue;
                 }
                 if (obj is TextBoxItem)
                 {
-                    autoSettingButItemAdd = true;
+                    pastTextBoxItem = true;
                 }
             }
 
-            foreach (var obj in testCache)
+            foreach (var obj in keyWordItems)
             {
                 if (obj is BaseItem item)
                 {
@@ -1956,8 +1956,8 @@ namespace X.AliFaFa.UI
                     // VirtualListSize match, which SortProductInfos keeps true.
                     if (!selAll)
                     {
-                        var tmp = AliProductCatch[i];
-                        if (tmp.Plan != null)
+                        var info = AliProductCatch[i];
+                        if (info.Plan != null)
                         {
                             continue;
                         }
@@ -2053,40 +2053,40 @@ namespace X.AliFaFa.UI
             var dlg = new AutoKeyWordsForm();
             if (dlg.ShowDialog() != DialogResult.OK) return;
             var allProducts = AliFaFaManager.Manager.ProductManager.GetAllAliProductInfo();
-            var tmp = new List<AliProductInfo>(13);
-            var key = dlg.KeyWords.Trim();
+            var matches = new List<AliProductInfo>(13);
+            var keysText = dlg.KeyWords.Trim();
             // Splitting on '\r' and '\n' as well as spaces accepts one key per line; the empty
             // pieces this leaves are skipped.
-            var keys = key.Split(new[] {' ', '\r', '\n'});
+            var keys = keysText.Split(new[] {' ', '\r', '\n'});
             foreach (var value in keys)
             {
-                var tmp1 = value.Trim();
-                if (!string.IsNullOrEmpty(tmp1))
+                var keyWord = value.Trim();
+                if (!string.IsNullOrEmpty(keyWord))
                 {
-                    foreach (var pInfo in allProducts)
+                    foreach (var product in allProducts)
                     {
-                        if (pInfo == null) continue;
+                        if (product == null) continue;
                         // A listing with no keyword always takes the key. One that has a keyword
                         // takes it only if the key is longer: "bag" (3) replaces nothing on a
                         // listing keyed "tote" (4), while "handbag" (7) replaces "bag".
-                        if (IsContainThisKey(pInfo.Title, tmp1))
+                        if (IsContainThisKey(product.Title, keyWord))
                         {
-                            if (string.IsNullOrEmpty(pInfo.KeyWord))
+                            if (string.IsNullOrEmpty(product.KeyWord))
                             {
-                                tmp.Add(pInfo);
+                                matches.Add(product);
                             }
-                            else if (pInfo.KeyWord.Length < tmp1.Length)
+                            else if (product.KeyWord.Length < keyWord.Length)
                             {
-                                tmp.Add(pInfo);
+                                matches.Add(product);
                             }
                         }
                     }
-                    if (tmp.Count > 0)
+                    if (matches.Count > 0)
                     {
-                        AliFaFaManager.Manager.ProductManager.SetProductKeyWord(tmp1, tmp);
+                        AliFaFaManager.Manager.ProductManager.SetProductKeyWord(keyWord, matches);
                     }
                     // The match list is emptied and reused for the next key.
-                    tmp.RemoveRange(0, tmp.Count);
+                    matches.RemoveRange(0, matches.Count);
                 }
             }
         }
@@ -2173,7 +2173,7 @@ namespace X.AliFaFa.UI
             try
             {
                 var fileName = AliFaFaManager.Manager.LoginedUser.AliName + " " + DateTime.Now.ToString("yyyy年MM月dd日 HH时mm分ss秒") + " 计划配置";
-                var saveTagDlg = new SaveFileDialog
+                var saveDlg = new SaveFileDialog
                 {
                     Title = "请选择计划导出配置文件路径",
                     InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop),
@@ -2186,9 +2186,9 @@ namespace X.AliFaFa.UI
                     RestoreDirectory = true,
                     FileName = fileName
                 };
-                if (saveTagDlg.ShowDialog() == DialogResult.OK)
+                if (saveDlg.ShowDialog() == DialogResult.OK)
                 {
-                    AliFaFaManager.Manager.ProductManager.ExportProductsPlans(saveTagDlg.FileName);
+                    AliFaFaManager.Manager.ProductManager.ExportProductsPlans(saveDlg.FileName);
                 }
             }
             catch (Exception exception)
@@ -2206,7 +2206,7 @@ namespace X.AliFaFa.UI
         {
             try
             {
-                var loadOpenDlg = new OpenFileDialog
+                var openDlg = new OpenFileDialog
                 {
                     Title = "请选择计划导入配置文件路径",
                     InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop),
@@ -2220,9 +2220,9 @@ namespace X.AliFaFa.UI
                     FileName = AliFaFaManager.Manager.LoginedUser.AliName + " 计划配置",
                     Multiselect = false
                 };
-                if (loadOpenDlg.ShowDialog() == DialogResult.OK)
+                if (openDlg.ShowDialog() == DialogResult.OK)
                 {
-                    AliFaFaManager.Manager.ProductManager.ImportProductsPlans(loadOpenDlg.FileName);
+                    AliFaFaManager.Manager.ProductManager.ImportProductsPlans(openDlg.FileName);
                 }
             }
             catch (Exception exception)
