@@ -1004,13 +1004,11 @@ namespace X.AliFaFa.UI
             var selected = productsListViewEx.SelectedIndices;
             if (selected == null || selected.Count == 0) return;
             var infos = new List<AliProductInfo>(selected.Count);
-            AliProductInfo info;
-            foreach (var index in selected)
+            foreach (int index in selected)
             {
                 // Selected indices are positions in AliProductCatch, which holds as long as every
                 // list change goes through SortProductInfos.
-                info = AliProductCatch[(int) index];
-                infos.Add(info);
+                infos.Add(AliProductCatch[index]);
             }
             if (infos.Count == 0) return;
             var reporstForm = new ReporstForm {Products = infos};
@@ -1241,11 +1239,9 @@ namespace X.AliFaFa.UI
             var infos = new List<AliProductInfo>(0);
             var selected = productsListViewEx.SelectedIndices;
             if (selected == null || selected.Count == 0) return infos;
-            AliProductInfo info;
-            foreach (var index in selected)
+            foreach (int index in selected)
             {
-                info = AliProductCatch[(int) index];
-                infos.Add(info);
+                infos.Add(AliProductCatch[index]);
             }
             return infos;
         }

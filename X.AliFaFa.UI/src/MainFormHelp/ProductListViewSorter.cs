@@ -208,8 +208,8 @@ namespace X.AliFaFa.UI.MainFormHelp
                 case AliProductSortType.SubClass:
                     return string.Compare(x.SubClass, y.SubClass);
                 case AliProductSortType.Star:
-                    // The difference cast to int gives the order, e.g. 5 and 2 give 3.
-                    return (int)(x.Star - y.Star);
+                    // The difference gives the order, e.g. 5 and 2 give 3.
+                    return x.Star - y.Star;
                 case AliProductSortType.Recommand:
                     if (x.ReCommand != y.ReCommand)
                     {
