@@ -72,35 +72,34 @@ namespace X.AliFaFa.UI.AliProduct
             string account = ((string[])e.Argument)[0];
             string pass = ((string[])e.Argument)[1];
 
-            string cookies = null;
             //用账号及密码登录到阿里巴巴
             //逻辑顺，不管成功与否，马上进行下一步
-            cookies = X.CommLib.AliBaBa.AliBaBaCn.AliBaBaBaManagent.LoginAliBaBaLite.LoginAlibaba(account, pass, new X.CommLib.AliBaBa.Commons.UserCodes.UserInputCodeParser(null));
+            string cookies = X.CommLib.AliBaBa.AliBaBaCn.AliBaBaBaManagent.LoginAliBaBaLite.LoginAlibaba(account, pass, new X.CommLib.AliBaBa.Commons.UserCodes.UserInputCodeParser(null));
 
             SetStateMessage("登录成功");
             ProductsManagerLite productsManager = new ProductsManagerLite(cookies);
-            // Pages are 1-based; totalpageindex starts at 1 and is replaced by the page count each
+            // Pages are 1-based; pageCount starts at 1 and is replaced by the count each
             // fetch returns.
-            UInt32 pageindex = 1;
-            UInt32 totalpageindex = 1;
-            int trycount = 0;
+            UInt32 pageIndex = 1;
+            UInt32 pageCount = 1;
+            int errorCount = 0;
             //错误尝试的次数限制
-            List<ProductsManagerLite.ProductInfo> ProductInfoes = new List<ProductsManagerLite.ProductInfo>();
+            List<ProductsManagerLite.ProductInfo> productInfos = new List<ProductsManagerLite.ProductInfo>();
             #region//获取所有产品信息
-            // A failed page is retried because pageindex only advances after a success. Leaving
+            // A failed page is retried because pageIndex only advances after a success. Leaving
             // the loop through cancellation stores nothing and reports the cancel.
             while (!upDateBackgroundWorker.CancellationPending)
             {
                 try
                 {
-                    totalpageindex = productsManager.GetProductInfos(pageindex, 0, ref ProductInfoes);
+                    pageCount = productsManager.GetProductInfos(pageIndex, 0, ref productInfos);
                     // Example: page 3 of 8 gives 300 / 8 = 37 percent, since integer division
                     // truncates.
-                    UInt32 percent =  pageindex * 100 / totalpageindex;
+                    UInt32 percent =  pageIndex * 100 / pageCount;
                     upDateBackgroundWorker.ReportProgress((int)percent);
-                    SetStateMessage(string.Format(@"{0}页更新完成，共{1}页，商品信息{2}项", pageindex, totalpageindex, ProductInfoes.Count));
-                    pageindex++;
-                    if (pageindex > totalpageindex)
+                    SetStateMessage(string.Format(@"{0}页更新完成，共{1}页，商品信息{2}项", pageIndex, pageCount, productInfos.Count));
+                    pageIndex++;
+                    if (pageIndex > pageCount)
                     {
                         break;
                     }
@@ -108,11 +107,11 @@ namespace X.AliFaFa.UI.AliProduct
                 catch (Exception ex)
                 {
                     SetStateMessage("发生错误：" + ex.Message);//异常处理，记录异常，进入下一次循环
-                    trycount++;
+                    errorCount++;
                     // The error allowance is the larger of 5 and the page count, counted over the
                     // whole run. With 1 page, the 6th error rethrows, which ends DoWork and
                     // reaches RunWorkerCompleted as e.Error.
-                    if (Math.Max((UInt32)5, totalpageindex) < trycount) { throw; }
+                    if (Math.Max((UInt32)5, pageCount) < errorCount) { throw; }
                 }
             }
             if (upDateBackgroundWorker.CancellationPending)
@@ -125,7 +124,7 @@ namespace X.AliFaFa.UI.AliProduct
             #endregion
             // The array holds the product list first and the recommendations second, and
             // SetProductExtInfo receives that same array.
-            e.Result = new object[] { ProductInfoes, recommendProducts };
+            e.Result = new object[] { productInfos, recommendProducts };
             AliFaFaManager.Manager.ProductManager.SetProductExtInfo((object[])e.Result);
             SetStateMessage("更新结束");
         }
