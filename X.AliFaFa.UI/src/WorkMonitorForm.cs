@@ -96,7 +96,7 @@ namespace X.AliFaFa.UI
             RunOnUI(delegate { runningMessageLab.Text = message; });
         }
 
-        private void RepostManager_OnRepostManagerThreadStateChang(object send, bool start)
+        private void RepostManager_OnRepostManagerThreadStateChang(object sender, bool start)
         {
             RunOnUI(delegate { ShowThreadState(start); });
         }

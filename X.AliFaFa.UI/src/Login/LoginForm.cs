@@ -214,8 +214,8 @@ namespace X.AliFaFa.UI.Login
 
             foreach (var item in aliNameBoxEx.Items)
             {
-                var aliName = item as LoginUserInfo;
-                if (aliName != null && string.Compare(aliName.AliName, name, StringComparison.OrdinalIgnoreCase) == 0)
+                var account = item as LoginUserInfo;
+                if (account != null && string.Compare(account.AliName, name, StringComparison.OrdinalIgnoreCase) == 0)
                 {
                     aliNameBoxEx.Items.Remove(item);
                     break;
@@ -233,7 +233,7 @@ namespace X.AliFaFa.UI.Login
                 aliNameBoxEx.Items.Add(account);
             }
             string aliName = SettingsManager.SystemAutoLoginUser();
-            bool find = false;
+            bool found = false;
             if (!string.IsNullOrEmpty(aliName))
             {
                 foreach (var item in accounts)
@@ -241,12 +241,12 @@ namespace X.AliFaFa.UI.Login
                     if (string.Compare(item.AliName, aliName, StringComparison.OrdinalIgnoreCase) == 0)
                     {
                         aliNameBoxEx.SelectedItem = item;
-                        find = true;
+                        found = true;
                         break;
                     }
                 }
             }
-            if (!find && aliNameBoxEx.Items.Count > 0)
+            if (!found && aliNameBoxEx.Items.Count > 0)
             {
                 aliNameBoxEx.SelectedItem = aliNameBoxEx.Items[0];
             }
