@@ -117,7 +117,7 @@ namespace X.AliFaFa.UI.Reporst
             });
             if (this.msgLabel.InvokeRequired)
             {
-                this.BeginInvoke(new MethodInvoker(doInvoker));
+                this.BeginInvoke(doInvoker);
             }
             else
             {
@@ -346,13 +346,13 @@ namespace X.AliFaFa.UI.Reporst
                 foreach (List<AliProductInfo> perDayInfos in item.Value)
                 {
                     // Each day's times restart from StartTime.
-                    TimeSpan fromTime = param.Plan.StartTime;
-                    TimeSpan toTime = param.Plan.EndTime;
+                    TimeSpan timePoint = param.Plan.StartTime;
+                    TimeSpan timeStep = param.Plan.EndTime;
 
-                    // In window mode toTime becomes the step that spreads the day's products
+                    // In window mode timeStep becomes the step that spreads the day's products
                     // evenly from StartTime to EndTime. Example: 09:00 to 18:00 with four products
                     // gives a 3-hour step, so 09:00, 12:00, 15:00 and 18:00. A single product gets
-                    // a zero step and sits at StartTime. In interval mode toTime stays EndTime,
+                    // a zero step and sits at StartTime. In interval mode timeStep stays EndTime,
                     // which holds the fixed interval.
                     if (!param.Plan.UserTimSpan)
                     {
@@ -364,19 +364,19 @@ namespace X.AliFaFa.UI.Reporst
                         }
                         if ((perDayInfos.Count - 1) == 0)
                         {
-                            toTime = TimeSpan.Zero;
+                            timeStep = TimeSpan.Zero;
                         }
                         else
                         {
                             // The tick division truncates, so the last product can fall a few
                             // ticks before EndTime.
-                            toTime = TimeSpan.FromTicks((param.Plan.EndTime - param.Plan.StartTime).Ticks / (perDayInfos.Count - 1));
+                            timeStep = TimeSpan.FromTicks((param.Plan.EndTime - param.Plan.StartTime).Ticks / (perDayInfos.Count - 1));
                         }
                     }
                     foreach (AliProductInfo info in perDayInfos)
                     {
                         Plan perPlan = new Plan() { ID = info.ID };
-                        perPlan.TimePoint = fromTime;
+                        perPlan.TimePoint = timePoint;
                         if (param.SplitDay.Enable)
                         {
                             // Both the date and the day count are passed through unchanged for
@@ -389,13 +389,13 @@ namespace X.AliFaFa.UI.Reporst
                         }
                         plans.Add(perPlan);
                         // Adds either the computed step or the fixed interval.
-                        fromTime += toTime;
+                        timePoint += timeStep;
 
                         // The check runs after the plan is added, so a product timed exactly at
                         // the deadline still gets a plan, and the first product of a day always
                         // gets one. Example: start 17:50, interval 5 min, deadline 18:00 gives
                         // plans at 17:50, 17:55 and 18:00; the rest of that day gets none.
-                        if(param.Plan.EnableDeadline && fromTime > param.Plan.DeadlineTime) //设置了截止时间
+                        if(param.Plan.EnableDeadline && timePoint > param.Plan.DeadlineTime) //设置了截止时间
                         {
                             break;
                         }
