@@ -109,15 +109,15 @@ namespace X.AliFaFa.UI.Reporst
             }
 
             string timeCountString = "0";
-            TimeSpan timeCountTimeSpan = endTime - beginTime;
+            TimeSpan windowSpan = endTime - beginTime;
             if (Products.Count > 1)
             {
                 // The span is divided by Count-1 so the first item falls on the begin time and the
                 // last on the end time. For example, 2 hours over 5 products gives 30 minutes.
                 // With zero or one product the label keeps "0秒".
-                TimeSpan eachTimeCount = new TimeSpan(timeCountTimeSpan.Ticks
+                TimeSpan interval = new TimeSpan(windowSpan.Ticks
                         / (this.Products.Count - 1));
-                timeCountString = eachTimeCount.TotalSeconds.ToString("0.###");
+                timeCountString = interval.TotalSeconds.ToString("0.###");
             }
             this.timeCountLab.Text = "重发商品信息，平均每条商品信息间隔"
                     + timeCountString + "秒。";
@@ -180,17 +180,17 @@ namespace X.AliFaFa.UI.Reporst
                 endTime = endTime.Add(new TimeSpan(1, 0, 0, 0));
             }
 
-            TimeSpan timeCountTimeSpan = TimeSpan.Zero;
+            TimeSpan interval = TimeSpan.Zero;
             if (Products.Count > 1)
             {
                 // Integer tick division truncates. The last plan is pinned to endTime below, so
                 // the remainder is absorbed there.
-                timeCountTimeSpan = new TimeSpan((endTime - beginTime).Ticks
+                interval = new TimeSpan((endTime - beginTime).Ticks
                         / (Products.Count - 1));
             }
 
             // 对商品id随机排序
-            List<AliProductInfo> tempList
+            List<AliProductInfo> orderedProducts
                     = new List<AliProductInfo>(
                     this.Products.Count);
             // Shuffling draws random items out of Products with RemoveAt, so the Products list is
@@ -205,28 +205,28 @@ namespace X.AliFaFa.UI.Reporst
                     int index = random.Next(0, Products.Count);
                     AliProductInfo product = Products[index];
                     Products.RemoveAt(index);
-                    tempList.Add(product);
+                    orderedProducts.Add(product);
                 }
             }
             else
             {
-                tempList.AddRange(this.Products);
+                orderedProducts.AddRange(this.Products);
             }
 
             //请将发布时间安排完成。
             List<Plan> planList
-                    = new List<Plan>(tempList.Count);
-            for (int i = 0; i < tempList.Count; i++)
+                    = new List<Plan>(orderedProducts.Count);
+            for (int i = 0; i < orderedProducts.Count; i++)
             {
-                AliProductInfo product = tempList[i];
+                AliProductInfo product = orderedProducts[i];
                 // Item i is offset by i intervals from the begin time. A TimePoint can exceed 24
                 // hours when the window wraps. For example, 22:00 to 02:00 with 3 products gives
                 // 22:00, 24:00 and 26:00.
-                TimeSpan span = new TimeSpan(timeCountTimeSpan.Ticks * i);
+                TimeSpan offset = new TimeSpan(interval.Ticks * i);
                 Plan plan;
                 // The last of two or more items gets endTime exactly. A single product (i == 0)
                 // falls to the else branch and gets beginTime.
-                if (i == tempList.Count - 1 && i != 0)
+                if (i == orderedProducts.Count - 1 && i != 0)
                 {
                     plan = new Plan
                     {
@@ -239,7 +239,7 @@ namespace X.AliFaFa.UI.Reporst
                     plan = new Plan
                     {
                         ID = product.ID,
-                        TimePoint = beginTime + span
+                        TimePoint = beginTime + offset
                     };
                 }
 
