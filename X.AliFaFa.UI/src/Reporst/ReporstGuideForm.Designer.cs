@@ -34,7 +34,7 @@ namespace X.AliFaFa.UI.Reporst {
 			this.randomSelectCBX = new DevComponents.DotNetBar.Controls.CheckBoxX();
 			this.beginMillisecondIntegerInput = new DevComponents.Editors.IntegerInput();
 			this.alarmLabX = new DevComponents.DotNetBar.LabelX();
-			this.alarmPIc = new System.Windows.Forms.PictureBox();
+			this.alarmPic = new System.Windows.Forms.PictureBox();
 			this.spanTimeInpt = new DevComponents.Editors.DateTimeAdv.DateTimeInput();
 			this.timeCountLab = new DevComponents.DotNetBar.LabelX();
 			this.labelX4 = new DevComponents.DotNetBar.LabelX();
@@ -50,7 +50,7 @@ namespace X.AliFaFa.UI.Reporst {
 			((System.ComponentModel.ISupportInitialize)(this.startDateTimeInput)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.spanMillisecondIntegerInput)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.beginMillisecondIntegerInput)).BeginInit();
-			((System.ComponentModel.ISupportInitialize)(this.alarmPIc)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.alarmPic)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.spanTimeInpt)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.beginTimeIpt)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
@@ -68,7 +68,7 @@ namespace X.AliFaFa.UI.Reporst {
 			this.panel1.Controls.Add(this.randomSelectCBX);
 			this.panel1.Controls.Add(this.beginMillisecondIntegerInput);
 			this.panel1.Controls.Add(this.alarmLabX);
-			this.panel1.Controls.Add(this.alarmPIc);
+			this.panel1.Controls.Add(this.alarmPic);
 			this.panel1.Controls.Add(this.spanTimeInpt);
 			this.panel1.Controls.Add(this.timeCountLab);
 			this.panel1.Controls.Add(this.labelX4);
@@ -241,17 +241,17 @@ namespace X.AliFaFa.UI.Reporst {
 			this.alarmLabX.Text = "labelX2";
 			this.alarmLabX.Visible = false;
 			// 
-			// alarmPIc
+			// alarmPic
 			// 
-			this.alarmPIc.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.alarmPIc.Image = global::X.AliFaFa.UI.Properties.Resources.ALERT;
-			this.alarmPIc.Location = new System.Drawing.Point(162, 235);
-			this.alarmPIc.Name = "alarmPIc";
-			this.alarmPIc.Size = new System.Drawing.Size(24, 24);
-			this.alarmPIc.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
-			this.alarmPIc.TabIndex = 14;
-			this.alarmPIc.TabStop = false;
-			this.alarmPIc.Visible = false;
+			this.alarmPic.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+			this.alarmPic.Image = global::X.AliFaFa.UI.Properties.Resources.ALERT;
+			this.alarmPic.Location = new System.Drawing.Point(162, 235);
+			this.alarmPic.Name = "alarmPic";
+			this.alarmPic.Size = new System.Drawing.Size(24, 24);
+			this.alarmPic.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
+			this.alarmPic.TabIndex = 14;
+			this.alarmPic.TabStop = false;
+			this.alarmPic.Visible = false;
 			// 
 			// spanTimeInpt
 			// 
@@ -463,7 +463,7 @@ namespace X.AliFaFa.UI.Reporst {
 			((System.ComponentModel.ISupportInitialize)(this.startDateTimeInput)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.spanMillisecondIntegerInput)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.beginMillisecondIntegerInput)).EndInit();
-			((System.ComponentModel.ISupportInitialize)(this.alarmPIc)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.alarmPic)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.spanTimeInpt)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.beginTimeIpt)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
@@ -484,7 +484,7 @@ namespace X.AliFaFa.UI.Reporst {
 		private DevComponents.DotNetBar.LabelX labelX4;
 		private DevComponents.DotNetBar.LabelX timeCountLab;
 		private DevComponents.Editors.DateTimeAdv.DateTimeInput spanTimeInpt;
-		private System.Windows.Forms.PictureBox alarmPIc;
+		private System.Windows.Forms.PictureBox alarmPic;
 		private DevComponents.DotNetBar.LabelX alarmLabX;
 		private DevComponents.DotNetBar.Controls.CheckBoxX randomSelectCBX;
 		private DevComponents.Editors.IntegerInput spanMillisecondIntegerInput;

@@ -51,7 +51,7 @@ namespace X.AliFaFa.UI.Reporst {
 
         protected void SetAlarmMessage(
                         string message) {
-            this.alarmPIc.Visible = !string.IsNullOrEmpty(message);
+            this.alarmPic.Visible = !string.IsNullOrEmpty(message);
             this.alarmLabX.Visible = !string.IsNullOrEmpty(message);
             this.alarmLabX.Text = message;
         }
@@ -60,10 +60,10 @@ namespace X.AliFaFa.UI.Reporst {
 
             // Only the time-of-day part of the interval picker counts, and its date part is
             // ignored.
-            TimeSpan time = this.spanTimeInpt.Value - this.spanTimeInpt.Value.Date;
+            TimeSpan interval = this.spanTimeInpt.Value - this.spanTimeInpt.Value.Date;
             // N products leave N-1 gaps. For example, a 5-minute interval with 13 products gives
             // 12 × 5 min = 1 hour, and one product gives zero.
-            var totalTimeSpan = new TimeSpan(time.Ticks * (this.Products.Count - 1));
+            var totalTimeSpan = new TimeSpan(interval.Ticks * (this.Products.Count - 1));
             var endTime = this.beginTimeIpt.Value + totalTimeSpan;
 
             // Days are shown only when the total reaches at least one whole day.
@@ -113,18 +113,18 @@ namespace X.AliFaFa.UI.Reporst {
             AliFaFaManager.Manager.Settings.ResportTimeSpan = this.spanTimeInpt.Value;
             AliFaFaManager.Manager.Settings.SaveSettings();
 
-            TimeSpan timeSpan = this.spanTimeInpt.Value - this.spanTimeInpt.Value.Date;
+            TimeSpan interval = this.spanTimeInpt.Value - this.spanTimeInpt.Value.Date;
             TimeSpan beginTime = this.beginTimeIpt.Value - this.beginTimeIpt.Value.Date;
 
             //  重发列表.
             var reporstProducts = new List<AliProductInfo>(this.Products.Count);
             if (this.randomSelectCBX.Checked) {
                 //  随机抽取.
-                var rd = new Random(Guid.NewGuid().GetHashCode());
+                var random = new Random(Guid.NewGuid().GetHashCode());
                 // Each pass removes a random item and appends it, so the order is random and
                 // Products is empty afterwards.
                 while (this.Products.Count > 0) {
-                    var index = rd.Next(0, this.Products.Count);
+                    var index = random.Next(0, this.Products.Count);
                     var product = this.Products[index];
                     this.Products.RemoveAt(index);
                     reporstProducts.Add(product);
@@ -139,10 +139,10 @@ namespace X.AliFaFa.UI.Reporst {
                 // Slot i starts i intervals after the start. With a start of 09:00:00 and an
                 // interval of 00:10:00, i = 3 gives a TimePoint of 09:30:00. The sum is a TimeSpan
                 // and is never wrapped past 24 hours.
-                var timeLine = new TimeSpan(timeSpan.Ticks * i);
+                var offset = new TimeSpan(interval.Ticks * i);
                 var plan = new Plan {
                      ID = product.ID,
-                     TimePoint = beginTime + timeLine
+                     TimePoint = beginTime + offset
                 };
                 // The checkbox on the start-date picker decides whether the plan gets that date
                 // and the day interval, which the designer limits to 1–366.
