@@ -25,11 +25,11 @@ namespace X.AliFaFa.UI.Messenger
             InitializeComponent();
             // This handler runs InitUI on every update while the window is open; a closed window is
             // not reused, so it lets go of the updates.
-            AliFaFaManager.Manager.NotificationManager.OnNotificationUpdate += new global::X.AliFaFa.Funcs.Messenger.NotificationManager.NotificationUpdateHandle(NotificationManager_OnNotificationUpdate);
+            AliFaFaManager.Manager.NotificationManager.OnNotificationUpdate += NotificationManager_OnNotificationUpdate;
             FormClosed += delegate { AliFaFaManager.Manager.NotificationManager.OnNotificationUpdate -= NotificationManager_OnNotificationUpdate; };
         }
 
-        private void NotificationManager_OnNotificationUpdate(object send, Notice notice)
+        private void NotificationManager_OnNotificationUpdate(object sender, Notice notice)
         {
             InitUI();
         }
