@@ -23,7 +23,7 @@ namespace X.AliFaFa.UI.Messenger
         private void InitializeComponent()
         {
             this.components = new Container();
-            ListViewItem none = new ListViewItem("", "Notice.ico");
+            ListViewItem placeholderItem = new ListViewItem("", "Notice.ico");
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MessengerForm));
             this.bar1 = new DevComponents.DotNetBar.Bar();
             this.exitBut = new DevComponents.DotNetBar.ButtonItem();
@@ -90,7 +90,7 @@ namespace X.AliFaFa.UI.Messenger
             this.noticesList.GridLines = true;
             this.noticesList.HeaderStyle = ColumnHeaderStyle.Nonclickable;
             this.noticesList.Items.AddRange(new ListViewItem[] {
-            none});
+            placeholderItem});
             this.noticesList.Location = new System.Drawing.Point(0, 33);
             this.noticesList.MultiSelect = false;
             this.noticesList.Name = "noticesList";

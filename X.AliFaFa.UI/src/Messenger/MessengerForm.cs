@@ -56,7 +56,7 @@ namespace X.AliFaFa.UI.Messenger
             form.Activate();
         }
 
-        private static int CompaitionNotice(Notice x, Notice y)
+        private static int CompareNoticesNewestFirst(Notice x, Notice y)
         {
             if (x == null && y == null)
             {
@@ -85,7 +85,7 @@ namespace X.AliFaFa.UI.Messenger
                 return;
             }
             List<Notice> notices = AliFaFaManager.Manager.NotificationManager.GetNotices();
-            notices.Sort(CompaitionNotice);
+            notices.Sort(CompareNoticesNewestFirst);
             // Clearing also removes the placeholder item added by the designer.
             noticesList.Items.Clear();
             // Two passes keep the newest-first order inside both the pinned and unpinned groups.
