@@ -53,18 +53,18 @@ namespace X.AliFaFa.UI.ProductInfo
                     e.Cancel = true;
                     return;
                 }
-                string text;
+                string classText;
                 try
                 {
                     var className = UpProductClassProcess.UpClass(infos[i].ID);
                     AliFaFaManager.Manager.ProductManager.SetProductClass(className, infos[i]);
-                    text = className;
+                    classText = className;
                 }
                 catch (Exception ex)
                 {
-                    text = "失败：" + ex.Message;
+                    classText = "失败：" + ex.Message;
                 }
-                upClassBackgroundWorker.ReportProgress(i, text);
+                upClassBackgroundWorker.ReportProgress(i, classText);
             }
         }
 
