@@ -168,10 +168,10 @@ namespace X.AliFaFa.UI.Reporst
             TimeSpan endTime = this.endTimeIpt.Value
                     - this.endTimeIpt.Value.Date;
 
-                // The settings store the raw picker values, before the next-day adjustment below.
-                AliFaFaManager.Manager.Settings.ResportBeginTime = this.beginTimeIpt.Value;
-                AliFaFaManager.Manager.Settings.ResportEndTime = this.endTimeIpt.Value;
-                AliFaFaManager.Manager.Settings.SaveSettings();
+            // The settings store the raw picker values, before the next-day adjustment below.
+            AliFaFaManager.Manager.Settings.ResportBeginTime = this.beginTimeIpt.Value;
+            AliFaFaManager.Manager.Settings.ResportEndTime = this.endTimeIpt.Value;
+            AliFaFaManager.Manager.Settings.SaveSettings();
 
             // The same midnight wrap as in CheckData, so the saved plans match the previewed
             // spacing.
@@ -263,9 +263,9 @@ namespace X.AliFaFa.UI.Reporst
             //设置待发布列表
             AliFaFaManager.Manager.ProductManager.SetProductsPlans(planList);
 
-                // Setting DialogResult closes the modal dialog with OK. Cancel closes through the
-                // button's designer-set DialogResult.Cancel.
-                this.DialogResult = DialogResult.OK;
+            // Setting DialogResult closes the modal dialog with OK. Cancel closes through the
+            // button's designer-set DialogResult.Cancel.
+            this.DialogResult = DialogResult.OK;
         }
 
         /// <summary>
