@@ -496,10 +496,10 @@ namespace X.AliFaFa.UI
             // empty string returns 0.
             if (international)
             {
-                var keys = key.Split(new[] {' ', '　', ',', '.', '，', '。', '、', '(', '（', '·'});
-                foreach (var k in keys)
+                var words = key.Split(new[] {' ', '　', ',', '.', '，', '。', '、', '(', '（', '·'});
+                foreach (var word in words)
                 {
-                    if (title.IndexOf(k, StringComparison.OrdinalIgnoreCase) == -1)
+                    if (title.IndexOf(word, StringComparison.OrdinalIgnoreCase) == -1)
                         return false;
                 }
                 return true;
@@ -509,14 +509,14 @@ namespace X.AliFaFa.UI
                 // them. Example: title "真皮 女包" with key "女包" matches the last token, while key "真"
                 // fails because "真皮" does not end with it. A key that itself contains a separator
                 // can never equal a token's ending.
-                var titles = title.Split(new[] {' ', '　', ',', '.', '，', '。', '、', '(', '（', '·'});
-                foreach (var t in titles)
+                var tokens = title.Split(new[] {' ', '　', ',', '.', '，', '。', '、', '(', '（', '·'});
+                foreach (var token in tokens)
                 {
                     //支付宝定义的关键词为词尾完全相配
-                    var index = t.LastIndexOf(key, StringComparison.CurrentCultureIgnoreCase);
+                    var index = token.LastIndexOf(key, StringComparison.CurrentCultureIgnoreCase);
                     // LastIndexOf gives the last occurrence, so if the key appears at the end of
                     // the token, that is the index found and the length test confirms it.
-                    if (index >= 0 && index == t.Length - key.Length)
+                    if (index >= 0 && index == token.Length - key.Length)
                         return true;
                 }
                 return false;
@@ -1410,7 +1410,7 @@ namespace X.AliFaFa.UI
         /// </summary>
         protected void SearchKeyWord(string key, string exclude, bool reSearch)
         {
-            string time = null;
+            string timeToken = null;
             // The time token is cut out of the text before the word search, so "bag [time:08]"
             // searches for "bag" and filters by hour 08.
             if (!string.IsNullOrEmpty(key))
@@ -1420,7 +1420,7 @@ namespace X.AliFaFa.UI
                 {
                     if (timeMatch.Groups["time"].Success)
                     {
-                        time = timeMatch.Groups["time"].Value;
+                        timeToken = timeMatch.Groups["time"].Value;
                     }
                 }
                 key = SearchTimeParamRegexObj.Replace(key, "");
@@ -1450,9 +1450,9 @@ namespace X.AliFaFa.UI
             }
 
             // The stored token is matched again to split it into parts.
-            if (!string.IsNullOrEmpty(time))
+            if (!string.IsNullOrEmpty(timeToken))
             {
-                var timeSearchMatch = SearchTimeParamRegexObj.Match(time);
+                var timeSearchMatch = SearchTimeParamRegexObj.Match(timeToken);
                 if (timeSearchMatch.Success)
                 {
                     // A missing or empty part matches any two digits, or any three for
@@ -1922,9 +1922,9 @@ namespace X.AliFaFa.UI
                 return;
             }
             if (item.Tag == null) return;
-            if (int.TryParse(item.Tag.ToString(), out var num))
+            if (int.TryParse(item.Tag.ToString(), out var count))
             {
-                SelectItems(num);
+                SelectItems(count);
             }
         }
 
@@ -1989,9 +1989,9 @@ namespace X.AliFaFa.UI
         /// </summary>
         private void selectItemtextBoxItem_LostFocus(object sender, EventArgs e)
         {
-            if (int.TryParse(selectItemtextBoxItem.Text.Trim(), out var num))
+            if (int.TryParse(selectItemtextBoxItem.Text.Trim(), out var count))
             {
-                SelectItems(num);
+                SelectItems(count);
             }
         }
 
@@ -2054,9 +2054,9 @@ namespace X.AliFaFa.UI
             // Splitting on '\r' and '\n' as well as spaces accepts one key per line; the empty
             // pieces this leaves are skipped.
             var keys = keysText.Split(new[] {' ', '\r', '\n'});
-            foreach (var value in keys)
+            foreach (var key in keys)
             {
-                var keyWord = value.Trim();
+                var keyWord = key.Trim();
                 if (!string.IsNullOrEmpty(keyWord))
                 {
                     foreach (var product in allProducts)
