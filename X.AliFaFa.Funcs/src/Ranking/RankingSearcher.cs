@@ -355,20 +355,20 @@ namespace X.AliFaFa.Funcs.Ranking
 
             // The lazy match stops at the first "</div" after the opening tag. The title and the
             // publisher link must therefore come before any inner closing div.
-            Match m = Regex.Match(page, "<div class=\"info\">.*?</div", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-            if (m.Success == false)
+            Match listing = Regex.Match(page, "<div class=\"info\">.*?</div", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            if (listing.Success == false)
             {
                 return null;
             }
 
             Regex regex = new Regex("<a.*?href=\"(?<ProductUrl>.*?)\".*?>(?<Title>.*?)</a>.*?发布者:.*?<a href=\"http://(?<AliUrl>.*?)\"", RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
-            while (m.Success)
+            while (listing.Success)
             {
                 // The listing is counted before the pattern test, so listings that do not match
                 // still take up a position.
                 itemCount++;
-                Match match = regex.Match(m.Value);
+                Match match = regex.Match(listing.Value);
                 if (match.Success)
                 {
                     string title = WebRequestProcess.StripHTML(match.Groups["Title"].Value);
@@ -400,18 +400,18 @@ namespace X.AliFaFa.Funcs.Ranking
                     }
                 }
 
-                m = m.NextMatch();
+                listing = listing.NextMatch();
             }
 
             // curPage holds the page just parsed, so the next page is the anchor whose text is
             // exactly "[n+1]", for example [2] after page 1. This increment is local to this call.
             curPage++;
-            string strCurPage = string.Format("[{0}]", curPage);
+            string nextPageLabel = string.Format("[{0}]", curPage);
             for (Match match = Regex.Match(page, "<a.*?>(?<Page>.*?)</a>", RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.Multiline);
                  match.Success;
                  match = match.NextMatch())
             {
-                if (string.Compare(match.Groups["Page"].Value, strCurPage) != 0)
+                if (string.Compare(match.Groups["Page"].Value, nextPageLabel) != 0)
                 {
                     continue;
                 }

@@ -182,19 +182,19 @@ namespace X.AliFaFa.Funcs.Reporst
                                         RegexOptions.IgnoreCase | RegexOptions.Singleline);
             if (match.Success)
             {
-                var errorMeg = WebRequestProcess.StripHTML(match.Groups["Msg"].Value);
-                if (errorMeg.IndexOf("您选择的信息重发成功") != -1)
+                var noteText = WebRequestProcess.StripHTML(match.Groups["Msg"].Value);
+                if (noteText.IndexOf("您选择的信息重发成功") != -1)
                 {//您选择的信息重发成功
                     return true;
                 }
-                if (!string.IsNullOrEmpty(errorMeg.Trim()))
+                if (!string.IsNullOrEmpty(noteText.Trim()))
                 {
-                    if(errorMeg.IndexOf("累计已重发")!= -1 &&
-                        errorMeg.IndexOf("重发上限") != -1)
+                    if(noteText.IndexOf("累计已重发")!= -1 &&
+                        noteText.IndexOf("重发上限") != -1)
                     {
-                        throw new AliFaFaException.OverMaxPostItemException(errorMeg);
+                        throw new AliFaFaException.OverMaxPostItemException(noteText);
                     }
-                    throw new ApplicationException(errorMeg);
+                    throw new ApplicationException(noteText);
                 }
             }
             return false;
@@ -205,8 +205,8 @@ namespace X.AliFaFa.Funcs.Reporst
             var match = GetNotifyRegex.Match(context);
             if(match.Success)
             {
-                var mgs = WebRequestProcess.FormatHtmlCode(match.Groups["Content"].Value);
-                return mgs.Trim();
+                var message = WebRequestProcess.FormatHtmlCode(match.Groups["Content"].Value);
+                return message.Trim();
             }
             return string.Empty;
         }

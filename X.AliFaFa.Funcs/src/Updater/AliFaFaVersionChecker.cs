@@ -24,8 +24,8 @@ namespace X.AliFaFa.Funcs.Updater
         public void AutoCheckAliFaFaNewVersion()
         {
             var newCheckTime = DateTime.Now;
-            var ts = newCheckTime - lastCheckTime;
-            if (ts.TotalHours < 1)
+            var sinceLastCheck = newCheckTime - lastCheckTime;
+            if (sinceLastCheck.TotalHours < 1)
                 return;
             CheckAliFaFaNewVersion();
             lastCheckTime = newCheckTime;
@@ -60,13 +60,13 @@ namespace X.AliFaFa.Funcs.Updater
             }
             var navigator = doc.CreateNavigator();
             var shareInfo = new ShareAliFaFaVer();
-            var verNodeNavigator = navigator.SelectSingleNode("/AliFaFaInfo/Version");
-            shareInfo.Ver = new Version(verNodeNavigator.Value);
-            verNodeNavigator = navigator.SelectSingleNode("/AliFaFaInfo/Memo");
-            shareInfo.Discrption = verNodeNavigator.Value.Trim();
+            var node = navigator.SelectSingleNode("/AliFaFaInfo/Version");
+            shareInfo.Ver = new Version(node.Value);
+            node = navigator.SelectSingleNode("/AliFaFaInfo/Memo");
+            shareInfo.Discrption = node.Value.Trim();
 
-            verNodeNavigator = navigator.SelectSingleNode("/AliFaFaInfo/FileName");
-            shareInfo.Url = Path.Combine(AliFaFaUpUrlRoot, verNodeNavigator.Value);
+            node = navigator.SelectSingleNode("/AliFaFaInfo/FileName");
+            shareInfo.Url = Path.Combine(AliFaFaUpUrlRoot, node.Value);
 
             return shareInfo;
 

@@ -136,7 +136,7 @@ namespace X.AliFaFa.Funcs.Zip
                             }
                             // An entry whose sizes follow its data (a streamed writer's) has no length yet.
                             var unzipFileSize = entry.Size >= 0 ? entry.Size : 2048;
-                            using (FileStream streamWriter = File.Create(targetFile))
+                            using (FileStream fileOutput = File.Create(targetFile))
                             {
                                 // The buffer is at most 2048 bytes, and smaller when the known
                                 // length is smaller. Reading continues until the stream for the
@@ -154,9 +154,9 @@ namespace X.AliFaFa.Funcs.Zip
                                     }
                                     unzipFileSize -= size;
 
-                                    streamWriter.Write(data, 0, size);
+                                    fileOutput.Write(data, 0, size);
                                 }
-                                streamWriter.Close();
+                                fileOutput.Close();
                             }
                         }
                     }

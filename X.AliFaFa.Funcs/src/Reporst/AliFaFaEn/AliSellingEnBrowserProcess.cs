@@ -15,7 +15,7 @@ namespace X.AliFaFa.Funcs.Reporst.AliFaFaEn
 {
     public class AliSellingEnBrowserProcess : BrowserProcess
     {
-        private static readonly Regex regexObj = new Regex("class=\"board (?<MsgType>\\w+)\".*?>(?<Message>.*?)</div>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+        private static readonly Regex resultBannerRegex = new Regex("class=\"board (?<MsgType>\\w+)\".*?>(?<Message>.*?)</div>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         public override string ProcessName
         {
             get { return "国际站销售信息处理器"; }
@@ -25,7 +25,7 @@ namespace X.AliFaFa.Funcs.Reporst.AliFaFaEn
 
         public static bool GetReportResult(string context, out string Result)
         {
-            var match =  regexObj.Match(context);
+            var match =  resultBannerRegex.Match(context);
             if(match.Success)
             {
                 var msgtype = match.Groups["MsgType"].Value.Trim();

@@ -131,14 +131,14 @@ namespace X.AliFaFa.Funcs.Reporst.MsBrowserEn
                 }
                 throw new ApplicationException("未打开商品编辑页面");
             }
-            IHTMLInputElement otherProductIdEl = productIdEl.DomElement as IHTMLInputElement;
-            if (otherProductIdEl == null)
+            IHTMLInputElement productIdInput = productIdEl.DomElement as IHTMLInputElement;
+            if (productIdInput == null)
             {
                 throw new ApplicationException("意料之外的商品ID类型");
             }
-            if (string.Compare(otherProductIdEl.value, Args.ID.ToString()) != 0)
+            if (string.Compare(productIdInput.value, Args.ID.ToString()) != 0)
             {
-                throw new ApplicationException("错误的商品ID:" + otherProductIdEl.value);
+                throw new ApplicationException("错误的商品ID:" + productIdInput.value);
             }
         }
         /// <summary>

@@ -26,7 +26,7 @@ namespace X.AliFaFa.Funcs.Reporst.MsBrowserEn
         // <div class="board successB">
         //     操作成功!
         // </div>
-        static readonly System.Text.RegularExpressions.Regex regexObj = new System.Text.RegularExpressions.Regex(
+        static readonly System.Text.RegularExpressions.Regex resultBannerRegex = new System.Text.RegularExpressions.Regex(
             @"class=""board (?<MsgType>\w+)"".*?>(?<Message>.*?)</div>",
             System.Text.RegularExpressions.RegexOptions.IgnoreCase
             | System.Text.RegularExpressions.RegexOptions.Singleline);
@@ -57,9 +57,9 @@ namespace X.AliFaFa.Funcs.Reporst.MsBrowserEn
 
                 postProcess.Attach(AliFaFaManager.Manager.BrowserManager.MainBrowser() as WebBrowser);
                 postProcess.OnWebProcessFinished += new WebProcessFinishedHandle(postProcess_OnWebProcessFinished);
-                byte[] postD = WebProcess.BuildeDefaultPostData(postData);
+                byte[] postBytes = WebProcess.BuildeDefaultPostData(postData);
 
-                postProcess.BeginProcess(Url, postD, null);
+                postProcess.BeginProcess(Url, postBytes, null);
             }
             catch (Exception e)
             {
@@ -83,7 +83,7 @@ namespace X.AliFaFa.Funcs.Reporst.MsBrowserEn
             //<div class="board successB">
             //操作成功!
             //</div>
-            System.Text.RegularExpressions.Match match = regexObj.Match(context);
+            System.Text.RegularExpressions.Match match = resultBannerRegex.Match(context);
             if(match.Success)
             {
                 string msgType = match.Groups["MsgType"].Value.Trim();
