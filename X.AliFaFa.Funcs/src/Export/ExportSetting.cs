@@ -36,8 +36,8 @@ namespace X.AliFaFa.Funcs.Export
         }
 
         public static void CopyParamsToDir(string saveDir){
-            string p = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Updater");
-            string[] files = Directory.GetFiles(p);
+            string updaterDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Updater");
+            string[] files = Directory.GetFiles(updaterDir);
             foreach (string file in files){
                 string dstFile = Path.Combine(saveDir, Path.GetFileName(file));
                 File.Copy(file, dstFile,true);

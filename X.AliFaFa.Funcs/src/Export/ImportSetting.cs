@@ -25,111 +25,111 @@ namespace X.AliFaFa.Funcs.Export
     {
 
         /// <summary>
-        /// dbConn is the source and tDbConn the target. With CleanAndUpdate every target row is
+        /// Rows are copied from sourceConn into targetConn. With CleanAndUpdate every target row is
         /// deleted; otherwise only target rows that share an ID with a source row are deleted.
         /// Example: source IDs 1 and 2 with target IDs 2 and 3 ends as 1, 2 and 3, with row 2 now
         /// holding the source values; with CleanAndUpdate it ends as 1 and 2.
         /// </summary>
-        public static void UpdateProductInfo(ImportInfo info, string dbConn, string tDbConn){
+        public static void UpdateProductInfo(ImportInfo info, string sourceConn, string targetConn){
             if (!info.UpProduct) return;
-            var adp1 = new AliProductsTableAdapter { Connection = new OleDbConnection(dbConn) };
-            var adp2 = new AliProductsTableAdapter { Connection = new OleDbConnection(tDbConn) };
-            var data1 = adp1.GetData();
-            var data2 = adp2.GetData();
+            var sourceAdapter = new AliProductsTableAdapter { Connection = new OleDbConnection(sourceConn) };
+            var targetAdapter = new AliProductsTableAdapter { Connection = new OleDbConnection(targetConn) };
+            var sourceTable = sourceAdapter.GetData();
+            var targetTable = targetAdapter.GetData();
 
             if (info.CleanAndUpdate){
-                foreach (AliProductsRow row2 in data2.Rows){
-                    if (row2 != null) row2.Delete();
+                foreach (AliProductsRow targetRow in targetTable.Rows){
+                    if (targetRow != null) targetRow.Delete();
                 }
             }
             else{
-                foreach (AliProductsRow row1 in data1.Rows){
-                    if (row1 == null) continue;
-                    foreach (AliProductsRow row2 in data2.Rows){
+                foreach (AliProductsRow sourceRow in sourceTable.Rows){
+                    if (sourceRow == null) continue;
+                    foreach (AliProductsRow targetRow in targetTable.Rows){
                         // Deleted rows are skipped and the loop stops at the first match, so each
                         // source row removes at most one target row.
-                        if (row2 == null || row2.RowState == DataRowState.Deleted || row2.ID != row1.ID) continue;
-                        row2.Delete();
+                        if (targetRow == null || targetRow.RowState == DataRowState.Deleted || targetRow.ID != sourceRow.ID) continue;
+                        targetRow.Delete();
                         break;
                     }
                 }
             }
             // This first save writes the deletions and accepts the changes, which drops those rows
-            // from data2 before source rows with the same IDs are added.
-            adp2.Update(data2);
+            // from targetTable before source rows with the same IDs are added.
+            targetAdapter.Update(targetTable);
 
-            foreach (AliProductsRow row1 in data1.Rows)
-                data2.Rows.Add(row1.ItemArray);
-            adp2.Update(data2);
+            foreach (AliProductsRow sourceRow in sourceTable.Rows)
+                targetTable.Rows.Add(sourceRow.ItemArray);
+            targetAdapter.Update(targetTable);
         }
 
         /// <summary>
         /// Same delete-then-append copy as UpdateProductInfo, applied to promotion plans and gated
         /// by UpReporst.
         /// </summary>
-        public static void UpdateProductPlan(ImportInfo info, string dbConn, string tDbConn){
+        public static void UpdateProductPlan(ImportInfo info, string sourceConn, string targetConn){
             if (!info.UpReporst) return;
-            var adp1 = new ReporstPlanTableAdapter { Connection = new OleDbConnection(dbConn) };
-            var adp2 = new ReporstPlanTableAdapter { Connection = new OleDbConnection(tDbConn) };
-            var data1 = adp1.GetAllPlans();
-            var data2 = adp2.GetAllPlans();
+            var sourceAdapter = new ReporstPlanTableAdapter { Connection = new OleDbConnection(sourceConn) };
+            var targetAdapter = new ReporstPlanTableAdapter { Connection = new OleDbConnection(targetConn) };
+            var sourceTable = sourceAdapter.GetAllPlans();
+            var targetTable = targetAdapter.GetAllPlans();
 
             if (info.CleanAndUpdate)
             {
-                foreach (ReporstPlanRow row2 in data2.Rows)
+                foreach (ReporstPlanRow targetRow in targetTable.Rows)
                 {
-                    if (row2 != null) row2.Delete();
+                    if (targetRow != null) targetRow.Delete();
                 }
             }
             else{
-                foreach (var row1 in data1){
-                    if (row1 == null) continue;
-                    foreach (var row2 in data2){
-                        if (row2 == null || row2.RowState == DataRowState.Deleted || row2.ID != row1.ID) continue;
-                        row2.Delete();
+                foreach (var sourceRow in sourceTable){
+                    if (sourceRow == null) continue;
+                    foreach (var targetRow in targetTable){
+                        if (targetRow == null || targetRow.RowState == DataRowState.Deleted || targetRow.ID != sourceRow.ID) continue;
+                        targetRow.Delete();
                         break;
                     }
                 }
             }
-            adp2.Update(data2);
+            targetAdapter.Update(targetTable);
 
-            foreach (var row1 in data1)
-                data2.Rows.Add(row1.ItemArray);
-            adp2.Update(data2);
+            foreach (var sourceRow in sourceTable)
+                targetTable.Rows.Add(sourceRow.ItemArray);
+            targetAdapter.Update(targetTable);
         }
 
         /// <summary>
         /// Same copy again, applied to product info rows and gated by UpKeyWord.
         /// </summary>
-        public static void UpdateKeyWords(ImportInfo info, string dbConn, string tDbConn){
+        public static void UpdateKeyWords(ImportInfo info, string sourceConn, string targetConn){
             if (!info.UpKeyWord) return;
-            var adp1 = new AliProductInfosTableAdapter { Connection = new OleDbConnection(dbConn) };
-            var adp2 = new AliProductInfosTableAdapter { Connection = new OleDbConnection(tDbConn) };
-            var data1 = adp1.GetProductInfos();
-            var data2 = adp2.GetProductInfos();
+            var sourceAdapter = new AliProductInfosTableAdapter { Connection = new OleDbConnection(sourceConn) };
+            var targetAdapter = new AliProductInfosTableAdapter { Connection = new OleDbConnection(targetConn) };
+            var sourceTable = sourceAdapter.GetProductInfos();
+            var targetTable = targetAdapter.GetProductInfos();
 
             if (info.CleanAndUpdate)
             {
-                foreach (AliProductInfosRow row2 in data2.Rows)
+                foreach (AliProductInfosRow targetRow in targetTable.Rows)
                 {
-                    if (row2 != null) row2.Delete();
+                    if (targetRow != null) targetRow.Delete();
                 }
             }
             else{
-                foreach (var row1 in data1){
-                    if (row1 == null) continue;
-                    foreach (var row2 in data2){
-                        if (row2 == null || row2.RowState == DataRowState.Deleted || row2.ID != row1.ID) continue;
-                        row2.Delete();
+                foreach (var sourceRow in sourceTable){
+                    if (sourceRow == null) continue;
+                    foreach (var targetRow in targetTable){
+                        if (targetRow == null || targetRow.RowState == DataRowState.Deleted || targetRow.ID != sourceRow.ID) continue;
+                        targetRow.Delete();
                         break;
                     }
                 }
             }
-            adp2.Update(data2);
+            targetAdapter.Update(targetTable);
 
-            foreach (AliProductInfosRow row1 in data1)
-                data2.Rows.Add(row1.ItemArray);
-            adp2.Update(data2);
+            foreach (AliProductInfosRow sourceRow in sourceTable)
+                targetTable.Rows.Add(sourceRow.ItemArray);
+            targetAdapter.Update(targetTable);
         }
 
         /// <summary>
@@ -154,11 +154,11 @@ namespace X.AliFaFa.Funcs.Export
             if (!Directory.Exists(dir)) Directory.CreateDirectory(dir);
 
             var dbFile = AliFaFaPath.GetUserDataBaseFilePath(info.AliName);
-            // conn points at the imported database and dbConn at the account's own. They are
-            // passed to the copy methods as dbConn and tDbConn respectively, so data flows from
-            // the import into the account.
-            var conn = AliFaFaPath.GetConnectString(dbPath);
-            var dbConn = AliFaFaPath.GetConnectString(dbFile);
+            // importConn points at the imported database and accountConn at the account's own.
+            // They are passed to the copy methods as sourceConn and targetConn respectively, so data
+            // flows from the import into the account.
+            var importConn = AliFaFaPath.GetConnectString(dbPath);
+            var accountConn = AliFaFaPath.GetConnectString(dbFile);
             if (!File.Exists(dbFile)){
                 var srcDbFile = Path.Combine(AliFaFaPath.BasePath, "UserData.mdb");
                 if (!File.Exists(srcDbFile)) throw new ApplicationException("未找到模板数据库");
@@ -167,9 +167,9 @@ namespace X.AliFaFa.Funcs.Export
 
             // Each copy saves on its own, so an exception in a later one leaves the earlier tables
             // already changed.
-            UpdateProductInfo(info, conn, dbConn);
-            UpdateProductPlan(info, conn, dbConn);
-            UpdateKeyWords(info, conn, dbConn);
+            UpdateProductInfo(info, importConn, accountConn);
+            UpdateProductPlan(info, importConn, accountConn);
+            UpdateKeyWords(info, importConn, accountConn);
         }
 
         public static ImportInfo LoadImportInfo(){
