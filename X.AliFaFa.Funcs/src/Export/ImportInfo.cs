@@ -84,15 +84,15 @@ namespace X.AliFaFa.Funcs.Export
             if (xAliName == null || string.IsNullOrEmpty(xAliName.Value))
                 throw new ApplicationException("未找到帐号信息");
             info.AliName = xAliName.Value;
-            XPathNavigator xUp = xPath.SelectSingleNode("/UpdataInfo/NormalInfo/DateTime");
+            XPathNavigator xDateTime = xPath.SelectSingleNode("/UpdataInfo/NormalInfo/DateTime");
             // A missing or unparseable time leaves MinValue. TryParse uses the current culture, as
             // does the ToString in SaveToFile, so the time reads back only when both run under
             // compatible cultures.
             info.UpDateTime = DateTime.MinValue;
-            if (xUp != null){
-                DateTime d;
-                if (DateTime.TryParse(xUp.Value, out d))
-                    info.UpDateTime = d;
+            if (xDateTime != null){
+                DateTime upDateTime;
+                if (DateTime.TryParse(xDateTime.Value, out upDateTime))
+                    info.UpDateTime = upDateTime;
             }
 
             XPathNavigator xMemo = xPath.SelectSingleNode("/UpdataInfo/NormalInfo/Memo");
@@ -100,24 +100,24 @@ namespace X.AliFaFa.Funcs.Export
 
             XPathNavigator dbName = xPath.SelectSingleNode("/UpdataInfo/Settings/DbName");
             if (dbName != null) info.DbName = dbName.Value;
-            bool b;
+            bool value;
             // Flags that are absent from the file or not parseable as a boolean stay false;
             // bool.TryParse accepts the True and False that SaveToFile writes.
-            XPathNavigator up = xPath.SelectSingleNode("/UpdataInfo/Settings/UpProduct");
-            if (up != null && bool.TryParse(up.Value, out b))
-                info.UpProduct = b;
+            XPathNavigator xFlag = xPath.SelectSingleNode("/UpdataInfo/Settings/UpProduct");
+            if (xFlag != null && bool.TryParse(xFlag.Value, out value))
+                info.UpProduct = value;
 
-            up = xPath.SelectSingleNode("/UpdataInfo/Settings/UpKeyWord");
-            if (up != null && bool.TryParse(up.Value, out b))
-                info.UpKeyWord = b;
+            xFlag = xPath.SelectSingleNode("/UpdataInfo/Settings/UpKeyWord");
+            if (xFlag != null && bool.TryParse(xFlag.Value, out value))
+                info.UpKeyWord = value;
 
-            up = xPath.SelectSingleNode("/UpdataInfo/Settings/UpReporst");
-            if (up != null && bool.TryParse(up.Value, out b))
-                info.UpReporst = b;
+            xFlag = xPath.SelectSingleNode("/UpdataInfo/Settings/UpReporst");
+            if (xFlag != null && bool.TryParse(xFlag.Value, out value))
+                info.UpReporst = value;
 
-            up = xPath.SelectSingleNode("/UpdataInfo/Settings/CleanAndUpdate");
-            if (up != null && bool.TryParse(up.Value, out b))
-                info.CleanAndUpdate = b;
+            xFlag = xPath.SelectSingleNode("/UpdataInfo/Settings/CleanAndUpdate");
+            if (xFlag != null && bool.TryParse(xFlag.Value, out value))
+                info.CleanAndUpdate = value;
             // UpPath is never read from the file; it comes from PathManager, looked up by the
             // account name.
             info.UpPath = PathManager.GetRunPathFromReg(info.AliName);
