@@ -81,21 +81,19 @@ namespace X.AliFaFa.Funcs.BackUp
             var zipFileDir = Path.GetDirectoryName(zipPath);
             if (!Directory.Exists(zipFileDir)) Directory.CreateDirectory(zipFileDir);
 
-            var rootDirName = AliFaFaZipRootName;
-
             // BaseDir is the install folder. Calls go Begin, then the optional SetComment, then
             // the ZipFolder calls, then End; End is not reached if an earlier call throws.
             FileZiper ziper = new FileZiper() { BaseDir = aliFaFaPath };
             ziper.Begin(zipPath);
             if (!string.IsNullOrEmpty(comment)) ziper.SetComment(comment);
-            ziper.ZipFolder(aliFaFaPath, rootDirName, false);
+            ziper.ZipFolder(aliFaFaPath, AliFaFaZipRootName, false);
             var dataPath = Path.Combine(aliFaFaPath, "Datas");
             if (Directory.Exists(dataPath)){
                 var dirNames = Directory.GetDirectories(dataPath);
                 // Each direct subfolder of Datas gets its own ZipFolder call under the same root
                 // name.
                 foreach (var dir in dirNames)
-                    ziper.ZipFolder(dir, rootDirName,false);
+                    ziper.ZipFolder(dir, AliFaFaZipRootName,false);
             }
             ziper.End();
         }
