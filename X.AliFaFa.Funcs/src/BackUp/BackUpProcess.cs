@@ -109,19 +109,19 @@ namespace X.AliFaFa.Funcs.BackUp
             if (!Directory.Exists(tDir)) Directory.CreateDirectory(tDir);
             string[] files = Directory.GetFiles(sDir);
             foreach (string file in files){
-                var _file = Path.Combine(tDir, Path.GetFileName(file));
-                File.Copy(file, _file,true);
+                var targetFile = Path.Combine(tDir, Path.GetFileName(file));
+                File.Copy(file, targetFile,true);
             }
 
             if (!copySubDir) return;
             string[] dirs = Directory.GetDirectories(sDir);
-            foreach (string tDir1 in dirs){
-                string subSourceDir = Path.GetFullPath(tDir1);
-                while (subSourceDir.EndsWith("\\"))
-                    subSourceDir = tDir1.Remove(subSourceDir.Length - 1);
-                string name = Path.GetFileName(subSourceDir);
-                subSourceDir = Path.Combine(tDir, name);
-                CopyDir(tDir1, subSourceDir,copySubDir);
+            foreach (string subDir in dirs){
+                string subPath = Path.GetFullPath(subDir);
+                while (subPath.EndsWith("\\"))
+                    subPath = subDir.Remove(subPath.Length - 1);
+                string name = Path.GetFileName(subPath);
+                subPath = Path.Combine(tDir, name);
+                CopyDir(subDir, subPath,copySubDir);
             }
         }
         #endregion
