@@ -110,21 +110,21 @@ namespace X.AliFaFa.Funcs.AliProduct
             // the field in between, the loop retries with the new value.
             add
             {
-                AliProductWebRequest.ParseProductListPageHandle odl, nv;
+                AliProductWebRequest.ParseProductListPageHandle current, updated;
                 do
                 {
-                    odl = this.m_OnParseProductListPage;
-                    nv = (AliProductWebRequest.ParseProductListPageHandle)System.Delegate.Combine(odl, value);
-                } while (odl != System.Threading.Interlocked.CompareExchange<AliProductWebRequest.ParseProductListPageHandle>(ref this.m_OnParseProductListPage, nv, odl));
+                    current = this.m_OnParseProductListPage;
+                    updated = (AliProductWebRequest.ParseProductListPageHandle)System.Delegate.Combine(current, value);
+                } while (current != System.Threading.Interlocked.CompareExchange<AliProductWebRequest.ParseProductListPageHandle>(ref this.m_OnParseProductListPage, updated, current));
             }
             remove
             {
-                AliProductWebRequest.ParseProductListPageHandle odl, nv;
+                AliProductWebRequest.ParseProductListPageHandle current, updated;
                 do
                 {
-                    odl = this.m_OnParseProductListPage;
-                    nv = (AliProductWebRequest.ParseProductListPageHandle)System.Delegate.Remove(odl, value);
-                } while (odl != System.Threading.Interlocked.CompareExchange<AliProductWebRequest.ParseProductListPageHandle>(ref this.m_OnParseProductListPage, nv, odl));
+                    current = this.m_OnParseProductListPage;
+                    updated = (AliProductWebRequest.ParseProductListPageHandle)System.Delegate.Remove(current, value);
+                } while (current != System.Threading.Interlocked.CompareExchange<AliProductWebRequest.ParseProductListPageHandle>(ref this.m_OnParseProductListPage, updated, current));
             }
         }
         #endregion

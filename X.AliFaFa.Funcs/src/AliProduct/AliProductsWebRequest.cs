@@ -39,21 +39,21 @@ namespace X.AliFaFa.Funcs.AliProduct
         {
             add
             {
-                AliProductsListHandle odl, nv;
+                AliProductsListHandle current, updated;
                 do
                 {
-                    odl = this.m_OnAliProductsList;
-                    nv = (AliProductsListHandle)System.Delegate.Combine(odl, value);
-                } while (odl != System.Threading.Interlocked.CompareExchange<AliProductsListHandle>(ref this.m_OnAliProductsList, nv, odl));
+                    current = this.m_OnAliProductsList;
+                    updated = (AliProductsListHandle)System.Delegate.Combine(current, value);
+                } while (current != System.Threading.Interlocked.CompareExchange<AliProductsListHandle>(ref this.m_OnAliProductsList, updated, current));
             }
             remove
             {
-                AliProductsListHandle odl, nv;
+                AliProductsListHandle current, updated;
                 do
                 {
-                    odl = this.m_OnAliProductsList;
-                    nv = (AliProductsListHandle)System.Delegate.Remove(odl, value);
-                } while (odl != System.Threading.Interlocked.CompareExchange<AliProductsListHandle>(ref this.m_OnAliProductsList, nv, odl));
+                    current = this.m_OnAliProductsList;
+                    updated = (AliProductsListHandle)System.Delegate.Remove(current, value);
+                } while (current != System.Threading.Interlocked.CompareExchange<AliProductsListHandle>(ref this.m_OnAliProductsList, updated, current));
             }
         }
         /// <summary>
@@ -64,21 +64,21 @@ namespace X.AliFaFa.Funcs.AliProduct
         {
             add
             {
-                EnumAliProductsHandle odl, nv;
+                EnumAliProductsHandle current, updated;
                 do
                 {
-                    odl = this.m_OnAliEnumSomeProducts;
-                    nv = (EnumAliProductsHandle)System.Delegate.Combine(odl, value);
-                } while (odl != System.Threading.Interlocked.CompareExchange<EnumAliProductsHandle>(ref this.m_OnAliEnumSomeProducts, nv, odl));
+                    current = this.m_OnAliEnumSomeProducts;
+                    updated = (EnumAliProductsHandle)System.Delegate.Combine(current, value);
+                } while (current != System.Threading.Interlocked.CompareExchange<EnumAliProductsHandle>(ref this.m_OnAliEnumSomeProducts, updated, current));
             }
             remove
             {
-                EnumAliProductsHandle odl, nv;
+                EnumAliProductsHandle current, updated;
                 do
                 {
-                    odl = this.m_OnAliEnumSomeProducts;
-                    nv = (EnumAliProductsHandle)System.Delegate.Remove(odl, value);
-                } while (odl != System.Threading.Interlocked.CompareExchange<EnumAliProductsHandle>(ref this.m_OnAliEnumSomeProducts, nv, odl));
+                    current = this.m_OnAliEnumSomeProducts;
+                    updated = (EnumAliProductsHandle)System.Delegate.Remove(current, value);
+                } while (current != System.Threading.Interlocked.CompareExchange<EnumAliProductsHandle>(ref this.m_OnAliEnumSomeProducts, updated, current));
             }
         }
         /// <summary>

@@ -41,27 +41,27 @@ namespace X.AliFaFa.Funcs.AliProduct
             // retries, so no concurrent subscription is lost.
             add
             {
-                UpProductClassUpdatedHandle handle2, handle = upProductClassUpdated;
+                UpProductClassUpdatedHandle expected, current = upProductClassUpdated;
                 do
                 {
-                    handle2 = handle;
-                    UpProductClassUpdatedHandle handle3 = (UpProductClassUpdatedHandle)Delegate.Combine(handle2, value);
-                    handle = Interlocked.CompareExchange<UpProductClassUpdatedHandle>(ref upProductClassUpdated, handle3, handle2);
+                    expected = current;
+                    UpProductClassUpdatedHandle updated = (UpProductClassUpdatedHandle)Delegate.Combine(expected, value);
+                    current = Interlocked.CompareExchange<UpProductClassUpdatedHandle>(ref upProductClassUpdated, updated, expected);
                 }
-                while (handle != handle2);
+                while (current != expected);
             }
             // Uses the same compare-and-swap retry as add, removing the handler instead of
             // combining it.
             remove
             {
-                UpProductClassUpdatedHandle handle2, handle = upProductClassUpdated;
+                UpProductClassUpdatedHandle expected, current = upProductClassUpdated;
                 do
                 {
-                    handle2 = handle;
-                    UpProductClassUpdatedHandle handle3 = (UpProductClassUpdatedHandle)Delegate.Remove(handle2, value);
-                    handle = Interlocked.CompareExchange<UpProductClassUpdatedHandle>(ref upProductClassUpdated, handle3, handle2);
+                    expected = current;
+                    UpProductClassUpdatedHandle updated = (UpProductClassUpdatedHandle)Delegate.Remove(expected, value);
+                    current = Interlocked.CompareExchange<UpProductClassUpdatedHandle>(ref upProductClassUpdated, updated, expected);
                 }
-                while (handle != handle2);
+                while (current != expected);
             }
         }
         #endregion

@@ -31,25 +31,25 @@ namespace X.AliFaFa.Funcs.LoginProcess
             // subscriptions are not lost.
             add
             {
-                LoginAliBaBaHandle handle2, handle = loginAliBaBa;
+                LoginAliBaBaHandle expected, current = loginAliBaBa;
                 do
                 {
-                    handle2 = handle;
-                    LoginAliBaBaHandle handle3 = (LoginAliBaBaHandle)Delegate.Combine(handle2, value);
-                    handle = Interlocked.CompareExchange<LoginAliBaBaHandle>(ref loginAliBaBa, handle3, handle2);
+                    expected = current;
+                    LoginAliBaBaHandle updated = (LoginAliBaBaHandle)Delegate.Combine(expected, value);
+                    current = Interlocked.CompareExchange<LoginAliBaBaHandle>(ref loginAliBaBa, updated, expected);
                 }
-                while (handle != handle2);
+                while (current != expected);
             }
             remove
             {
-                LoginAliBaBaHandle handle2, handle = loginAliBaBa;
+                LoginAliBaBaHandle expected, current = loginAliBaBa;
                 do
                 {
-                    handle2 = handle;
-                    LoginAliBaBaHandle handle3 = (LoginAliBaBaHandle)Delegate.Remove(handle2, value);
-                    handle = Interlocked.CompareExchange<LoginAliBaBaHandle>(ref loginAliBaBa, handle3, handle2);
+                    expected = current;
+                    LoginAliBaBaHandle updated = (LoginAliBaBaHandle)Delegate.Remove(expected, value);
+                    current = Interlocked.CompareExchange<LoginAliBaBaHandle>(ref loginAliBaBa, updated, expected);
                 }
-                while (handle != handle2);
+                while (current != expected);
             }
         }
         #endregion
