@@ -206,8 +206,8 @@ namespace X.AliFaFa.Funcs.AliProduct
                 // Seeding from a new Guid's hash gives unrelated seeds even when several instances
                 // are created within the same clock tick.
                 Random r = new Random(Guid.NewGuid().GetHashCode());
-                int seed = r.Next(1, 5);
-                Thread.Sleep(seed * 1000);
+                int pauseSeconds = r.Next(1, 5);
+                Thread.Sleep(pauseSeconds * 1000);
                 FileNotFileErrCount++;
                 // The retry starts a fresh request on this same object, so the handlers already
                 // subscribed receive the retried page's result.

@@ -241,22 +241,22 @@ namespace X.AliFaFa.Funcs.AliProduct
             // Checked first, so a result arriving after Stop is discarded even if it succeeded.
             if (bStop)
             {
-                AliProductListEventArgs eFinished = new AliProductListEventArgs();
-                eFinished.Error = new ApplicationException("用户手工停止");
-                eFinished.Message = "用户手工停止";
-                eFinished.State = AliProductListState.Error;
-                EnumAliProductsListFinished(eFinished);
+                AliProductListEventArgs errorArgs = new AliProductListEventArgs();
+                errorArgs.Error = new ApplicationException("用户手工停止");
+                errorArgs.Message = "用户手工停止";
+                errorArgs.State = AliProductListState.Error;
+                EnumAliProductsListFinished(errorArgs);
                 return;
             }
             // A failed page ends the run: no further page is requested, and the error is both
             // reported and logged.
             if (!e.Success)
             {
-                AliProductListEventArgs eFinished = new AliProductListEventArgs();
-                eFinished.Error = e.Error;
-                eFinished.Message = e.Message;
-                eFinished.State = AliProductListState.Error;
-                EnumAliProductsListFinished(eFinished);
+                AliProductListEventArgs errorArgs = new AliProductListEventArgs();
+                errorArgs.Error = e.Error;
+                errorArgs.Message = e.Message;
+                errorArgs.State = AliProductListState.Error;
+                EnumAliProductsListFinished(errorArgs);
                 log.Error("解析商品列表时发生错误," + e.Message, e.Error);
                 return;
             }
@@ -264,15 +264,15 @@ namespace X.AliFaFa.Funcs.AliProduct
             EnumSomeAliProducts(e.ProductInfos); 
             ProductInfos.AddRange(e.ProductInfos);
 
-            AliProductListEventArgs eProudctList = new AliProductListEventArgs();
+            AliProductListEventArgs progressArgs = new AliProductListEventArgs();
             // Example: the 3rd page of 5, with 60 items gathered so far and a reported total of
             // 100, fills the format with 3, 5, 60 and 100.
-            eProudctList.Message = string.Format("{0}/{1}页解析完成,得到商品{2}个共{3}个", currentPage, e.PageCount, ProductInfos.Count, e.ProductCount);
-            eProudctList.CurrentProduct = ProductInfos.Count;
-            eProudctList.CurrnetPage = currentPage;
-            eProudctList.PageCount = e.PageCount;
-            eProudctList.State = AliProductListState.ProductListPage;
-            EnumAliProductsListFinished(eProudctList);
+            progressArgs.Message = string.Format("{0}/{1}页解析完成,得到商品{2}个共{3}个", currentPage, e.PageCount, ProductInfos.Count, e.ProductCount);
+            progressArgs.CurrentProduct = ProductInfos.Count;
+            progressArgs.CurrnetPage = currentPage;
+            progressArgs.PageCount = e.PageCount;
+            progressArgs.State = AliProductListState.ProductListPage;
+            EnumAliProductsListFinished(progressArgs);
 
             pageCount = e.PageCount;
             // A page total of 0, or the -1 returned when the selling-leads pager is missing, also
@@ -290,11 +290,11 @@ namespace X.AliFaFa.Funcs.AliProduct
                     return;
                 }
                 //如果是最后一页
-                eProudctList.Message = "产品解析完成";
+                progressArgs.Message = "产品解析完成";
                 // Reuses the last progress args, so the Finished event still carries that page's
                 // counts.
-                eProudctList.State = AliProductListState.Finished;
-                EnumAliProductsListFinished(eProudctList);
+                progressArgs.State = AliProductListState.Finished;
+                EnumAliProductsListFinished(progressArgs);
 
                 // The comparison uses the total reported by the last parsed page only; the
                 // international lists report none (-1), so there is nothing to compare.

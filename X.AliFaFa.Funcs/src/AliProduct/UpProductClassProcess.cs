@@ -103,14 +103,14 @@ namespace X.AliFaFa.Funcs.AliProduct
             }
             else
             {
-                string _value = WebRequestProcess.GetResponseString(e.Response);
+                string pageText = WebRequestProcess.GetResponseString(e.Response);
                 try
                 {
-                    args.ClassName = ParseClassName(_value);
+                    args.ClassName = ParseClassName(pageText);
                 }
-                catch (Exception _e)
+                catch (Exception parseError)
                 {
-                    args.Error = new Exception("解析商品类目时出错，" + _e.Message);
+                    args.Error = new Exception("解析商品类目时出错，" + parseError.Message);
                 }
             }
             if (args.Error != null) log.Error(args.Error.Message, args.Error);

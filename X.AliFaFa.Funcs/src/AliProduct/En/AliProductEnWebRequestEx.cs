@@ -126,18 +126,18 @@ namespace X.AliFaFa.Funcs.AliProduct.En
             Regex regex = type == EnumEnAliInfoType.Product ? ProductInfoRegexObj : SellingInfoRegexObj;
             for (Match m = ProductTrRegexObj.Match(contexts); m.Success; m = m.NextMatch())
             {
-                Match match2 = regex.Match(m.Value);
-                if (!match2.Success) continue;
+                Match infoMatch = regex.Match(m.Value);
+                if (!infoMatch.Success) continue;
                 // Selling items get a detail URL built from the captured ID; product items keep
                 // the captured link as it is.
                 string url = type == EnumEnAliInfoType.Selling
-                                  ? string.Format("http://sh.vip.alibaba.com/product/selloffer/scrm/view_sell_offer_detail.htm?sellOfferId={0}", match2.Groups["ID"].Value)
-                                  : match2.Groups["Url"].Value;
+                                  ? string.Format("http://sh.vip.alibaba.com/product/selloffer/scrm/view_sell_offer_detail.htm?sellOfferId={0}", infoMatch.Groups["ID"].Value)
+                                  : infoMatch.Groups["Url"].Value;
 
                 AliProductInfo info = new AliProductInfo()
                                           {
-                                              Title = match2.Groups["Title"].Value.Trim(),
-                                              ThumbnailUrl = match2.Groups["ImgUrl"].Value.Trim(),
+                                              Title = infoMatch.Groups["Title"].Value.Trim(),
+                                              ThumbnailUrl = infoMatch.Groups["ImgUrl"].Value.Trim(),
                                               Url =
                            url
                                           };
@@ -192,18 +192,18 @@ namespace X.AliFaFa.Funcs.AliProduct.En
                 }
                 return;
             }
-            WebBrowserProcess process2 = new WebBrowserProcess();
+            WebBrowserProcess exwbProcess = new WebBrowserProcess();
             try
             {
-                process2.AttachBrowser(brower as cEXWB);
-                process2.OnWebProcessFinished += process_OnWebProcessFinished;
-                process2.BeginProcess(targetUrl, postData, helper);
+                exwbProcess.AttachBrowser(brower as cEXWB);
+                exwbProcess.OnWebProcessFinished += process_OnWebProcessFinished;
+                exwbProcess.BeginProcess(targetUrl, postData, helper);
             }
             catch
             {
                 // If attaching, subscribing or starting fails, the browser is detached again
                 // before the exception reaches the caller.
-                process2.DeteachBrowser();
+                exwbProcess.DeteachBrowser();
                 throw;
             }
         }
@@ -269,13 +269,13 @@ namespace X.AliFaFa.Funcs.AliProduct.En
             {
                 // Any failure here, including one thrown while starting the next load, ends the
                 // run with an Error event that wraps the cause.
-                string text = "枚举商品时，翻页失败";
-                Log.Error(text, ex);
+                string message = "枚举商品时，翻页失败";
+                Log.Error(message, ex);
 
                 AliProductListEventArgs evetArg = new AliProductListEventArgs()
                                                       {
                                                           State = AliProductListState.Error,
-                                                          Error = new ApplicationException(text, ex)
+                                                          Error = new ApplicationException(message, ex)
                                                       };
                 EnumAliProductsListFinished(evetArg);
             }
@@ -377,9 +377,9 @@ namespace X.AliFaFa.Funcs.AliProduct.En
             {
                 // The event carries only a new exception with this text; the original exception
                 // goes to the log.
-                string text = "访问页面发生错误，" + ex.Message;
-                Log.Error(text, ex);
-                evetArg.Error = new Exception(text);
+                string message = "访问页面发生错误，" + ex.Message;
+                Log.Error(message, ex);
+                evetArg.Error = new Exception(message);
                 evetArg.State = AliProductListState.Error;
                 EnumAliProductsListFinished(evetArg);
             }

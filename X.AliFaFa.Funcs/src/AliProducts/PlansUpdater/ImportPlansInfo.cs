@@ -36,20 +36,20 @@ namespace X.AliFaFa.Funcs.AliProducts.PlansUpdater
 
         public static ImportPlansInfo ParseZipPlansPath(String zipPath)
         {
-            String filePath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            String tempDir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             try
             {
-                if (!Directory.Exists(filePath))
+                if (!Directory.Exists(tempDir))
                 {
-                    Directory.CreateDirectory(filePath);
+                    Directory.CreateDirectory(tempDir);
                 }
 
-                CheckZipEntries(zipPath, filePath);
+                CheckZipEntries(zipPath, tempDir);
 
                 ICSharpCode.SharpZipLib.Zip.FastZip fastZip = new ICSharpCode.SharpZipLib.Zip.FastZip();
-                fastZip.ExtractZip(zipPath, filePath, "");
+                fastZip.ExtractZip(zipPath, tempDir, "");
 
-                String planFilePath = Path.Combine(filePath, "Plan.tpn");
+                String planFilePath = Path.Combine(tempDir, "Plan.tpn");
                 if (!File.Exists(planFilePath))
                 {
                     throw new FileLoadException("无效的压缩配置文件", zipPath);
@@ -62,9 +62,9 @@ namespace X.AliFaFa.Funcs.AliProducts.PlansUpdater
             }
             finally
             {
-                if (Directory.Exists(filePath))
+                if (Directory.Exists(tempDir))
                 {
-                    Directory.Delete(filePath, true);
+                    Directory.Delete(tempDir, true);
                 }
             }
         }
