@@ -39,8 +39,6 @@ namespace X.AliFaFa.Funcs.AliProduct
             List<AliProductInfo> aliProductInfoList = new List<AliProductInfo>(23);
             string url = state.Url;
 
-            string completWebContext = context;
-
             /*
 <tr bgcolor="#FFFFFF" onmouseover="this.bgColor='#CCCCCC'" onmouseout="this.bgColor='#FFFFFF'"> 
 <!--
@@ -86,7 +84,7 @@ target="_blank">Upgrade</a> | <a href="javascript:copyIt('1262968592','0','1680'
             // the image's src, whatever attributes come around it; the title is the image's alt,
             // or without one the text of the next link. Matching is case-sensitive and may span
             // lines.
-            for (Match m = regex.Match(completWebContext); m.Success ; m = m.NextMatch())
+            for (Match m = regex.Match(context); m.Success ; m = m.NextMatch())
             {
                 string pId = m.Groups["Id"].Value;
                 string productUrl = m.Groups["Url"].Value;

@@ -119,8 +119,7 @@ namespace X.AliFaFa.Funcs.AliProduct
 
         private static string ParseClassName(string context)
         {
-            string className = AliCnProductPage.GetClassName(context);
-            return className;
+            return AliCnProductPage.GetClassName(context);
         }
         /// <summary>
         /// 更新商品种类,来自www.china.alibaba.com
