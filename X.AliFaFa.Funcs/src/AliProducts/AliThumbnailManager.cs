@@ -97,22 +97,22 @@ namespace X.AliFaFa.Funcs.AliProducts
 
                 if (products.Rows.Count > 0)
                 {
-                    var thumbnailTa = new AliPridocutThumbnailTableAdapter();
-                    thumbnailTa.Connection = new System.Data.OleDb.OleDbConnection(
+                    var downloadAdapter = new AliPridocutThumbnailTableAdapter();
+                    downloadAdapter.Connection = new System.Data.OleDb.OleDbConnection(
                         connstring);
 
-                    AliPridocutThumbnailDataTable thumbnails = thumbnailTa.GetData();
+                    AliPridocutThumbnailDataTable thumbnails = downloadAdapter.GetData();
                     //线性查找
                     foreach (AliProductsRow product in products.Rows)
                     {
                         if (product != null)
                         {
                             AliPridocutThumbnailRow row = null;
-                            foreach (AliPridocutThumbnailRow tmp in thumbnails.Rows)
+                            foreach (AliPridocutThumbnailRow candidate in thumbnails.Rows)
                             {
-                                if (tmp != null && tmp.ID == product.ID)
+                                if (candidate != null && candidate.ID == product.ID)
                                 {
-                                    row = tmp;
+                                    row = candidate;
                                     break;
                                 }
                             }
@@ -157,7 +157,7 @@ namespace X.AliFaFa.Funcs.AliProducts
                                             row.UpdateTime = DateTime.Now;
                                             row.ImageType = Path.GetExtension(url);
                                             row.ImageData = data;
-                                            thumbnailTa.Update(thumbnails);
+                                            downloadAdapter.Update(thumbnails);
                                             count++;
                                         }
 
