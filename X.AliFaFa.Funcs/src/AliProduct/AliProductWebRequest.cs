@@ -29,7 +29,7 @@ namespace X.AliFaFa.Funcs.AliProduct
         /// <summary>
         /// 文件没有找到错误计数,很古怪的错误
         /// </summary>
-        protected int FileNotFileErrCount = 0;
+        protected int FileNotFoundErrCount = 0;
         /// <summary>
         /// Backing delegate for OnParseProductListPage. OnError and OnParseHtmlPage read it
         /// directly and skip building event arguments when it is null, so a page parsed with no
@@ -201,14 +201,14 @@ namespace X.AliFaFa.Funcs.AliProduct
                 // because Next(1, 5) excludes 5. The counter only grows on this object. After five
                 // retries, the sixth such error is rethrown out of this hook instead of being
                 // reported as an event.
-                if (FileNotFileErrCount >= 5)
+                if (FileNotFoundErrCount >= 5)
                     throw; 
                 // Seeding from a new Guid's hash gives unrelated seeds even when several instances
                 // are created within the same clock tick.
                 Random r = new Random(Guid.NewGuid().GetHashCode());
                 int pauseSeconds = r.Next(1, 5);
                 Thread.Sleep(pauseSeconds * 1000);
-                FileNotFileErrCount++;
+                FileNotFoundErrCount++;
                 // The retry starts a fresh request on this same object, so the handlers already
                 // subscribed receive the retried page's result.
                 BeginGet(AliName, state.Url, state.Tag); 
