@@ -103,8 +103,8 @@ namespace X.CommLib.Net.RasManagement
             text.AppendLine(string.Format("连接名:{0}", ConnName));
             text.AppendLine(string.Format("账号:{0}", Account));
             text.AppendLine(string.Format("密码:{0}", Pass));
-            var objOut = new ObjectDetailOutput(BookType);
-            text.AppendLine(string.Format("地址本:{0}",objOut.GetDescription()));
+            var bookTypeOutput = new ObjectDetailOutput(BookType);
+            text.AppendLine(string.Format("地址本:{0}",bookTypeOutput.GetDescription()));
             text.AppendLine(string.Format("启用:{0}",Enable));
             text.AppendLine(string.Format("自动创建:{0}", AutoCreateEntry));
             text.AppendLine(string.Format("在线时长:{0}",OnlineTimeSpan));

@@ -18,17 +18,17 @@ namespace X.CommLib.Miscellaneous
                 // .config.
                 File.WriteAllText(path, "为了测试而创建");
 
-                var write = new AppConfigWriter(appFile);
-                write.SetAppValue("test", 1);
-                write.SetAppValue("test", 2);
-                write.SetAppValue("test", 3);
-                write.SetAppValue("test", 4);
+                var writer = new AppConfigWriter(appFile);
+                writer.SetAppValue("test", 1);
+                writer.SetAppValue("test", 2);
+                writer.SetAppValue("test", 3);
+                writer.SetAppValue("test", 4);
 
-                write.SetAppValue("test2", 21);
-                write.SetAppValue("test2", 22);
-                write.SetAppValue("test2", 23);
-                write.DeleteValue("test2");
-                write.Save();
+                writer.SetAppValue("test2", 21);
+                writer.SetAppValue("test2", 22);
+                writer.SetAppValue("test2", 23);
+                writer.DeleteValue("test2");
+                writer.Save();
             }
             finally
             {

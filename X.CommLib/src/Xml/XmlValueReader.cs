@@ -100,11 +100,11 @@ namespace X.CommLib.Xml
         /// </summary>
         public static T ReadNodeValue<T>(XPathNavigator navigator, string xpath, T defaultValue = default(T))
         {
-            var nv = navigator.SelectSingleNode(xpath);
-            if (nv == null)
+            var node = navigator.SelectSingleNode(xpath);
+            if (node == null)
                 return defaultValue;
 
-            string value = nv.Value;
+            string value = node.Value;
             object target;
             Type type = typeof(T);
             if (type == typeof(Version))
@@ -119,7 +119,7 @@ namespace X.CommLib.Xml
             else if (type == typeof(DateTime))
             {
                 // Parsed in XML Schema dateTime format, not the current culture's format.
-                target = nv.ValueAsDateTime;
+                target = node.ValueAsDateTime;
             }
             else
             {
