@@ -55,9 +55,9 @@ namespace csExWB
         private static bool Locate(string html, string id, out Span span)
         {
             span = new Span();
-            string v = Regex.Escape(id);
+            string escapedId = Regex.Escape(id);
             Match m = Regex.Match(html,
-                @"<(?<tag>[a-zA-Z][\w:-]*)(?=[^>]*\sid\s*=\s*(?:""" + v + @"""|'" + v + @"'|" + v + @"(?=[\s/>])))[^>]*>",
+                @"<(?<tag>[a-zA-Z][\w:-]*)(?=[^>]*\sid\s*=\s*(?:""" + escapedId + @"""|'" + escapedId + @"'|" + escapedId + @"(?=[\s/>])))[^>]*>",
                 RegexOptions.IgnoreCase | RegexOptions.Singleline);
             if (!m.Success)
             {
