@@ -187,20 +187,20 @@ namespace X.AliFaFa.Funcs
 
                     #region 写入报表详细信息
                     xmlWriter.WriteStartElement("Reports");
-                    foreach (ReporstHistory his in reportHistorys)
+                    foreach (ReporstHistory history in reportHistorys)
                     {
-                        AliProductInfo pInfo = manager.ProductManager.GetAliProductInfo(his.ID);
-                        string planTimeString = pInfo == null ? "" : (pInfo.Plan == null ? "" : pInfo.Plan.PlanTimeString);
+                        AliProductInfo productInfo = manager.ProductManager.GetAliProductInfo(history.ID);
+                        string planTimeString = productInfo == null ? "" : (productInfo.Plan == null ? "" : productInfo.Plan.PlanTimeString);
                         xmlWriter.WriteStartElement("Item");
-                        xmlWriter.WriteElementString("Id", his.ID.ToString());
-                        xmlWriter.WriteElementString("Date", his.BeginTime.ToString("yyyy-MM-dd"));
-                        xmlWriter.WriteElementString("Title", pInfo == null ? "不存在" : pInfo.Title);
+                        xmlWriter.WriteElementString("Id", history.ID.ToString());
+                        xmlWriter.WriteElementString("Date", history.BeginTime.ToString("yyyy-MM-dd"));
+                        xmlWriter.WriteElementString("Title", productInfo == null ? "不存在" : productInfo.Title);
                         xmlWriter.WriteElementString("PlanTime", planTimeString);
-                        xmlWriter.WriteElementString("BeginTime", his.BeginTime.ToString("HH:mm:ss.fff"));
-                        xmlWriter.WriteElementString("EndTime", his.EndTime.ToString("HH:mm:ss.fff"));
-                        xmlWriter.WriteElementString("CostTime", his.CostTimeString);
-                        xmlWriter.WriteElementString("State", his.Success.ToString());
-                        xmlWriter.WriteElementString("Message", his.Message);
+                        xmlWriter.WriteElementString("BeginTime", history.BeginTime.ToString("HH:mm:ss.fff"));
+                        xmlWriter.WriteElementString("EndTime", history.EndTime.ToString("HH:mm:ss.fff"));
+                        xmlWriter.WriteElementString("CostTime", history.CostTimeString);
+                        xmlWriter.WriteElementString("State", history.Success.ToString());
+                        xmlWriter.WriteElementString("Message", history.Message);
                         xmlWriter.WriteEndElement();
                     }
                     xmlWriter.WriteEndElement();
