@@ -2,9 +2,9 @@
  * Main window of the listing editor. It loads every product listing from the shared product
  * manager and narrows the set by text search, product type, price range and keyword. It then sorts
  * the result and shows it in a virtual list view that builds each row on request. Search results
- * go into AliProductSearchCatch, FlashProductList filters them into AliProductCatch, and
+ * go into AliProductSearchCache, FlashProductList filters them into AliProductCache, and
  * SortProductInfos sorts that list and resets the virtual list, so a list-view index is always a
- * position in AliProductCatch. Menu, toolbar and context-menu handlers read the selection through
+ * position in AliProductCache. Menu, toolbar and context-menu handlers read the selection through
  * those indices and pass the chosen listings to plan, keyword, import and export dialogs or to
  * manager calls. Manager events and status messages may arrive off the UI thread, so they are
  * marshalled back before any control is touched.
@@ -38,7 +38,7 @@ namespace X.AliFaFa.UI
 {
     /// <summary>
     /// Every handler that acts on the selection relies on list-view indices matching positions in
-    /// AliProductCatch. Any code that replaces or reorders that list must therefore go through
+    /// AliProductCache. Any code that replaces or reorders that list must therefore go through
     /// SortProductInfos, or at least clear the row cache and reset VirtualListSize, or rows and
     /// selections will point at the wrong listings.
     /// </summary>
@@ -47,12 +47,12 @@ namespace X.AliFaFa.UI
         /// <summary>
         ///     商品信息缓冲
         /// </summary>
-        private List<AliProductInfo> AliProductCatch;
+        private List<AliProductInfo> AliProductCache;
 
         /// <summary>
         ///     商品搜索缓冲
         /// </summary>
-        private List<AliProductInfo> AliProductSearchCatch;
+        private List<AliProductInfo> AliProductSearchCache;
 
         /// <summary>
         /// Virtual-list index of listViewItemCache[0]; the cache covers rows firstItem through
@@ -132,7 +132,7 @@ namespace X.AliFaFa.UI
         /// productsListViewEx_ColumnClick and SortProductInfos find the sorter for a column by
         /// comparing Tag with the header.
         /// </summary>
-        private void CreateListColumrn(string text,
+        private void CreateListColumn(string text,
             AliProductSortType sortType = AliProductSortType.Title, int width = 70)
         {
             var header = new ColumnHeader {Text = text, Width = width};
@@ -153,11 +153,11 @@ namespace X.AliFaFa.UI
         private void InitExtListviewColumn()
         {
             if (!_showProductExtInfo) return;
-            CreateListColumrn("分类", AliProductSortType.SubClass);
-            CreateListColumrn("星级", AliProductSortType.Star);
-            CreateListColumrn("橱窗", AliProductSortType.Recommand);
-            CreateListColumrn("过期", AliProductSortType.OverTime);
-            CreateListColumrn("价格", AliProductSortType.ExPrice, 100);
+            CreateListColumn("分类", AliProductSortType.SubClass);
+            CreateListColumn("星级", AliProductSortType.Star);
+            CreateListColumn("橱窗", AliProductSortType.Recommand);
+            CreateListColumn("过期", AliProductSortType.OverTime);
+            CreateListColumn("价格", AliProductSortType.ExPrice, 100);
         }
 
         /// <summary>
@@ -192,10 +192,10 @@ namespace X.AliFaFa.UI
         }
 
         /// <summary>
-        /// Must run whenever AliProductCatch changes, because cached rows hold the listing that sat
+        /// Must run whenever AliProductCache changes, because cached rows hold the listing that sat
         /// at each index before the change.
         /// </summary>
-        private void CleanListViewITemCache()
+        private void CleanListViewItemCache()
         {
             listViewItemCache = null;
             firstItem = 0;
@@ -203,7 +203,7 @@ namespace X.AliFaFa.UI
 
         /// <summary>
         /// Chooses between PlanTimeString and PlanTimeSecondString for the plan-time column in
-        /// GetListViewItemFromCateh.
+        /// GetListViewItemFromCache.
         /// </summary>
         private bool ShowFullLenPlanTime = false;
 
@@ -297,7 +297,7 @@ namespace X.AliFaFa.UI
 
         /// <summary>
         /// Marshals to the UI thread with BeginInvoke and re-enters itself there. Cached rows are
-        /// dropped so that rows are rebuilt from the current AliProductCatch objects, but the
+        /// dropped so that rows are rebuilt from the current AliProductCache objects, but the
         /// filter and sort are not re-applied unless the update list is null or empty.
         /// </summary>
         private void ProductInfoUpdated(List<AliProductInfo> infos)
@@ -308,7 +308,7 @@ namespace X.AliFaFa.UI
             }
             else
             {
-                CleanListViewITemCache();
+                CleanListViewItemCache();
                 productsListViewEx.Refresh();
                 // A null or empty update list triggers a full reset: search is turned off and
                 // every listing is loaded again. Unchecking the box also raises
@@ -480,7 +480,7 @@ namespace X.AliFaFa.UI
                 upProductClassButItem.Visible = false;
             }
             // Extended columns are added after the fixed ones, matching the order of sub-items in
-            // GetListViewItemFromCateh.
+            // GetListViewItemFromCache.
             InitExtListviewColumn();
         }
 
@@ -639,13 +639,13 @@ namespace X.AliFaFa.UI
 
         /// <summary>
         /// Must run before any search, filter or row request, because those read both lists without
-        /// null checks. The search at the end fills AliProductSearchCatch and then AliProductCatch
+        /// null checks. The search at the end fills AliProductSearchCache and then AliProductCache
         /// through FlashProductList.
         /// </summary>
         protected void InitSearchProductList()
         {
-            AliProductCatch = new List<AliProductInfo>(13);
-            AliProductSearchCatch = new List<AliProductInfo>(13);
+            AliProductCache = new List<AliProductInfo>(13);
+            AliProductSearchCache = new List<AliProductInfo>(13);
             InitSortHelper();
             SearchKeyWord(searchKeyWord, searchExcludeKeyWord, true);
         }
@@ -694,7 +694,7 @@ namespace X.AliFaFa.UI
                 {
                     case 1:
                     {
-                        foreach (var info in AliProductSearchCatch)
+                        foreach (var info in AliProductSearchCache)
                         {
                             if (info.GetProductType() == AliProductType.Offer)
                             {
@@ -705,7 +705,7 @@ namespace X.AliFaFa.UI
                         break;
                     case 2:
                     {
-                        foreach (var info in AliProductSearchCatch)
+                        foreach (var info in AliProductSearchCache)
                         {
                             if (info.GetProductType() == AliProductType.Product)
                             {
@@ -715,7 +715,7 @@ namespace X.AliFaFa.UI
                     }
                         break;
                     default:
-                        filtered.AddRange(AliProductSearchCatch);
+                        filtered.AddRange(AliProductSearchCache);
                         break;
                 }
             }
@@ -727,7 +727,7 @@ namespace X.AliFaFa.UI
                 {
                     case 1:
                     {
-                        foreach (var info in AliProductSearchCatch)
+                        foreach (var info in AliProductSearchCache)
                         {
                             if (info.AliPay)
                             {
@@ -738,7 +738,7 @@ namespace X.AliFaFa.UI
                         break;
                     case 2:
                     {
-                        foreach (var info in AliProductSearchCatch)
+                        foreach (var info in AliProductSearchCache)
                         {
                             if (!info.AliPay)
                             {
@@ -748,7 +748,7 @@ namespace X.AliFaFa.UI
                     }
                         break;
                     default:
-                        filtered.AddRange(AliProductSearchCatch);
+                        filtered.AddRange(AliProductSearchCache);
                         break;
                 }
             }
@@ -798,16 +798,16 @@ namespace X.AliFaFa.UI
                     }
                 }
             }
-            // AliProductCatch is filled in place rather than replaced.
-            AliProductCatch.Clear();
-            AliProductCatch.AddRange(filtered);
+            // AliProductCache is filled in place rather than replaced.
+            AliProductCache.Clear();
+            AliProductCache.AddRange(filtered);
             // Always followed by a sort and a list-view reset, so the view never shows the old row
             // count.
             SortProductInfos();
         }
 
         /// <summary>
-        /// Sorts AliProductCatch with the selected sorter, updates the direction button and the
+        /// Sorts AliProductCache with the selected sorter, updates the direction button and the
         /// header arrows, then drops cached rows and resets the virtual list size. With no sorter
         /// selected the list keeps filter order, but the reset still happens.
         /// </summary>
@@ -816,8 +816,8 @@ namespace X.AliFaFa.UI
             if (sortComboBoxEx.SelectedItem is ProductListViewSorter sorter)
             {
                 // Passed by ref, so SortInfos may hand back a different list object; code
-                // elsewhere must read AliProductCatch again after this call.
-                ProductListViewSorter.SortInfos(sorter, ref AliProductCatch);
+                // elsewhere must read AliProductCache again after this call.
+                ProductListViewSorter.SortInfos(sorter, ref AliProductCache);
                 sortButX.Text = sorter.Ascending ? "递增" : "递减";
                 sortButX.Image = sorter.Ascending ? global::X.AliFaFa.UI.Properties.Resources.arrowup : global::X.AliFaFa.UI.Properties.Resources.arrowdown;
 
@@ -830,7 +830,7 @@ namespace X.AliFaFa.UI
                 }
                 // Every other sorter's column loses its arrow (-1 means no image). The cast
                 // assumes the box holds only ProductListViewSorter items, which InitSortHelper and
-                // CreateListColumrn ensure.
+                // CreateListColumn ensure.
                 foreach (ProductListViewSorter other in sortComboBoxEx.Items)
                 {
                     if (other != null)
@@ -848,8 +848,8 @@ namespace X.AliFaFa.UI
 
             // Cached rows must be dropped here, because their indices refer to the order before
             // sorting.
-            CleanListViewITemCache();
-            var size = AliProductCatch == null ? 0 : AliProductCatch.Count;
+            CleanListViewItemCache();
+            var size = AliProductCache == null ? 0 : AliProductCache.Count;
             SetVirtualListSize(size);
             SetStateMessage("显示商品数据 " + size + "个");
         }
@@ -861,7 +861,7 @@ namespace X.AliFaFa.UI
         protected void SetVirtualListSize(int size)
         {
             var listview = productsListViewEx;
-            // AliProductCatch may already be shorter than the old selection: the detail panel is
+            // AliProductCache may already be shorter than the old selection: the detail panel is
             // not reloaded while indices are removed.
             UpdateSelectItems = true;
             listview.SelectedIndices.Clear();
@@ -900,9 +900,9 @@ namespace X.AliFaFa.UI
             }
             else
             {
-                e.Item = GetListViewItemFromCateh(e.ItemIndex);
+                e.Item = GetListViewItemFromCache(e.ItemIndex);
             }
-            // GetListViewItemFromCateh always returns a row, but a null row here would break the
+            // GetListViewItemFromCache always returns a row, but a null row here would break the
             // list view, so this fails loudly instead.
             if (e.Item == null) throw new System.ApplicationException("列表项不能为空");
         }
@@ -1006,9 +1006,9 @@ namespace X.AliFaFa.UI
             var infos = new List<AliProductInfo>(selected.Count);
             foreach (int index in selected)
             {
-                // Selected indices are positions in AliProductCatch, which holds as long as every
+                // Selected indices are positions in AliProductCache, which holds as long as every
                 // list change goes through SortProductInfos.
-                infos.Add(AliProductCatch[index]);
+                infos.Add(AliProductCache[index]);
             }
             if (infos.Count == 0) return;
             var reporstForm = new ReporstForm {Products = infos};
@@ -1016,21 +1016,21 @@ namespace X.AliFaFa.UI
         }
 
         /// <summary>
-        /// Builds one list-view row from AliProductCatch[idx]. It never returns null, which
+        /// Builds one list-view row from AliProductCache[idx]. It never returns null, which
         /// RetrieveVirtualItem and the cache builder depend on.
         /// </summary>
-        private ListViewItem GetListViewItemFromCateh(int idx)
+        private ListViewItem GetListViewItemFromCache(int idx)
         {
             AliProductInfo productInfo;
             // An index outside the list gets a row for an empty AliProductInfo instead of
             // throwing, for example when the list view asks for a row just after the list shrank.
-            if (idx < 0 || idx >= AliProductCatch.Count)
+            if (idx < 0 || idx >= AliProductCache.Count)
             {
                 productInfo = new AliProductInfo();
             }
             else
             {
-                productInfo = AliProductCatch[idx];
+                productInfo = AliProductCache[idx];
             }
             int imageIdx;
             string ispayText;
@@ -1071,7 +1071,7 @@ namespace X.AliFaFa.UI
             }
             ShowExtListViewRow(item.SubItems, productInfo);
             // The listing is stored on the row too, though other handlers read listings from
-            // AliProductCatch by index.
+            // AliProductCache by index.
             item.Tag = productInfo;
             return item;
         }
@@ -1100,7 +1100,7 @@ namespace X.AliFaFa.UI
             // Fill the cache with the appropriate ListViewItems.
             for (var i = 0; i < listViewItemCache.Length; i++)
             {
-                listViewItemCache[i] = GetListViewItemFromCateh(firstItem + i);
+                listViewItemCache[i] = GetListViewItemFromCache(firstItem + i);
             }
         }
 
@@ -1123,7 +1123,7 @@ namespace X.AliFaFa.UI
 
             foreach (int index in productsListViewEx.SelectedIndices)
             {
-                product = AliProductCatch[index];
+                product = AliProductCache[index];
                 if (product != null)
                 {
                     urls.Add(product.Url);
@@ -1231,7 +1231,7 @@ namespace X.AliFaFa.UI
         {
             var selected = productsListViewEx.SelectedIndices;
             if (selected == null || selected.Count == 0) return null;
-            return AliProductCatch[selected[0]];
+            return AliProductCache[selected[0]];
         }
 
         protected List<AliProductInfo> GetSelectedAliProducts()
@@ -1241,7 +1241,7 @@ namespace X.AliFaFa.UI
             if (selected == null || selected.Count == 0) return infos;
             foreach (int index in selected)
             {
-                infos.Add(AliProductCatch[index]);
+                infos.Add(AliProductCache[index]);
             }
             return infos;
         }
@@ -1404,7 +1404,7 @@ namespace X.AliFaFa.UI
 
         /// <summary>
         /// Runs a text search, optionally narrowed by a [time:…] token, and stores the result in
-        /// AliProductSearchCatch before refiltering. With reSearch true it starts from every
+        /// AliProductSearchCache before refiltering. With reSearch true it starts from every
         /// listing the manager holds, and with false it starts from the previous result, so
         /// repeated calls narrow it step by step.
         /// </summary>
@@ -1436,9 +1436,9 @@ namespace X.AliFaFa.UI
             }
             else
             {
-                // When searching within results, candidates may be AliProductSearchCatch itself,
+                // When searching within results, candidates may be AliProductSearchCache itself,
                 // which is why it is cleared only after the loop has finished.
-                candidates = AliProductSearchCatch ?? (new List<AliProductInfo>(0));
+                candidates = AliProductSearchCache ?? (new List<AliProductInfo>(0));
             }
             var result = new List<AliProductInfo>();
             foreach (var info in candidates)
@@ -1526,8 +1526,8 @@ namespace X.AliFaFa.UI
 
             // The list is refilled in place, and FlashProductList then applies the type, price and
             // keyword filters to it.
-            AliProductSearchCatch.Clear();
-            AliProductSearchCatch.AddRange(result);
+            AliProductSearchCache.Clear();
+            AliProductSearchCache.AddRange(result);
             FlashProductList();
         }
 
@@ -1773,11 +1773,11 @@ namespace X.AliFaFa.UI
             }
             else
             {
-                // Loops over AliProductCatch, whose count matches VirtualListSize after
+                // Loops over AliProductCache, whose count matches VirtualListSize after
                 // SortProductInfos.
-                for (var i = 0; i < AliProductCatch.Count; i++)
+                for (var i = 0; i < AliProductCache.Count; i++)
                 {
-                    if (string.Compare(keyWord, AliProductCatch[i].KeyWord, true) == 0)
+                    if (string.Compare(keyWord, AliProductCache[i].KeyWord, true) == 0)
                     {
                         productsListViewEx.SelectedIndices.Add(i);
                     }
@@ -1948,11 +1948,11 @@ namespace X.AliFaFa.UI
                 for (var i = 0; i < maxSize; i++)
                 {
                     if (selCount >= count) break;
-                    // Reads AliProductCatch by list index, so it assumes the list and
+                    // Reads AliProductCache by list index, so it assumes the list and
                     // VirtualListSize match, which SortProductInfos keeps true.
                     if (!selAll)
                     {
-                        var info = AliProductCatch[i];
+                        var info = AliProductCache[i];
                         if (info.Plan != null)
                         {
                             continue;

@@ -49,7 +49,7 @@ namespace X.AliFaFa.UI.Tests
         /// <summary>The listed products, in list order.</summary>
         public List<AliProductInfo> Rows
         {
-            get { return Get<List<AliProductInfo>>("AliProductCatch"); }
+            get { return Get<List<AliProductInfo>>("AliProductCache"); }
         }
 
         public T Get<T>(string field)
@@ -91,7 +91,7 @@ namespace X.AliFaFa.UI.Tests
         /// <summary>The cell texts of a list row as the virtual list builds it.</summary>
         public string[] Cells(int row)
         {
-            var item = (ListViewItem)Call("GetListViewItemFromCateh", row);
+            var item = (ListViewItem)Call("GetListViewItemFromCache", row);
             return item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray();
         }
 
