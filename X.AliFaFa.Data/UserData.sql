@@ -1,5 +1,5 @@
 -- Schema of the template database UserData.MDB (an SQLite file read through the OleDb
--- stand-in in stubs/OleDb). The build runs this script into a new file (see XAliFaFaData.csproj)
+-- stand-in in stubs/OleDb). The build runs this script into a new file (see X.AliFaFa.Data.csproj)
 -- and the program copies that file per user. Types are written the Access way; SQLite accepts
 -- them and Mono.Data.Sqlite reads YESNO as Boolean and DATETIME as DateTime.
 -- Columns are described in src/AliProductDataSet.cs.

@@ -1,5 +1,5 @@
 /*
- * Build step of XAliFaFaData.csproj: runs the schema script (UserData.sql) into a new SQLite file,
+ * Build step of X.AliFaFa.Data.csproj: runs the schema script (UserData.sql) into a new SQLite file,
  * the template database UserData.MDB. Usage: mono MakeUserData.exe <script> <database>.
  */
 using System.IO;
