@@ -1,24 +1,5 @@
-using System.Threading;
-using X.CommLib;
-
 namespace X.CommLib.Threader
 {
-    /// <summary>
-    /// 线程锁的递归许可规则
-    /// </summary>
-    public enum LockRecursionPolicy
-    {
-        /// <summary>
-        /// 不支持递归
-        /// </summary>
-        NoRecursion,
-
-        /// <summary>
-        /// 支持递归
-        /// </summary>
-        SupportsRecursion
-    }
-
     /// <summary>
     /// 任务线程状态
     /// </summary>
