@@ -33,11 +33,6 @@ namespace X.AliFaFa.Funcs.Zip
         private ZipOutputStream zipStream;
 
         /// <summary>
-        /// 是否已加入过文件(有打开的条目)
-        /// </summary>
-        private bool hasEntry;
-
-        /// <summary>
         ///  开始压缩文件
         /// </summary>
         public void Begin(String zipPath)
@@ -48,7 +43,6 @@ namespace X.AliFaFa.Funcs.Zip
             FileStream fstream = File.Create(zipPath);
             zipStream = new ZipOutputStream(fstream);
             zipStream.SetLevel(6);
-            hasEntry = false;
         }
 
         /// <summary>
@@ -65,9 +59,9 @@ namespace X.AliFaFa.Funcs.Zip
         /// </summary>
         public void End()
         {
-            // Closing the ZipOutputStream writes the archive's central directory and closes the
-            // underlying file, so an archive whose End is never reached cannot be read.
-            if (hasEntry) zipStream.CloseEntry();
+            // Closing the ZipOutputStream closes the open entry, if any, writes the archive's
+            // central directory and closes the underlying file, so an archive whose End is never
+            // reached cannot be read.
             zipStream.Close();
         }
 
@@ -107,7 +101,6 @@ namespace X.AliFaFa.Funcs.Zip
                 crc.Update(buffer);
                 entry.Crc = crc.Value;
                 zipStream.PutNextEntry(entry);
-                hasEntry = true;
                 zipStream.Write(buffer, 0, (Int32)fileStream.Length);
                 fileStream.Close();
             }
